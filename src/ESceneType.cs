@@ -1,0 +1,12 @@
+namespace ETHotfix
+{
+    /// <summary>
+    /// Identifies the type of scene the player is in.
+    /// </summary>
+    public enum ESceneType
+    {
+        MainCity,
+        Mission
+
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of effect.
+/// </summary>
+public enum EffectType
+{
+    None = 0,
+}

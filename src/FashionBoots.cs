@@ -1,0 +1,44 @@
+using UnityEngine;
+
+namespace ETHotfix
+{
+    /// <summary>
+    /// 靴子
+    /// </summary>
+    public class FashionBoots : Fashion
+    {
+        public FashionBoots(ETModel.FashionData fashionData, GameObject parent, CommonSlot commonSlot = CommonSlot.None) : base(fashionData, parent, commonSlot)
+        {
+        }
+
+        public override void CreatFashion(int layer)
+        {
+            // A missing boots config means nothing is created and fashion stays null, so Destory
+            // does nothing.
+            var fashionBootsConfig = ConfigUtility.TryGet<FashionBootsConfig>(FashionData.FashionBootsId) as FashionBootsConfig;
+            if (fashionBootsConfig == null)
+            {
+                return;
+            }
+            // The asset loads through a callback, so fashion is set only after it runs; Destory
+            // called before then leaves the later object alive.
+            ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset(fashionBootsConfig.Path, (model) =>
+            {
+                // Passing true keeps the world transform when parenting, so the position is reset
+                // to the slot origin right after.
+                var obj = UnityEngine.Object.Instantiate(model, GetCommonSlot(this.Parent, this.CommonSlot), true)as GameObject;
+                obj.transform.localPosition = Vector3.zero;
+                GameObjectUtility.SetLayer(obj.transform, layer);
+                fashion = obj;
+            });
+        }
+
+        public override void Destory()
+        {
+            if (fashion != null)
+            {
+                UnityEngine.Object.Destroy(fashion);
+            }
+        }
+    }
+}

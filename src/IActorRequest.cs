@@ -1,0 +1,12 @@
+using Google.Protobuf;
+
+namespace ETHotfix
+{
+	/// <summary>
+	/// An RPC request that is routed to ActorId.
+	/// </summary>
+	public interface IActorRequest: IRequest
+	{
+		long ActorId { get; set; }
+	}
+}

@@ -1,0 +1,26 @@
+using ETModel;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace ETHotfix
+{
+    [ObjectSystem]
+    public class UIChargeRewardItemViewAwakeSystem : AwakeSystem<UIChargeRewardItemView, UIInfo, GameObject>
+    {
+        public override void Awake(UIChargeRewardItemView self, UIInfo info, GameObject gameObject)
+        {
+            self.Awake(info, gameObject);
+        }
+    }
+
+    [ObjectSystem]
+    public class UUIChargeRewardItemViewUpdateSystem : UpdateSystem<UIChargeRewardItemView>
+    {
+        /// <summary>
+        /// Left empty; this item view runs nothing per frame.
+        /// </summary>
+        public override void Update(UIChargeRewardItemView self)
+        {
+        }
+    }
+}
