@@ -217,7 +217,7 @@ namespace ETHotfix
 				}
 				else
 				{
-					GameObject missionObj = Object.Instantiate(_bind.SelectLevelItem, _bind.LvContent, false);
+					GameObject missionObj = UnityEngine.Object.Instantiate(_bind.SelectLevelItem, _bind.LvContent, false);
 					LevelSelectItem item = new LevelSelectItem(missionObj.GetComponent<ReferenceCollector>(),
 						missionConfig, _chapterConfig, _state, _starsSum, i);
 					_selectLevelList.Add(item);

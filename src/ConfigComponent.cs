@@ -23,3 +23,72 @@ namespace ETHotfix
 		}
 	}
 }
+
+namespace ETHotfix
+{
+	/// <summary>
+	/// Holds every config category, keyed by its row type. Load reads them all again.
+	/// </summary>
+	public class ConfigComponent : Component
+	{
+		private System.Collections.Generic.Dictionary<System.Type, ACategory> allConfig = new System.Collections.Generic.Dictionary<System.Type, ACategory>();
+
+		public void Awake()
+		{
+			this.Load();
+		}
+
+		public void Load()
+		{
+			this.allConfig.Clear();
+			foreach (System.Type type in typeof(ConfigComponent).Assembly.GetTypes())
+			{
+				if (type.IsAbstract || !typeof(ACategory).IsAssignableFrom(type)
+				    || (!System.Attribute.IsDefined(type, typeof(ConfigAttribute)) && !System.Attribute.IsDefined(type, typeof(ETModel.ConfigAttribute))))
+				{
+					continue;
+				}
+
+				ACategory category = (ACategory)System.Activator.CreateInstance(type);
+				category.BeginInit();
+				category.EndInit();
+				this.allConfig[category.ConfigType] = category;
+			}
+		}
+
+		private ACategory GetCategory(System.Type type)
+		{
+			ACategory category;
+			if (!this.allConfig.TryGetValue(type, out category))
+			{
+				throw new System.Exception($"ConfigComponent has no category of {type.FullName}");
+			}
+			return category;
+		}
+
+		public IConfig TryGet<T>(int id)
+		{
+			return this.GetCategory(typeof(T)).TryGet(id);
+		}
+
+		public IConfig[] GetAll(System.Type type)
+		{
+			return this.GetCategory(type).GetAll();
+		}
+
+		public IConfig[] GetAll(System.Type type, int multipleTableId)
+		{
+			return this.GetCategory(type).GetAll(multipleTableId);
+		}
+
+		public System.Collections.Generic.Dictionary<long, IConfig> GetConfigs(System.Type type)
+		{
+			return this.GetCategory(type).GetConfigs();
+		}
+
+		public System.Collections.Generic.Dictionary<long, IConfig> GetConfigs(System.Type type, int multipleTableId)
+		{
+			return this.GetCategory(type).GetConfigs(multipleTableId);
+		}
+	}
+}

@@ -32,12 +32,12 @@ namespace ETHotfix
         }
 
         /// <summary>
-        /// T only selects the table. The id is an int, so rows whose Id is above int range cannot
+        /// T selects the table and is the row type returned. The id is an int, so rows whose Id is above int range cannot
         /// be reached this way.
         /// </summary>
-        public static IConfig TryGet<T>(int id)
+        public static T TryGet<T>(int id) where T : class
         {
-            return Game.Scene.GetComponent<ConfigComponent>().TryGet<T>(id);
+            return Game.Scene.GetComponent<ConfigComponent>().TryGet<T>(id) as T;
         }
 
         public static IConfig[] GetAll<T>(int multipleTableId)

@@ -1,4 +1,3 @@
-using DataRangersPublic;
 using DG.Tweening;
 using ETModel;
 using UnityEngine;
@@ -393,7 +392,7 @@ namespace ETHotfix
             GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(creatureConfig.MainWeaponID) as GunBattleConfig;
             WeaponNameText.text = gunBattleConfig.Name.R();
             TeamerData teamerData;
-            ETModel.TeamerLevelConfig teamerLevelCfg = null;
+            TeamerLevelConfig teamerLevelCfg = null;
             teamerData = ETModel.Game.TeamerMgr.GetTeamerDataByTid(teamerLevelConfig.TeamerID);
             // A teammate the player does not own yet is shown with its level 1 config.
             if (teamerData != null)

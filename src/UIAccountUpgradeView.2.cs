@@ -196,7 +196,7 @@ namespace ETHotfix
                 // body config is still looked up for them.
                 if (itemConfig.Type == 7)
                 {
-                    Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model,(itemObj)=>
+                    ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model,(itemObj)=>
                     {
                         // The asset loads asynchronously; if the view's object is gone by then,
                         // the loaded asset and any spawned guns are destroyed instead of being

@@ -155,7 +155,7 @@ namespace ETHotfix
             RawImageSque.AppendInterval(1);
             // The fixed 2000 ms wait sets when the popup closes, independent of the sequence
             // lengths. It is async void, so an exception here is not passed back to OnShow.
-            await Game.Scene.GetComponent<TimerComponent>().WaitAsync(2000);
+            await ETModel.Game.Scene.GetComponent<TimerComponent>().WaitAsync(2000);
             Close();
         }
 

@@ -191,11 +191,10 @@ namespace ETHotfix
         {
             GameObjectUtility.DestroyAllChild(_bind.Slot);
 
-            // Steps by 2 over the pairs; an odd length would read past the end. The loop passes i,
-            // not the pair number, so the second pair uses child 2 of Rewards.
+            // Steps by 2 over the pairs; an odd length would read past the end.
             for (int i = 0; i < items.Length; i+=2)
             {
-                InitItemData(items[i], items[i+1], i);
+                InitItemData(items[i], items[i+1], i / 2);
             }
         }
     }

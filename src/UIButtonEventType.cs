@@ -1,10 +1,9 @@
-using Model;
 using UnityEngine;
 
 namespace ETHotfix
 {
 /// <summary>
-/// Button action IDs used to dispatch clicks. Values are explicit and contiguous from 0 to 72; keep
+/// Button action IDs used to dispatch clicks. Values are explicit and contiguous from 0 to 79; keep
 /// each number fixed when adding or renaming members, since handlers may key on the integer value.
 /// </summary>
 public enum UIButtonEventType
@@ -90,6 +89,13 @@ public enum UIButtonEventType
         /// </summary>
         offlinerewardad=71,//离线奖励广告
         zhangchejiesuanshuangbei=72,
+        buy_diamond = 73,
+        buy_gold = 74,
+        CultureJump_RoseCharacter = 75,
+        CultureJump_RoseTeamer = 76,
+        CultureJump_RoseStore = 77,
+        CultureJump_RoseGun = 78,
+        CultureJump_TryGun = 79,
 
     }		 
 }

@@ -112,7 +112,7 @@ namespace ETHotfix
             var gunConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
             // The model loads asynchronously, so the callback can run after this card is gone.
             // _obj is checked again inside the callback.
-            Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
+            ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
            {
                if (this._obj == null)
                {

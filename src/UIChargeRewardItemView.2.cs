@@ -147,7 +147,7 @@ namespace ETHotfix
             else if (config.Type == (int)GlobalConfig.ItemType.WeaponParts)
             {
                 GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(config.SubType) as GunBodyConfig;
-                Game.Scene.GetComponent<ResourcesComponent>().GetAsset(config.Model, (itemObj) =>
+                ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(config.Model, (itemObj) =>
                  {
                      // The asset loads asynchronously; if the view was destroyed meanwhile, the
                      // loaded object is discarded instead of parented.

@@ -179,7 +179,7 @@ namespace ETHotfix
             if (config.Type == (int)GlobalConfig.ItemType.WeaponParts)
             {
                 GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(config.SubType) as GunBodyConfig;
-                Game.Scene.GetComponent<ResourcesComponent>().GetAsset(config.Model, (itemObj) =>
+                ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(config.Model, (itemObj) =>
                  {
                      if (this.GameObject == null)
                      {
@@ -260,11 +260,10 @@ namespace ETHotfix
         private void Init(int[] items)
         {
             GameObjectUtility.DestroyAllChild(_bind.Slot, null);
-            // Pairs of id then count; the index passed on is 0, 2, 4 and so on, which is used to
-            // pick the reused child.
+            // Pairs of id then count; the pair number picks the reused child.
             for (int index = 0; index < items.Length; index += 2)
             {
-                InitItemData(items[index], items[index + 1], index);
+                InitItemData(items[index], items[index + 1], index / 2);
             }
         }
     }

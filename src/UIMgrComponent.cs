@@ -7,6 +7,15 @@ using UnityEngine.SceneManagement;
 
 namespace ETHotfix
 {
+    [ObjectSystem]
+    public class UIMgrComponentAwakeSystem : AwakeSystem<UIMgrComponent>
+    {
+        public override void Awake(UIMgrComponent self)
+        {
+            self.Awake();
+        }
+    }
+
     [HideInHierarchy]
     public class UIMgrComponent : Component
     {
@@ -280,6 +289,11 @@ namespace ETHotfix
         private void ShowView(UIViewBase view)
         {
             view.ShowView();
+        }
+
+        public bool OnTryShowAutoResolve()
+        {
+            return ETModel.Game.Scene.GetComponent<ETModel.UIMgrComponent>().OnTryShowAutoResolve();
         }
 
         public void OnHideSplash()

@@ -71,7 +71,7 @@ namespace ETHotfix
 
                 var gunConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
 
-                Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
+                ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
                 {
                     // Requires a child named "Model" under the cell. Old models are removed first
                     // so repeated updates do not stack models.

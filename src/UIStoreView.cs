@@ -78,6 +78,7 @@ namespace ETHotfix
             RefreshData();
             InitBoxPosition();
             InitChargeGold();
+            InitChargeDaily();
         }
 
         /// <summary>
@@ -109,6 +110,8 @@ namespace ETHotfix
         public void RefreshDaily()
         {
             ETModel.Game.ChargeMgr.CheckRefresh();
+            InitChargeGold();
+            InitChargeDaily();
         }
         
         /// <summary>

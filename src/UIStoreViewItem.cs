@@ -68,9 +68,7 @@ namespace ETHotfix
             if (adTextObj)
                 ADText = adTextObj.GetComponent<UIText>();
 
-            // Both buttons go to the gold handler, so OnADButtonClicked is never reached from this
-            // wiring.
-            ADButton.onClick.Add(OnGoldButtonClicked);
+            ADButton.onClick.Add(OnADButtonClicked);
             GoldButton.onClick.Add(OnGoldButtonClicked);
             
             if (Box)

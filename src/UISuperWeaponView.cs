@@ -71,7 +71,7 @@ namespace ETHotfix
             for (int i = 0; i < allSuperWeapons.Length; i++)
             {
                 SuperSkillConfig config =(SuperSkillConfig)allSuperWeapons[i]; 
-                GameObject itemGo = Object.Instantiate(_bind.SuperWeaponItem,_bind.Content.transform);
+                GameObject itemGo = UnityEngine.Object.Instantiate(_bind.SuperWeaponItem,_bind.Content.transform);
                 itemGo.SetActive(true);
                 ReferenceCollector itemCollector = itemGo.GetComponent<ReferenceCollector>(); 
                 UISuperWeaponItem superWeaponItem = new UISuperWeaponItem(itemCollector, config);
@@ -79,7 +79,7 @@ namespace ETHotfix
             }
 
             //占位
-            GameObject itemGoLast = Object.Instantiate(_bind.SuperWeaponItem,_bind.Content.transform);
+            GameObject itemGoLast = UnityEngine.Object.Instantiate(_bind.SuperWeaponItem,_bind.Content.transform);
             itemGoLast.SetActive(true);
             ReferenceCollector itemCollectorLast = itemGoLast.GetComponent<ReferenceCollector>();
             UISuperWeaponItem superWeaponItemLast = new UISuperWeaponItem(itemCollectorLast, null);

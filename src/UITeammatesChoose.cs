@@ -10,7 +10,7 @@ namespace ETHotfix
     public class UITeammatesChoose
     {
         private ReferenceCollector _rc;
-        private ETModel.TeamerLevelConfig _teamerLevelConfig;
+        private TeamerLevelConfig _teamerLevelConfig;
 
         public GameObject Choose;
         public UIText ContentText;
@@ -19,7 +19,7 @@ namespace ETHotfix
         
         
 
-        public UITeammatesChoose(ReferenceCollector referenceCollector, ETModel.TeamerLevelConfig config)
+        public UITeammatesChoose(ReferenceCollector referenceCollector, TeamerLevelConfig config)
         {
             _rc = referenceCollector;
             _teamerLevelConfig = config;

@@ -207,9 +207,7 @@ namespace ETHotfix
 				CureTimeText.text = $"{_recoverTime}s";
 				// Cost rounds up: 7 seconds left at a rate of 0.5 gives ceil(3.5) = 4.
 				int coinCost = Mathf.CeilToInt(_recoverTime* ETModel.Game.CommonConfig.TeamerRecover);
-				// This colours the upgrade cost text, not the injury cost text, based on the gold
-				// bar count.
-				UpgradeCostText.color = ETModel.Game.ItemManager.GoldBar < (ulong)coinCost? GameColor.WarnColor : GameColor.TextColor;
+				InjuredCostText.color = ETModel.Game.ItemManager.GoldBar < (ulong)coinCost? GameColor.WarnColor : GameColor.TextColor;
 				InjuredCostText.text = coinCost.ToString();
 			}
 		}

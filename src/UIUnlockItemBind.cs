@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ETModel;
 using DG.Tweening;
-using Config;
 using UnityEngine.EventSystems;
 
 namespace ETHotfix

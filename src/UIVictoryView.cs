@@ -2,9 +2,6 @@ using ETModel;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Box;
-using Cfg;
-using cfg.tbsc;
 
 namespace ETHotfix
 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using ETModel;
 using DG.Tweening;
 using System.Collections.Generic;
-using Config;
 using UnityEngine.EventSystems;
 namespace ETHotfix
 {

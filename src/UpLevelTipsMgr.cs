@@ -41,7 +41,7 @@ namespace ETHotfix
 
             public void Destory()
             {
-                Object.Destroy(ItemObj);
+                UnityEngine.Object.Destroy(ItemObj);
                 ItemObj = null;
             }
         }
@@ -185,7 +185,7 @@ namespace ETHotfix
         /// </summary>
         private TipsItem GetTipsItem()
         {
-            var obj = Object.Instantiate(_tipsObj, _tipsRoot);
+            var obj = UnityEngine.Object.Instantiate(_tipsObj, _tipsRoot);
             var item = new TipsItem();
             item.InitObj(obj);
             return item;

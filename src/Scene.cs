@@ -1,0 +1,10 @@
+namespace ETHotfix
+{
+	/// <summary>
+	/// The root entity of the script layer.
+	/// </summary>
+	public sealed class Scene : Entity
+	{
+		public string Name { get; set; }
+	}
+}

@@ -1,0 +1,276 @@
+using System.Linq;
+using ETHotfix;
+using ETModel;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	public class StoreTests
+	{
+		private static ItemManager Items => ETModel.Game.ItemManager;
+
+		private static UIStoreView OpenStore(int gold)
+		{
+			Ui.Start();
+			Items.AddItem(102, gold);
+			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "GoldAddButton");
+			return Ui.View<UIStoreView>();
+		}
+
+		private static GameObject Key(GameObject parent, string key) => parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
+
+		private static string Text(GameObject parent, string key) => Key(parent, key).GetComponent<Text>().text;
+
+		private static void Press(GameObject parent, string key) => Ui.Press(Key(parent, key));
+
+		// The newest instance of a view (Resident views are not kept by UIMgrComponent).
+		private static T Last<T>() where T : UIViewBase => (T)ComponentFactory.GetComponents(typeof(T)).Last();
+
+		// Lets the engine clock run past the box opening effect.
+		private static void Wait()
+		{
+			UnityEngine.Time.time += 3;
+			Example.Host.Tick(60);
+		}
+
+		private static GameObject Card(UIStoreView store, string name) =>
+			Ui.Find(store, "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Text(g, "NameText") == name);
+
+		[Fact]
+		public void StoreOpensFromTopBarWithSevenRowsRefreshedByGold()
+		{
+			UIStoreView store = OpenStore(0);
+			Assert.True(store.IsShow);
+			string[] rows = { "GoldItem1", "BoxItem1", "BoxItem2", "BoxItem3", "BillItem1", "BillItem2", "BillItem3" };
+			Assert.Equal(new[] { "广告黄金", "免费宝箱", "黄金宝箱", "顶级宝箱", "少量钞票", "一堆钞票", "大量钞票" }, rows.Select(r => Text(Ui.Find(store, r), "NameText")));
+			Assert.Equal(new[] { "5", "3", "5", "3", "-1", "-1", "-1" }, rows.Select(r => Text(Ui.Find(store, r), "RemainTimeText")));
+			Assert.Equal(new[] { "20", "0", "50", "150", "10", "18", "32" }, rows.Select(r => Text(Ui.Find(store, r), "GoldCostText")));
+			Assert.Equal("随机获得钞票或枪械零件", Text(Ui.Find(store, "BoxItem2"), "IntroduceText"));
+			Assert.Equal("300", Text(Ui.Find(store, "BillItem1"), "MoneyCount"));
+			Text cost = Key(Ui.Find(store, "BoxItem2"), "GoldCostText").GetComponent<Text>();
+			Assert.Equal(GameColor.WarnColor, cost.color);
+
+			Items.AddItem(102, 100);
+			Assert.Equal(GameColor.TextColor, cost.color);
+
+			Ui.Press(store, "CloseButton");
+			Assert.False(store.IsShow);
+			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton4");
+			Assert.True(store.IsShow);
+		}
+			private static string[] Cells(GameObject parent) =>
+			parent.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Text(t.gameObject, "ItemText")).ToArray();
+
+		[Fact]
+		public void GoldBoxesSpendGoldDrawAndTryAgainAtDiscount()
+		{
+			UIStoreView store = OpenStore(500);
+			GameObject row = Ui.Find(store, "BoxItem2");
+			Press(row, "GoldButton");
+			Assert.Equal(450UL, Items.GoldBar);
+			Assert.Equal("4", Text(row, "RemainTimeText"));
+			UIBoxOpenEffectView effect = Ui.View<UIBoxOpenEffectView>();
+			Assert.True(effect.IsShow && Ui.Find(effect, "normal").activeSelf);
+
+			Wait();
+			Assert.False(effect.IsShow);
+			UIStoreRewardItemView reward = Last<UIStoreRewardItemView>();
+			Assert.True(reward.IsShow && Ui.Find(reward, "TryAgain").activeSelf);
+			System.Console.WriteLine("DROP1 " + Ui.Text(reward, "Title") + " " + Ui.Text(reward, "SlotName") + " " + string.Join(",", Items.Counts));
+			Assert.Equal(new[] { "4", "50", "40" }, new[] { "StoreCount", "SrcCost", "DiscountCost" }.Select(k => Ui.Text(reward, k)));
+
+			Ui.Press(reward, "TryAgeinBtn");
+			Assert.Equal(410UL, Items.GoldBar);
+			Assert.Equal("3", Text(row, "RemainTimeText"));
+			Assert.False(reward.IsShow);
+			Wait();
+			Assert.NotSame(reward, Last<UIStoreRewardItemView>());
+
+			Press(Ui.Find(store, "BoxItem3"), "GoldButton");
+			Assert.Equal(260UL, Items.GoldBar);
+			Assert.Equal("2", Text(Ui.Find(store, "BoxItem3"), "RemainTimeText"));
+			Assert.True(Ui.Find(effect, "special").activeSelf);
+		}
+
+		[Fact]
+		public void BoxWithTooLittleGoldOrNoUsesLeftShowsTipAndSpendsNothing()
+		{
+			UIStoreView store = OpenStore(40);
+			Press(Ui.Find(store, "BoxItem2"), "GoldButton");
+			Assert.Equal("黄金不足", UITipView.LastTip);
+			Assert.Equal(40UL, Items.GoldBar);
+			Assert.Equal("5", Text(Ui.Find(store, "BoxItem2"), "RemainTimeText"));
+			Assert.Null(Ui.View<UIBoxOpenEffectView>());
+
+			Items.AddItem(102, 960);
+			GameObject top = Ui.Find(store, "BoxItem3");
+			for (int i = 0; i < 4; i++)
+			{
+				Press(top, "GoldButton");
+			}
+			Assert.Equal("次数已用完，请明天再来", UITipView.LastTip);
+			Assert.Equal(550UL, Items.GoldBar);
+			Assert.Equal("0", Text(top, "RemainTimeText"));
+
+			Wait();
+			UITipView.LastTip = null;
+			Ui.Press(Last<UIStoreRewardItemView>(), "TryAgeinBtn");
+			Assert.Equal("次数已用完，请明天再来", UITipView.LastTip);
+			Assert.Equal(550UL, Items.GoldBar);
+		}
+
+		[Fact]
+		public void MoneyRowsTradeGoldForMinutesOfIncome()
+		{
+			UIStoreView store = OpenStore(60);
+			Press(Ui.Find(store, "BillItem1"), "GoldButton");
+			Assert.Equal((50UL, 300UL), (Items.GoldBar, Items.Money));
+			UICommonRewardItemView popup = Ui.View<UICommonRewardItemView>();
+			Assert.True(popup.IsShow);
+			Assert.Equal("钞票", Ui.Text(popup, "Title"));
+			Assert.Equal(new[] { "300" }, Cells(Ui.Find(popup, "Rewards")));
+
+			Press(Ui.Find(store, "BillItem3"), "GoldButton");
+			Assert.Equal((18UL, 1500UL), (Items.GoldBar, Items.Money));
+			Assert.Equal(new[] { "1200" }, Cells(Ui.Find(popup, "Rewards")));
+
+			Press(Ui.Find(store, "BillItem3"), "GoldButton");
+			Assert.Equal("黄金不足", UITipView.LastTip);
+			Assert.Equal((18UL, 1500UL), (Items.GoldBar, Items.Money));
+		}
+
+		[Fact]
+		public void AdRowsGiveOnAdCallBackThenCoolDown()
+		{
+			UIStoreView store = OpenStore(0);
+			Assert.True(ETModel.Game.Hotfix.CanBuyFreeBox());
+			GameObject adGold = Ui.Find(store, "GoldItem1");
+			Press(adGold, "ADButton");
+			Assert.Equal("StoreBuyGold", AdMgr.Requests.Last().Id);
+			Assert.Equal(0UL, Items.GoldBar);
+			ETModel.Game.Hotfix.AdCallBack();
+			Example.Host.Tick(1);
+			Assert.Equal(20UL, Items.GoldBar);
+			Assert.Equal("4", Text(adGold, "RemainTimeText"));
+			Assert.StartsWith("00:0", Text(adGold, "ADText"));
+			Assert.Equal(new[] { "20" }, Cells(Ui.Find(Ui.View<UIAdRewardItemView>(), "Rewards")));
+
+			Press(adGold, "ADButton");
+			ETModel.Game.Hotfix.AdCallBack();
+			Assert.Single(AdMgr.Requests);
+			Assert.Equal(20UL, Items.GoldBar);
+			Assert.True(ETModel.Game.Hotfix.CanBuyFreeBox());
+
+			GameObject freeBox = Ui.Find(store, "BoxItem1");
+			Press(freeBox, "ADButton");
+			Assert.Equal("StoreOpenADBox", AdMgr.Requests.Last().Id);
+			ETModel.Game.Hotfix.AdCallBack();
+			Example.Host.Tick(1);
+			Assert.Equal("2", Text(freeBox, "RemainTimeText"));
+			Assert.StartsWith("00:0", Text(freeBox, "ADText"));
+			Assert.False(ETModel.Game.Hotfix.CanBuyFreeBox());
+			Wait();
+			System.Console.WriteLine("DROP2 " + Ui.Text(Ui.View<UIAdRewardItemView>(), "Title") + " " + string.Join(",", Items.Counts));
+
+			TimeHelper.Offset += 301000;
+			Example.Host.Tick(1);
+			Assert.Equal("免费领取", Text(freeBox, "ADText"));
+			Assert.True(ETModel.Game.Hotfix.CanBuyFreeBox());
+		}
+
+		[Fact]
+		public void GoldPacksAndDailyDealsShowAndBuyGoesUnpaid()
+		{
+			UIStoreView store = OpenStore(0);
+			GameObject[] packs = Ui.Find(store, "ChargeGold").transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
+			Assert.All(packs, p => Assert.True(p.activeSelf && Key(p, "first").activeSelf));
+			Assert.Equal(new[] { "一袋黄金", "一箱黄金", "一车黄金" }, packs.Select(p => Text(p, "NameText")));
+			Assert.Equal(new[] { "$0.99", "$4.99", "$9.99" }, packs.Select(p => Text(p, "CostText")));
+			Assert.Equal(new[] { "60", "330", "700" }, packs.Select(p => Text(p, "goldCount")));
+			Press(packs[1], "GoldButton");
+			Assert.Equal(new[] { 2 }, ETModel.Game.ChargeMgr.Requests);
+			Assert.Equal(0UL, Items.GoldBar);
+			Assert.Null(Ui.View<UIChargeRewardItemView>());
+
+			Assert.Equal(3, Ui.Find(store, "DailyContent").transform.childCount);
+			GameObject gun = Card(store, "精准步枪特惠");
+			Assert.Equal(new[] { "$1.99", "$4.99", "1" }, new[] { "GoldCostText", "GoldCostTextLast", "RemainTimeText" }.Select(k => Text(gun, k)));
+			Assert.Equal(new[] { "50", "10" }, new[] { "Item1", "Item2" }.Select(k => Text(Key(gun, k), "ItemText")));
+			Assert.False(Key(gun, "Item3").activeSelf);
+			Assert.Equal(1, Key(gun, "slot").transform.childCount);
+			Press(gun, "GoldButton");
+			Assert.Equal(new[] { 2, 11 }, ETModel.Game.ChargeMgr.Requests);
+			Assert.Equal(0UL, Items.GoldBar);
+			Assert.Equal("1", Text(gun, "RemainTimeText"));
+
+			Press(gun, "DetailButton");
+			Assert.True(Ui.View<UIGunDisplayView>().IsShow);
+			GameObject medic = Card(store, "医疗兵特惠");
+			Assert.Equal("500", Text(Key(medic, "Item2"), "ItemText"));
+			Press(medic, "DetailButton");
+			Assert.True(Ui.View<UITeammatesDescView>().IsShow);
+		}
+
+		[Fact]
+		public void HostRewardPopupsShowEveryPairAndGunModel()
+		{
+			Ui.Start();
+			ETModel.Game.Hotfix.ShowHotfixView(HotfixUIType.UICommonRewardItemView, new object[] { 102, 20, 101, 300, 502, 1 });
+			UICommonRewardItemView common = Ui.View<UICommonRewardItemView>();
+			Assert.Equal("黄金", Ui.Text(common, "Title"));
+			Assert.Equal(new[] { "20", "300" }, Cells(Ui.Find(common, "Rewards")));
+			Assert.Equal(1, Ui.Find(common, "Slot").transform.childCount);
+			Ui.Press(common, "GoButton");
+			Assert.False(common.IsShow);
+			Assert.True(Ui.View<UIWeaponsLibraryView>().IsShow);
+
+			ETModel.Game.Hotfix.ShowHotfixView(HotfixUIType.UIADRewardItemView, new object[] { 504, 1 });
+			UIAdRewardItemView ad = Ui.View<UIAdRewardItemView>();
+			Assert.Equal("重型冲锋枪", Ui.Text(ad, "Title"));
+			Assert.Equal(1, Ui.Find(ad, "Slot").transform.childCount);
+			Assert.True(Ui.Find(ad, "GoButton").activeSelf);
+			Ui.Press(ad, "Bg");
+			Assert.False(ad.IsShow);
+
+			ETModel.Game.Hotfix.ShowHotfixView(HotfixUIType.UIChargeRewardItemView, new object[] { 102, 60, 113, 10, 111, 5 });
+			UIChargeRewardItemView charge = Ui.View<UIChargeRewardItemView>();
+			Assert.Equal("黄金", Ui.Text(charge, "Title"));
+			Assert.Equal(new[] { "60" }, Cells(Ui.Find(charge, "ItemSlot")));
+			Assert.Equal(new[] { "10", "5" }, Cells(Ui.Find(charge, "Rewards")));
+			Ui.Press(charge, "Bg");
+			Assert.False(charge.IsShow);
+		}
+
+		[Fact]
+		public void AdvertViewsGiveTheirRewardOnAdCallBack()
+		{
+			Ui.Start();
+			ETModel.Game.Hotfix.ShowViewData(HotfixUIType.UIAdvertisingBandView);
+			UIAdvertisingBoxView box = Last<UIAdvertisingBoxView>();
+			Assert.Equal("观看广告免费开启宝箱", Ui.Text(box, "name"));
+			Assert.Equal("今天剩余次数：3", Ui.Text(box, "ResidueCount"));
+			Ui.Press(box, "PlayBtn");
+			Assert.Equal("WelfareBox", AdMgr.Requests.Last().Id);
+			ETModel.Game.Hotfix.AdCallBack();
+			Assert.False(box.IsShow);
+			Assert.True(Ui.View<UIBoxOpenEffectView>().IsShow);
+			Wait();
+			System.Console.WriteLine("DROP3 " + Ui.Text(Ui.View<UIAdRewardItemView>(), "Title") + " " + string.Join(",", Items.Counts));
+
+			foreach ((int id, int count) in new[] { (101, 100), (102, 5) })
+			{
+				long before = Items.Count(id);
+				ETModel.Game.Hotfix.ShowHotfixView(HotfixUIType.UIAdvertisingMoneyView, new object[] { id });
+				UIAdvertisingMoneyView money = Last<UIAdvertisingMoneyView>();
+				Assert.Equal(count.ToString(), Ui.Text(money, "count"));
+				Ui.Press(money, "PlayBtn");
+				Assert.Equal(before, Items.Count(id));
+				ETModel.Game.Hotfix.AdCallBack();
+				Assert.Equal(before + count, Items.Count(id));
+				Assert.Equal(new[] { count.ToString() }, Cells(Ui.Find(Ui.View<UICommonRewardItemView>(), "Rewards")));
+			}
+		}
+	}
+}

@@ -1,0 +1,221 @@
+using System.Linq;
+using ETHotfix;
+using ETModel;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	public class TeammatesTests
+	{
+		private static TeamerMgr Teamers => ETModel.Game.TeamerMgr;
+
+		// Starts, gives the teammates and money, and opens the list from the top bar's tab 1.
+		private static UITeammatesView Open(long money, params int[] tids)
+		{
+			Ui.Start();
+			foreach (int tid in tids)
+			{
+				Teamers.OnAddTeamer(tid);
+			}
+			ETModel.Game.ItemManager.AddItem(101, money);
+			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton1");
+			return Ui.View<UITeammatesView>();
+		}
+
+		private static GameObject Card(UITeammatesView view, int i) => Ui.Find(view, "Content").transform.GetChild(i).gameObject;
+
+		private static GameObject Key(GameObject parent, string key) => parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
+
+		private static string Text(GameObject parent, string key) => Key(parent, key).GetComponent<Text>().text;
+
+		private static void Press(GameObject parent, string key) => Ui.Press(Key(parent, key));
+
+		private static bool Active(GameObject parent, string key) => Key(parent, key).activeSelf;
+
+		private static int Models(UIViewBase view, string slot) => Ui.Find(view, slot).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+
+		private static void Injure(int tid, long seconds) => Teamers.GetTeamerDataByTid(tid).RecoverTime = TimeHelper.UnbiasedTimeNowSeconds() + seconds;
+
+		[Fact]
+		public void TabOneShowsOneCardPerTeammateAndCloseClearsTheRedDot()
+		{
+			UITeammatesView view = Open(0, 1, 3);
+			Injure(3, 30);
+			Example.Host.Tick(1);
+
+			Assert.True(view.IsShow);
+			Assert.Equal(3, Ui.Find(view, "Content").transform.childCount);
+			GameObject c1 = Card(view, 0), c2 = Card(view, 1), c3 = Card(view, 2);
+			Assert.Equal(new[] { "1", "突击手", "100" }, new[] { Text(c1, "TmLvText"), Text(c1, "TmNameText"), Text(c1, "UpgradeCostText") });
+			Assert.Equal("head_3", Key(c1, "TmIconImage").GetComponent<Image>().sprite.name);
+			Assert.False(Active(c1, "Mask"));
+			Assert.Equal("狙击手", Text(c2, "TmNameText"));
+			Assert.True(Active(c2, "Mask"));
+			Assert.Equal("6级解锁", Text(c2, "UnlockDesText"));
+			Assert.False(Active(c2, "TmUpgradeButton"));
+			Assert.True(Active(c3, "Injured"));
+			Assert.Matches("^(29|30)s$", Text(c3, "CureTimeText"));
+			Assert.Equal(1, Models(view, "TmTrans2"));
+			Assert.True(ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.Teammates));
+
+			Ui.Press(view, "CloseButton");
+			Assert.False(view.IsShow);
+			Assert.False(view.GameObject.activeSelf);
+			Assert.False(ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.Teammates));
+		}
+
+		[Fact]
+		public void IconFillsFreeSlotsMaskAndCloseTakeOut()
+		{
+			UITeammatesView view = Open(0, 1, 2, 3);
+			Injure(2, 30);
+			GameObject c1 = Card(view, 0), c2 = Card(view, 1), c3 = Card(view, 2);
+
+			Press(c2, "TmIcon");
+			Assert.Equal("队友在负伤状态", UITipView.LastTip);
+			Assert.Equal(-1, Teamers.GetTeamerDataByTid(2).SelectIndex);
+
+			Press(c1, "TmIcon");
+			Press(c3, "TmIcon");
+			Assert.Equal(new[] { 1, 3 }, Teamers.Slots.Select(d => d.Tid));
+			Assert.True(Active(c1, "InTeamMask") && Active(c3, "InTeamMask"));
+			Assert.Equal(1, Models(view, "TmTrans1"));
+			Assert.Equal(1, Models(view, "TmTrans3"));
+			Assert.True(Ui.Find(view, "Shadow1").activeSelf && Ui.Find(view, "Shadow3").activeSelf);
+
+			Teamers.GetTeamerDataByTid(2).RecoverTime = 0;
+			Press(c2, "TmIcon");
+			Assert.Equal("队伍已满员，请下阵队员后再试", UITipView.LastTip);
+
+			Press(c1, "InTeamMask");
+			Assert.Null(Teamers.Slots[0]);
+			Assert.False(Active(c1, "InTeamMask"));
+			Assert.Equal(0, Models(view, "TmTrans1"));
+
+			Ui.Press(view, "TmClose3Button");
+			Assert.Null(Teamers.Slots[1]);
+			Assert.Equal(-1, Teamers.GetTeamerDataByTid(3).SelectIndex);
+			Assert.Equal(0, Models(view, "TmTrans3"));
+		}
+
+		[Fact]
+		public void UpgradeRaisesLevelAndFloatsStatTipsUntilItemsRunShort()
+		{
+			UITeammatesView view = Open(350, 1, 3);
+			GameObject c1 = Card(view, 0), c3 = Card(view, 2);
+
+			Press(c1, "TmUpgradeButton");
+			Assert.Equal(2, Teamers.GetTeamerDataByTid(1).Level);
+			Assert.Equal("2", Text(c1, "TmLvText"));
+			Assert.Equal("200", Text(c1, "UpgradeCostText"));
+			Assert.Equal(250ul, ETModel.Game.ItemManager.Money);
+			string[] tips = Ui.Find(view, "TipsRoot").GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
+			Assert.Contains("攻击+2", tips);
+			Assert.Contains("生命+15", tips);
+
+			Press(c1, "TmUpgradeButton");
+			Assert.Equal(3, Teamers.GetTeamerDataByTid(1).Level);
+			Assert.True(Active(c1, "Max"));
+			Press(c1, "TmUpgradeButton");
+			Assert.Equal("已经达到最高等级", UITipView.LastTip);
+
+			Press(c3, "TmUpgradeButton");
+			Assert.Equal("物品不足", UITipView.LastTip);
+			Assert.Equal(1, Teamers.GetTeamerDataByTid(3).Level);
+			Assert.Equal("1", Text(c3, "TmLvText"));
+			Assert.Equal(50ul, ETModel.Game.ItemManager.Money);
+
+			Press(Card(view, 1), "TmUpgradeButton");
+			Assert.Equal("没有找到该队友数据", UITipView.LastTip);
+		}
+
+		[Fact]
+		public void InjuredCardHealsWithGoldOnlyWhenEnough()
+		{
+			UITeammatesView view = Open(0, 1, 3);
+			Injure(1, 50);
+			Example.Host.Tick(1);
+			GameObject c1 = Card(view, 0);
+			GameObject choose = Key(c1, "Choose");
+
+			Press(c1, "InjuredBtn");
+			Assert.True(choose.activeSelf);
+			Assert.Contains("<color=#ff3b3b>5</color>", Text(choose, "ContentText"));
+			Press(choose, "YesBtn");
+			Assert.Equal("黄金不足", UITipView.LastTip);
+			Assert.True(Teamers.GetTeamerDataByTid(1).RecoverTime > 0);
+			Assert.False(choose.activeSelf);
+
+			ETModel.Game.ItemManager.AddItem(102, 8);
+			Press(c1, "InjuredBtn");
+			Assert.Equal("需要花费5黄金", Text(choose, "ContentText"));
+			Press(choose, "NoBtn");
+			Assert.False(choose.activeSelf);
+			Assert.Equal(8ul, ETModel.Game.ItemManager.GoldBar);
+
+			Press(c1, "InjuredBtn");
+			Press(choose, "YesBtn");
+			Assert.Equal(3ul, ETModel.Game.ItemManager.GoldBar);
+			Assert.Equal(0, Teamers.GetTeamerDataByTid(1).RecoverTime);
+			Example.Host.Tick(1);
+			Assert.False(Active(c1, "Injured"));
+			Assert.True(Active(c1, "TmUpgradeButton"));
+		}
+
+		[Fact]
+		public void DetailsShowStatsUpgradeAndReturnToTheList()
+		{
+			UITeammatesView list = Open(100, 1, 3);
+			Press(Card(list, 0), "TmDetailsButton");
+			UITeammatesDescView view = Ui.View<UITeammatesDescView>();
+			Assert.False(list.IsShow);
+			Assert.True(view.IsShow);
+			Assert.Equal(1, Models(view, "Model"));
+			string[] stats = { "LvText", "HpText", "AttackText", "CritText", "DefenseText", "HealText", "UpgradeCostText" };
+			Assert.Equal(new[] { "1", "80", "8", "5%", "4", "1", "100" }, stats.Select(k => Ui.Text(view, k)));
+			Assert.Equal("轻型冲锋枪", Ui.Text(view, "GunName"));
+			Assert.Equal("火力支援", Ui.Text(view, "NameText"));
+
+			Ui.Press(view, "ProUpgradeButton");
+			Assert.Equal(2, Teamers.GetTeamerDataByTid(1).Level);
+			Assert.Equal(new[] { "2", "95", "10", "6%", "5", "1.5", "200" }, stats.Select(k => Ui.Text(view, k)));
+			Assert.Equal(Color.green, Ui.Find(view, "HpText").GetComponent<Text>().color);
+			Ui.Press(view, "ProUpgradeButton");
+			Assert.Equal("物品不足", UITipView.LastTip);
+			Assert.Equal(2, Teamers.GetTeamerDataByTid(1).Level);
+
+			Ui.Press(view, "TipsButton");
+			Assert.Equal(1f, Ui.Find(view, "TipsCanvasGroup").GetComponent<CanvasGroup>().alpha);
+			Assert.Equal("生命：该角色可连续承受至多95点伤害", Ui.Text(view, "TipsHpText"));
+			Ui.Press(view, "TipsCloseButton");
+			Assert.Equal(0f, Ui.Find(view, "TipsCanvasGroup").GetComponent<CanvasGroup>().alpha);
+
+			Ui.Press(view, "CloseButton");
+			Assert.False(view.IsShow);
+			Assert.True(list.IsShow);
+			Assert.Equal("2", Text(Card(list, 0), "TmLvText"));
+		}
+
+		[Fact]
+		public void CurrencyEventsRedrawTheCosts()
+		{
+			UITeammatesView view = Open(0, 1, 3);
+			GameObject c1 = Card(view, 0);
+			Text cost = Key(c1, "UpgradeCostText").GetComponent<Text>();
+			Assert.Equal(GameColor.WarnColor, cost.color);
+			Assert.True(Active(c1, "AdMoney"));
+
+			ETModel.Game.ItemManager.AddItem(101, 100);
+			Assert.Equal(GameColor.TextColor, cost.color);
+			Assert.True(Active(c1, "UpgradeRedPoint"));
+			Assert.False(Active(c1, "AdMoney"));
+
+			Injure(3, 100);
+			ETModel.Game.ItemManager.AddItem(102, 1);
+			Assert.True(Active(Card(view, 2), "Injured"));
+			Assert.Equal("10", Text(Card(view, 2), "InjuredCostText"));
+		}
+	}
+}

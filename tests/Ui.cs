@@ -1,0 +1,45 @@
+using ETHotfix;
+using ETModel;
+using UnityEngine;
+
+namespace Tests
+{
+	/// <summary>
+	/// Drives the program as its user does: start through the example's host part, find a view's
+	/// objects by their ReferenceCollector keys, press buttons, read texts.
+	/// </summary>
+	public static class Ui
+	{
+		public static ETHotfix.UIMgrComponent Mgr => ETHotfix.Game.Scene.GetComponent<UIMgrComponent>();
+
+		public static void Start()
+		{
+			Example.Host.Start(null);
+		}
+
+		public static T View<T>() where T : UIViewBase
+		{
+			return (T)Mgr.TryGetSingleView<T>();
+		}
+
+		public static GameObject Find(UIViewBase view, string key)
+		{
+			return view.GameObject.GetComponent<ReferenceCollector>().Get<GameObject>(key);
+		}
+
+		public static void Press(GameObject button)
+		{
+			button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		}
+
+		public static void Press(UIViewBase view, string key)
+		{
+			Press(Find(view, key));
+		}
+
+		public static string Text(UIViewBase view, string key)
+		{
+			return Find(view, key).GetComponent<UnityEngine.UI.Text>().text;
+		}
+	}
+}
