@@ -78,7 +78,7 @@ namespace Tests
 			Assert.False(effect.IsShow);
 			UIStoreRewardItemView reward = Last<UIStoreRewardItemView>();
 			Assert.True(reward.IsShow && Ui.Find(reward, "TryAgain").activeSelf);
-			System.Console.WriteLine("DROP1 " + Ui.Text(reward, "Title") + " " + Ui.Text(reward, "SlotName") + " " + string.Join(",", Items.Counts));
+			Assert.Equal(("钞票", "300", 300UL), (Ui.Text(reward, "Title"), Ui.Text(reward, "SlotName"), Items.Money));
 			Assert.Equal(new[] { "4", "50", "40" }, new[] { "StoreCount", "SrcCost", "DiscountCost" }.Select(k => Ui.Text(reward, k)));
 
 			Ui.Press(reward, "TryAgeinBtn");
@@ -172,7 +172,8 @@ namespace Tests
 			Assert.StartsWith("00:0", Text(freeBox, "ADText"));
 			Assert.False(ETModel.Game.Hotfix.CanBuyFreeBox());
 			Wait();
-			System.Console.WriteLine("DROP2 " + Ui.Text(Ui.View<UIAdRewardItemView>(), "Title") + " " + string.Join(",", Items.Counts));
+			Assert.Equal(new[] { "100" }, Cells(Ui.Find(Ui.View<UIAdRewardItemView>(), "Rewards")));
+			Assert.Equal(100UL, Items.Money);
 
 			TimeHelper.Offset += 301000;
 			Example.Host.Tick(1);
@@ -257,7 +258,7 @@ namespace Tests
 			Assert.False(box.IsShow);
 			Assert.True(Ui.View<UIBoxOpenEffectView>().IsShow);
 			Wait();
-			System.Console.WriteLine("DROP3 " + Ui.Text(Ui.View<UIAdRewardItemView>(), "Title") + " " + string.Join(",", Items.Counts));
+			Assert.Equal(("钞票", 100UL), (Ui.Text(Ui.View<UIAdRewardItemView>(), "Title"), Items.Money));
 
 			foreach ((int id, int count) in new[] { (101, 100), (102, 5) })
 			{

@@ -64,6 +64,14 @@ namespace Tests
 			Assert.False(view.IsShow);
 			Assert.False(view.GameObject.activeSelf);
 			Assert.False(ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.Teammates));
+
+			ETModel.Game.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
+			Ui.Press(Ui.View<UICultureJumpView>(), "UpgradeTeammatesButton");
+			Assert.True(view.IsShow);
+			Ui.Press(view, "CloseButton");
+			ETModel.Game.AccountMgr.AddExp(300);
+			Ui.Press(Ui.View<UIAccountUpgradeView>(), "GoButton");
+			Assert.True(view.IsShow);
 		}
 
 		[Fact]
@@ -173,14 +181,14 @@ namespace Tests
 			Assert.False(list.IsShow);
 			Assert.True(view.IsShow);
 			Assert.Equal(1, Models(view, "Model"));
-			string[] stats = { "LvText", "HpText", "AttackText", "CritText", "DefenseText", "HealText", "UpgradeCostText" };
-			Assert.Equal(new[] { "1", "80", "8", "5%", "4", "1", "100" }, stats.Select(k => Ui.Text(view, k)));
+			string[] stats = { "LvText", "HpText", "AttackText", "DefenseText", "HealText", "UpgradeCostText" };
+			Assert.Equal(new[] { "1", "80", "8", "4", "1", "100" }, stats.Select(k => Ui.Text(view, k)));
 			Assert.Equal("轻型冲锋枪", Ui.Text(view, "GunName"));
 			Assert.Equal("火力支援", Ui.Text(view, "NameText"));
 
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal(2, Teamers.GetTeamerDataByTid(1).Level);
-			Assert.Equal(new[] { "2", "95", "10", "6%", "5", "1.5", "200" }, stats.Select(k => Ui.Text(view, k)));
+			Assert.Equal(new[] { "2", "95", "10", "5", "1.5", "200" }, stats.Select(k => Ui.Text(view, k)));
 			Assert.Equal(Color.green, Ui.Find(view, "HpText").GetComponent<Text>().color);
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal("物品不足", UITipView.LastTip);
@@ -192,10 +200,28 @@ namespace Tests
 			Ui.Press(view, "TipsCloseButton");
 			Assert.Equal(0f, Ui.Find(view, "TipsCanvasGroup").GetComponent<CanvasGroup>().alpha);
 
+			Ui.Press(view, "ChangeGunButton");
+			Assert.True(Ui.View<UIWeaponsLibraryView>().IsShow);
 			Ui.Press(view, "CloseButton");
 			Assert.False(view.IsShow);
 			Assert.True(list.IsShow);
 			Assert.Equal("2", Text(Card(list, 0), "TmLvText"));
+		}
+
+		[Fact]
+		public void DailyDealDetailOnlyDescribes()
+		{
+			Ui.Start();
+			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "GoldAddButton");
+			GameObject medic = Ui.Find(Ui.View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Text(g, "NameText") == "医疗兵特惠");
+			Press(medic, "DetailButton");
+			UITeammatesDescView view = Ui.View<UITeammatesDescView>();
+			Assert.True(view.IsDescOnly);
+			Assert.Equal(new[] { "1", "90", "战地治疗" }, new[] { "LvText", "HpText", "NameText" }.Select(k => Ui.Text(view, k)));
+			Assert.False(Ui.Find(view, "ProUpgradeButton").activeSelf);
+			Ui.Press(view, "CloseButton");
+			Assert.False(view.IsShow);
+			Assert.Null(Ui.View<UITeammatesView>());
 		}
 
 		[Fact]

@@ -10,7 +10,7 @@ namespace Tests
 	/// </summary>
 	public static class Ui
 	{
-		public static ETHotfix.UIMgrComponent Mgr => ETHotfix.Game.Scene.GetComponent<UIMgrComponent>();
+		public static ETHotfix.UIMgrComponent Mgr => ETHotfix.Game.Scene.GetComponent<ETHotfix.UIMgrComponent>();
 
 		public static void Start()
 		{

@@ -11,12 +11,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool root)
         {
             this.name = name;
@@ -67,15 +62,6 @@ namespace UnityEngine
         {
             foreach (GameObject root in roots.ToArray())
             {
-                if (!root.activeSelf) continue;
-                if (name.Contains('/'))
-                {
-                    string[] parts = name.TrimStart('/').Split('/', 2);
-                    if (root.name != parts[0]) continue;
-                    Transform t = parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                    continue;
-                }
                 GameObject found = root.SelfAndDescendants(false).FirstOrDefault(g => g.name == name);
                 if (found != null) return found;
             }

@@ -46,7 +46,7 @@ namespace ETModel
 		public int Level = 1;
 		public int GunId;
 		public CharacterData Old;
-		// The attributes drawn at the last level-up (AddPoint draws by the new row's Probability weights; 0 = none).
+		// The attributes drawn at the last level-up: AddPoint draws, Probability[i] weighing attribute i + 1 (0 = none).
 		public int[] LevelDataType = Array.Empty<int>();
 		public Random Random = new Random(1);
 
@@ -118,7 +118,7 @@ namespace ETModel
 		private void Draw()
 		{
 			CreatureLevelConfig c = this.GetCurConfig();
-			this.LevelDataType = Enumerable.Range(0, Math.Max(0, c?.AddPoint ?? 0)).Select(_ => Math.Max(0, Rows.Draw(this.Random, c.Probability))).ToArray();
+			this.LevelDataType = Enumerable.Range(0, Math.Max(0, c?.AddPoint ?? 0)).Select(_ => Rows.Draw(this.Random, c.Probability) + 1).ToArray();
 		}
 	}
 

@@ -27,6 +27,31 @@ namespace ETModel
 		public static GuideMgr GuideMgr { get; set; } = new GuideMgr();
 		public static MultiLanguageMgr MultiLanguageMgr { get; set; } = new MultiLanguageMgr();
 		public static CommonConfig CommonConfig { get; set; } = new CommonConfig();
+
+		// Player data as at a first start.
+		static partial void ResetManagers()
+		{
+			ItemManager = new ItemManager();
+			TeamerMgr = new TeamerMgr();
+			CharacterDataMgr = new CharacterDataMgr();
+			CreatureData = new CreatureData();
+			AccountMgr = new AccountMgr();
+			GunCultivateMgr = new GunCultivateMgr();
+			TeamSkillMgr = new TeamSkillMgr();
+			RedPointMgr = new RedPointMgr();
+			ChapterUnlockMgr = new ChapterUnlockMgr();
+			ChallengeDataMgr = new ChallengeDataMgr();
+			ChargeMgr = new ChargeMgr();
+			AchievementDataMgr = new AchievementDataMgr();
+			SignInMgr = new SignInMgr();
+			AdTryGunMgr = new AdTryGunMgr();
+			AdvertisingRewardMgr = new AdvertisingRewardMgr();
+			BoxDropMgr = new BoxDropMgr();
+			GuideMgr = new GuideMgr();
+			MultiLanguageMgr = new MultiLanguageMgr();
+			CommonConfig = new CommonConfig();
+			GameSetttingMgr.Reset();
+		}
 	}
 
 	// Rows of the script layer's own config tables, as the managers read them.
@@ -82,6 +107,14 @@ namespace ETModel
 		public static Language Language;
 		public static EnumQuality QualitySetting = EnumQuality.High;
 		public static bool LimitLowQuality;
+
+		public static void Reset()
+		{
+			MusicVolume = SoundVolume = 1;
+			Language = Language.ZH_CN;
+			QualitySetting = EnumQuality.High;
+			LimitLowQuality = false;
+		}
 	}
 
 	public class MultiLanguageMgr
