@@ -41,6 +41,9 @@ namespace Example
 		{
 			for (int i = 0; i < frames; i++)
 			{
+				Time.frameCount++;
+				Time.time += Time.deltaTime;
+				Time.realtimeSinceStartup += Time.deltaTime;
 				ETModel.Game.Hotfix.Update();
 				ETModel.Game.Hotfix.LateUpdate();
 			}

@@ -117,11 +117,11 @@ namespace ETHotfix
                 //章节解锁
                 if (Game.ChapterUnlockMgr.CheckNewUnLock())
                 {
-                    Game.Hotfix.ShowHotfixView?.Invoke(HotfixUIType.UIChapterUnlockView, new object[] { Game.ChapterUnlockMgr.GetUnlockLastChapterId() });
+                    Game.Hotfix.ShowHotfixView?.Invoke(HotfixUIType.UINewChapterUnlockView, new object[] { Game.ChapterUnlockMgr.GetUnlockLastChapterId() });
                 }
                 else if (Game.ChapterUnlockMgr.CheckCantNewUnLock())
                 {
-                    Game.Hotfix.ShowHotfixView?.Invoke(HotfixUIType.UIChapterUnLockNotLoginView, new object[] { Game.ChapterUnlockMgr.GetUnlockLastChapterId() });
+                    Game.Hotfix.ShowHotfixView?.Invoke(HotfixUIType.UIChapterCantUnlockView, new object[] { Game.ChapterUnlockMgr.GetUnlockLastChapterId() });
                 }
                 else
                 {

@@ -314,7 +314,7 @@ namespace ETHotfix
 			// The list view closes before the detail view opens, and the detail view receives this
 			// card's current config.
 			Game.Scene.GetComponent<UIMgrComponent>().OnCloseView<UIViewBase>(Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UITeammatesView>());
-			Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UITeammatesDescView>((view) => view._teamerLevelConfig = this._teamerLevelConfig);
+			Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UITeammatesDescView>((view) => { view._teamerLevelConfig = this._teamerLevelConfig; view.IsDescOnly = false; });
 			DataRangersMgr.SetButtonClickEventTrack(UIButtonEventType.duiyouxiangqing.ToString());
 		}
 

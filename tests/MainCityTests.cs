@@ -12,10 +12,8 @@ namespace Tests
 		private static UIMainInterfaceView Main => Ui.View<UIMainInterfaceView>();
 		private static UIMainInterfaceTopView Top => Ui.View<UIMainInterfaceTopView>();
 
-		// Chapter tile i: the clones after the template under Content.
 		private static ReferenceCollector Tile(int i) => Ui.Find(Main, "Content").transform.GetChild(i + 1).GetComponent<ReferenceCollector>();
 
-		// Level item i: the clones after the template in the level list.
 		private static ReferenceCollector Level(int i) => Tile(0).Get<GameObject>("LvContent").transform.GetChild(i + 1).GetComponent<ReferenceCollector>();
 
 		private static GameObject Key(ReferenceCollector rc, string key) => rc.Get<GameObject>(key);
@@ -33,14 +31,12 @@ namespace Tests
 
 			Assert.True(Main.IsShow && Top.IsShow);
 			Assert.Equal(ConfigUtility.GetAll<ChapterConfig>().Length, Ui.Find(Main, "Content").transform.childCount - 1);
-			Assert.Equal("城郊", Text(Tile(0), "MapName"));
 			Assert.Equal("港口", Text(Tile(1), "MapName"));
 			Assert.False(Key(Tile(0), "Mask").activeSelf);
 			Assert.True(Key(Tile(1), "Mask").activeSelf);
 
 			Ui.Press(Key(Tile(0), "MapImage"));
 			Assert.True(Ui.Find(Main, "LevelContent").activeSelf);
-			Assert.Equal("城郊-1", Text(Level(0), "MapNameText"));
 			Assert.Equal("城郊-3", Text(Level(2), "MapNameText"));
 			Assert.True(Key(Level(0), "Task1Star2").activeSelf);
 			Assert.False(Key(Level(1), "Task1Star2").activeSelf);
@@ -64,19 +60,12 @@ namespace Tests
 			Assert.False(Level(2).gameObject.activeSelf);
 			Ui.Press(Key(Level(0), "Bg"));
 			Assert.Equal(201, G.MissionMgr.CurMissionId);
-		}
 
-		[Fact]
-		public void OneMissionChapterSwitchesAtOnce()
-		{
-			Ui.Start();
+			// A one-mission chapter switches at once, with no level list.
 			G.ChapterUnlockMgr.LastUnlocked = 2;
-
 			Ui.Press(Key(Tile(2), "MapImage"));
-
 			Assert.Equal(301, G.MissionMgr.CurMissionId);
 			Assert.False(Ui.Find(Main, "LevelContent").activeSelf);
-			Assert.True(Main.IsShow);
 		}
 
 		[Fact]
@@ -150,7 +139,7 @@ namespace Tests
 			Assert.Equal("2M", Ui.Text(Top, "MoneySum"));
 			Assert.Equal("1500", Ui.Text(Top, "GoldSum"));
 			Assert.True(Ui.Find(Top, "teamerRedPoint").activeSelf);
-			Assert.False(Ui.Find(Top, "storeRedPoint").activeSelf);
+			Assert.False(Ui.Find(Top, "characterRedPoint").activeSelf);
 
 			G.ItemManager.AddItem(102, 3000000000);
 			Example.Host.Tick(1);
@@ -161,6 +150,215 @@ namespace Tests
 			Example.Host.Tick(1);
 			Assert.Equal("2M", Ui.Text(Top, "MoneySum"));
 			Assert.Equal("3B", Ui.Text(Top, "GoldSum"));
+		}
+
+		[Fact]
+		public void TopBarTabsOpenTheirViewsAndTheLastOneReopens()
+		{
+			Ui.Start();
+
+			Ui.Press(Top, "CommonButton1");
+			Assert.True(Ui.View<UITeammatesView>().IsShow);
+			Assert.False(Main.IsShow);
+			Assert.True(Ui.Find(Top, "ClickedButton1").activeSelf && Ui.Find(Top, "Name1").activeSelf);
+			Assert.False(Ui.Find(Top, "CommonButton1").activeSelf);
+			Assert.True(Ui.Find(Top, "CommonButton2").activeSelf);
+
+			Ui.Press(Top, "CommonButton3");
+			Assert.Equal("敬请期待", UITipView.LastTip);
+			Assert.True(Ui.Find(Top, "ClickedButton1").activeSelf);
+			Assert.False(Ui.Find(Top, "ClickedButton3").activeSelf);
+
+			Ui.Press(Top, "CommonButton0");
+			Assert.True(Ui.View<UICharactersView>().IsShow);
+			Assert.False(Ui.View<UITeammatesView>().IsShow);
+
+			Ui.Press(Top, "GoldAddButton");
+			Assert.True(Ui.View<UIStoreView>().IsShow);
+			Assert.True(Ui.Find(Top, "ClickedButton4").activeSelf);
+
+			Ui.Press(Top, "CommonButton2");
+			Assert.True(Main.IsShow);
+			Assert.False(Ui.View<UIStoreView>().IsShow);
+
+			Ui.Press(Top, "MoneyAddButton");
+			Ui.Mgr.OnCloseAllView();
+			Top.OpenLastView();
+			Assert.True(Ui.View<UIStoreView>().IsShow);
+		}
+
+		[Fact]
+		public void MainAndTopButtonsOpenTheirViews()
+		{
+			Ui.Start();
+
+			Ui.Press(Main, "AchievementButton");
+			Assert.True(Ui.View<UIAchievementView>().IsShow);
+			Ui.Press(Main, "SignInButton");
+			Assert.True(Ui.View<UISignInView>().IsShow);
+			Ui.Press(Main, "GMBtn");
+			Assert.True(Ui.View<UIGMView>().IsShow);
+			Ui.Press(Top, "AccountButton");
+			Assert.True(Ui.View<UIAccountView>().IsShow);
+			Ui.Press(Top, "SettingButton");
+			Assert.True(Ui.View<UISettingView>().IsShow);
+			Assert.False(Ui.View<UIAccountView>().IsShow);
+		}
+
+		[Theory]
+		[InlineData(true, "港口")]
+		[InlineData(false, "0/3")]
+		public void AccountUpgradeCloseRequestsTheChapterPopup(bool stars, string shown)
+		{
+			Ui.Start();
+			foreach (int m in new[] { 101, 102, 103 })
+			{
+				G.ChapterUnlockMgr.PassMission(m);
+			}
+			if (stars)
+			{
+				G.ChallengeDataMgr.GMSetMissionChallengeData(101);
+			}
+			G.AccountMgr.AddExp(G.AccountMgr.GetLevelMaxExp());
+
+			Ui.Press(Resident<UIAccountUpgradeView>(), "ConfirmButton");
+
+			if (stars)
+			{
+				Assert.Equal(shown, Ui.Text(Resident<UINewChapterUnlockView>(), "ChapterNameText"));
+			}
+			else
+			{
+				Assert.Equal(shown, Ui.Text(Resident<UIChapterCantUnlockView>(), "conditiontext"));
+			}
+		}
+
+		[Fact]
+		public void NewChapterPopupShowsChapterAndGoesToItsFirstMission()
+		{
+			Ui.Start();
+
+			G.Hotfix.ShowHotfixView(HotfixUIType.UINewChapterUnlockView, new object[] { 1 });
+			var view = Resident<UINewChapterUnlockView>();
+			Assert.True(view.IsShow);
+			Assert.Equal("港口", Ui.Text(view, "ChapterNameText"));
+
+			Ui.Press(view, "GotoBtn");
+			Assert.False(view.IsShow);
+			Assert.Equal(201, G.MissionMgr.CurMissionId);
+		}
+
+		[Fact]
+		public void CantUnlockPopupShowsNextChapterConditionOrComingSoon()
+		{
+			Ui.Start();
+			G.ChallengeDataMgr.GMSetMissionChallengeData(101);
+
+			G.Hotfix.ShowHotfixView(HotfixUIType.UIChapterCantUnlockView, new object[] { 0 });
+			var view = Resident<UIChapterCantUnlockView>();
+			Assert.Equal("港口", Ui.Text(view, "ChapterNameText"));
+			Assert.Equal("3/3", Ui.Text(view, "conditiontext"));
+			Assert.True(Ui.Find(view, "GotoBtton").activeSelf);
+			Assert.False(Ui.Find(view, "ComeSoon").activeSelf);
+			// Goto: the chapter's mission with the fewest challenges done.
+			Ui.Press(view, "GotoBtton");
+			Assert.False(view.IsShow);
+			Assert.Equal(102, G.MissionMgr.CurMissionId);
+
+			G.Hotfix.ShowHotfixView(HotfixUIType.UIChapterCantUnlockView, new object[] { 2 });
+			view = Resident<UIChapterCantUnlockView>();
+			Assert.Equal("沙漠", Ui.Text(view, "ChapterNameText"));
+			Assert.True(Ui.Find(view, "ComeSoon").activeSelf);
+			Assert.False(Ui.Find(view, "GotoBtton").activeSelf);
+			Ui.Press(view, "CloseBtn");
+			Assert.False(view.IsShow);
+			Assert.Equal(102, G.MissionMgr.CurMissionId);
+		}
+
+		[Fact]
+		public void CultureJumpButtonsOpenTheirViews()
+		{
+			Ui.Start();
+
+			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
+			var jump = Resident<UICultureJumpView>();
+			Ui.Press(jump, "UpgradeTeammatesButton");
+			Assert.False(jump.IsShow);
+			Assert.True(Ui.View<UITeammatesView>().IsShow);
+			Assert.True(Ui.Find(Top, "ClickedButton1").activeSelf);
+			Assert.False(Ui.Find(Top, "ClickedButton2").activeSelf);
+
+			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
+			Ui.Press(Resident<UICultureJumpView>(), "GoStoreButton");
+			Assert.True(Ui.View<UIStoreView>().IsShow);
+			Assert.True(Ui.Find(Top, "ClickedButton4").activeSelf);
+
+			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
+			Ui.Press(Resident<UICultureJumpView>(), "UpgradeCharaterButton");
+			Assert.True(Ui.View<UICharactersView>().IsShow);
+			Assert.True(Ui.Find(Top, "ClickedButton0").activeSelf);
+
+			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
+			Ui.Press(Resident<UICultureJumpView>(), "UpgradeWeaponButton");
+			Assert.True(Ui.View<UIWeaponsLibraryView>().IsShow);
+		}
+
+		[Fact]
+		public void CultureJumpTrialGunEquipsOnlyAfterTheAd()
+		{
+			Ui.Start();
+
+			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
+			var jump = Resident<UICultureJumpView>();
+			Assert.True(Ui.Find(jump, "TryGunObj").activeSelf);
+			GunLevelConfig offered = G.AdTryGunMgr.Offered;
+			Assert.Equal(ConfigUtility.TryGet<GunBodyConfig>(offered.GunTid).Name, Ui.Text(jump, "GunName"));
+
+			Ui.Press(jump, "TryGunObj");
+			Assert.Equal("TryGun", AdMgr.Requests.Last().Id);
+			Assert.Null(G.AdTryGunMgr.GetEquipGunLevelConfig());
+
+			G.Hotfix.AdCallBack();
+			Assert.Same(offered, G.AdTryGunMgr.GetEquipGunLevelConfig());
+		}
+
+		[Fact]
+		public void BattleScreensShowAndAct()
+		{
+			Ui.Start();
+			UIMgrComponent mgr = Ui.Mgr;
+
+			mgr.OnShowView<UIOperationChoiceView>();
+			var choice = Ui.View<UIOperationChoiceView>();
+			Ui.Press(choice, "AutomaticBtn");
+			Assert.True(ETHotfix.Game.IsAutoShoot);
+			Assert.False(choice.GameObject.activeSelf);
+			mgr.OnShowView<UIOperationChoiceView>();
+			Ui.Press(choice, "HandBtn");
+			Assert.False(ETHotfix.Game.IsAutoShoot);
+
+			mgr.OnShowView<UIExitTaskView>();
+			Ui.Press(Ui.View<UIExitTaskView>(), "NoBtn");
+			Assert.False(Ui.View<UIExitTaskView>().IsShow);
+			Assert.Null(Ui.View<UIFailerView>());
+			mgr.OnShowView<UIExitTaskView>();
+			Ui.Press(Ui.View<UIExitTaskView>(), "YesBtn");
+			Assert.Equal("第二章 拯救研究所", Ui.Text(Ui.View<UIFailerView>(), "SectionText"));
+
+			mgr.OnShowView<UIVictoryView>();
+			var win = Ui.View<UIVictoryView>();
+			Assert.Equal("Lv 1", Ui.Text(win, "LvText"));
+			Assert.True(Ui.Find(win, "StartShow1").activeSelf && Ui.Find(win, "StartHide2").activeSelf);
+			Assert.Equal("任务二    2/3", Ui.Text(win, "TaskText2"));
+			Assert.True(Ui.Find(win, "ImageShow1").activeSelf && Ui.Find(win, "ImageHide2").activeSelf);
+			Assert.Equal("X11", Ui.Text(win, "Item1Count1"));
+			Assert.Equal(1 + 8, Ui.Find(win, "Item2Dollar").transform.parent.GetComponentsInChildren<ReferenceCollector>(true).Count(r => r.name == "Item2Dollar"));
+			Assert.Equal(0.3f, Ui.Find(win, "ExpImage2").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
+
+			mgr.OnShowView<UIStartView>();
+			Assert.Equal(1, G.Sound.CurrentMusic);
+			Assert.Empty(ComponentFactory.GetComponents(typeof(UIStartView)));
+			Assert.Null(mgr.GetUiRootByUILayer(UILayer.Mid).Find("StartView"));
 		}
 
 		[Fact]

@@ -38,6 +38,9 @@ namespace Tests
 		private static GameObject Card(UIStoreView store, string name) =>
 			Ui.Find(store, "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Text(g, "NameText") == name);
 
+		private static string[] Cells(GameObject parent) =>
+			parent.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Text(t.gameObject, "ItemText")).ToArray();
+
 		[Fact]
 		public void StoreOpensFromTopBarWithSevenRowsRefreshedByGold()
 		{
@@ -60,8 +63,6 @@ namespace Tests
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton4");
 			Assert.True(store.IsShow);
 		}
-			private static string[] Cells(GameObject parent) =>
-			parent.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Text(t.gameObject, "ItemText")).ToArray();
 
 		[Fact]
 		public void GoldBoxesSpendGoldDrawAndTryAgainAtDiscount()
@@ -212,6 +213,11 @@ namespace Tests
 			Assert.Equal("500", Text(Key(medic, "Item2"), "ItemText"));
 			Press(medic, "DetailButton");
 			Assert.True(Ui.View<UITeammatesDescView>().IsShow);
+
+			ETModel.Game.ChargeMgr.Paid = true;
+			Press(packs[0], "GoldButton");
+			Assert.Equal(120UL, Items.GoldBar);
+			Assert.False(Key(packs[0], "first").activeSelf);
 		}
 
 		[Fact]

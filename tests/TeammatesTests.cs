@@ -122,6 +122,10 @@ namespace Tests
 			string[] tips = Ui.Find(view, "TipsRoot").GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
 			Assert.Contains("攻击+2", tips);
 			Assert.Contains("生命+15", tips);
+			RectTransform tip = (RectTransform)Ui.Find(view, "TipsRoot").transform.GetChild(0);
+			float y = tip.anchoredPosition.y;
+			Example.Host.Tick(5);
+			Assert.True(tip.anchoredPosition.y > y);
 
 			Press(c1, "TmUpgradeButton");
 			Assert.Equal(3, Teamers.GetTeamerDataByTid(1).Level);
@@ -183,7 +187,9 @@ namespace Tests
 			Assert.Equal(1, Models(view, "Model"));
 			string[] stats = { "LvText", "HpText", "AttackText", "DefenseText", "HealText", "UpgradeCostText" };
 			Assert.Equal(new[] { "1", "80", "8", "4", "1", "100" }, stats.Select(k => Ui.Text(view, k)));
+			Assert.Equal($"{0.05f:P0}", Ui.Text(view, "CritText"));
 			Assert.Equal("轻型冲锋枪", Ui.Text(view, "GunName"));
+			Assert.Equal(24 / 200f, Ui.Find(view, "GunAttackPro").GetComponent<Slider>().value);
 			Assert.Equal("火力支援", Ui.Text(view, "NameText"));
 
 			Ui.Press(view, "ProUpgradeButton");
@@ -222,6 +228,12 @@ namespace Tests
 			Ui.Press(view, "CloseButton");
 			Assert.False(view.IsShow);
 			Assert.Null(Ui.View<UITeammatesView>());
+
+			ETModel.Game.TeamerMgr.OnAddTeamer(3);
+			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton1");
+			Press(Card(Ui.View<UITeammatesView>(), 2), "TmDetailsButton");
+			Assert.False(view.IsDescOnly);
+			Assert.True(Ui.Find(view, "ProUpgradeButton").activeSelf);
 		}
 
 		[Fact]
@@ -232,11 +244,13 @@ namespace Tests
 			Text cost = Key(c1, "UpgradeCostText").GetComponent<Text>();
 			Assert.Equal(GameColor.WarnColor, cost.color);
 			Assert.True(Active(c1, "AdMoney"));
+			ETModel.Game.AdvertisingRewardMgr.Used[AdvertisingRewardType.Teammate] = 3;
+			ETModel.Game.Hotfix.GameEventCenterSend("update_admoneycount", null);
+			Assert.False(Active(c1, "AdMoney"));
 
 			ETModel.Game.ItemManager.AddItem(101, 100);
 			Assert.Equal(GameColor.TextColor, cost.color);
 			Assert.True(Active(c1, "UpgradeRedPoint"));
-			Assert.False(Active(c1, "AdMoney"));
 
 			Injure(3, 100);
 			ETModel.Game.ItemManager.AddItem(102, 1);

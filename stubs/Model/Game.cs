@@ -104,8 +104,13 @@ namespace ETModel
 
 	public class SceneMgr
 	{
+		// The mission scene already holding this mission outside battle has nothing to load.
 		public void SwtichMission(int missionId)
 		{
+			if (missionId == Game.MissionMgr.CurMissionId && Game.GameState == GameState.Main)
+			{
+				return;
+			}
 			Game.MissionMgr.CurMissionId = missionId;
 			Game.MissionMgr.InBattle = false;
 			Game.GameState = GameState.Main;

@@ -41,8 +41,6 @@ namespace ETModel
 		UICommonRewardItemView,
 		UIChargeRewardItemView,
 		UIADRewardItemView,
-		UIChapterUnlockView = UINewChapterUnlockView,
-		UIChapterUnLockNotLoginView = UIChapterCantUnlockView,
 	}
 
 	// Holds its named descendants by name: the lookup is by name, so it also works on Instantiate'd copies.
