@@ -44,6 +44,7 @@ namespace Example
 				Time.frameCount++;
 				Time.time += Time.deltaTime;
 				Time.realtimeSinceStartup += Time.deltaTime;
+				ETModel.Game.Scene.GetComponent<TimerComponent>().Update();
 				ETModel.Game.Hotfix.Update();
 				ETModel.Game.Hotfix.LateUpdate();
 			}

@@ -5,7 +5,8 @@ namespace ETHotfix
 {
 	/// <summary>
 	/// Base of the views that UIMgrComponent loads: Awake binds the loaded object and runs
-	/// OnLoadingFinish at once; ShowView and CloseView run OnShow and OnClose.
+	/// OnLoadingFinish at once; ShowView and CloseView run OnShow and OnClose,
+	/// which hides the view.
 	/// </summary>
 	public class UIViewBase : Component
 	{
@@ -46,6 +47,7 @@ namespace ETHotfix
 
 		protected virtual void OnClose()
 		{
+			GameObjectUtility.SetActiveSafe(this.GameObject, false);
 		}
 
 		protected virtual void ShowSound()

@@ -1,121 +1,267 @@
-using System;
 using System.Linq;
 using ETHotfix;
 using ETModel;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests
 {
 	public class AccountTests
 	{
-		private readonly ITestOutputHelper o;
-		public AccountTests(ITestOutputHelper o) { this.o = o; }
-
 		private static GameObject Key(GameObject parent, string key) => parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
+
 		private static string Text(GameObject parent, string key) => Key(parent, key).GetComponent<Text>().text;
+
+		private static GameObject[] Children(UIViewBase view, string key) =>
+			Ui.Find(view, key).transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
+
+		// The newest instance of a view (Resident views are not kept by UIMgrComponent).
 		private static T Last<T>() where T : UIViewBase => (T)ComponentFactory.GetComponents(typeof(T)).Last();
-		void Errs() { foreach (string e in ETModel.Log.Errors) o.WriteLine("ERR " + e); o.WriteLine("tip " + UITipView.LastTip); }
-		void Try(string n, Action a) { o.WriteLine("== " + n); try { a(); } catch (Exception e) { o.WriteLine("EXC " + e); } Errs(); }
+
+		private static void Type(UIViewBase view, string key, string number) => Ui.Find(view, key).GetComponent<Text>().text = number;
 
 		[Fact]
-		public void Explore()
+		public void AccountViewShowsLevelBonusesAndNextLevelsRewards()
 		{
-			Try("upgrade2", () => {
-				Ui.Start();
-				ETModel.Game.AccountMgr.AddExp(100);
-				var v = Last<UIAccountUpgradeView>();
-				o.WriteLine(v.IsShow + " lv " + Ui.Text(v, "LvText") + " cells " + string.Join(",", Ui.Find(v, "RewardsArea").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Text(t.gameObject, "ItemText"))) + " unlocks " + string.Join(",", Ui.Find(v, "UnlocksArea").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Text(t.gameObject, "Name"))) + " go " + Ui.Find(v, "GoButton").activeSelf);
-				Ui.Press(v, "Bg");
-				o.WriteLine("after " + v.IsShow + " adbox " + ComponentFactory.GetComponents(typeof(UIAdvertisingBoxView)).Length);
-			});
-			Try("upgrade3", () => {
-				Ui.Start();
-				ETModel.Game.AccountMgr.AddExp(300);
-				var v = Last<UIAccountUpgradeView>();
-				o.WriteLine(v.IsShow + " lv " + Ui.Text(v, "LvText") + " name " + Ui.Text(v, "TeammateNameText") + " model " + Ui.Find(v, "Model").transform.childCount + " " + Ui.Find(v, "Model").activeSelf + " go " + Ui.Find(v, "GoButton").activeSelf);
-				Ui.Press(v, "GoButton");
-				o.WriteLine("after " + v.IsShow + " team " + Ui.View<UITeammatesView>()?.IsShow);
-			});
-			Try("upgrade5", () => {
-				Ui.Start();
-				ETModel.Game.AccountMgr.AddExp(1000);
-				var v = Last<UIAccountUpgradeView>();
-				o.WriteLine(v.IsShow + " lv " + Ui.Text(v, "LvText") + " gun " + Ui.Text(v, "GunNameText") + " model " + Ui.Find(v, "Gun").transform.childCount + " go " + Ui.Find(v, "GoButton").activeSelf);
-				Ui.Press(v, "GoButton");
-				o.WriteLine("after " + v.IsShow + " lib " + Ui.View<UIWeaponsLibraryView>()?.IsShow + " guns " + ETModel.Game.GunCultivateMgr.Guns.Count);
-			});
-			Try("achievements", () => {
-				Ui.Start();
-				ETModel.Game.AchievementDataMgr.Done.Add(new AchievementStateData { Tid = 3, State = (int)AchievementState.AchiFinished });
-				Ui.Press(Ui.View<UIMainInterfaceView>(), "AchievementButton");
-				var v = Ui.View<UIAchievementView>();
-				foreach (Transform row in Ui.Find(v, "Content").transform) if (row.gameObject.activeSelf)
-					o.WriteLine(Text(row.gameObject, "AchiDesText") + " in " + Key(row.gameObject, "AchiIn").activeSelf + " fin " + Key(row.gameObject, "AchiFinished").activeSelf + " get " + Key(row.gameObject, "AchiGet").activeSelf + " cells " + string.Join(",", Key(row.gameObject, "IconContent").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Text(t.gameObject, "SumText"))));
-				var first = Key(Ui.Find(v, "Content").transform.GetChild(0).gameObject, "IconContent").transform.GetChild(0).gameObject;
-				Ui.Press(Key(first, "ReceiveButton"));
-				o.WriteLine("gold " + ETModel.Game.ItemManager.GoldBar + " reward " + Ui.View<UICommonRewardItemView>()?.IsShow);
-				foreach (Transform row in Ui.Find(v, "Content").transform) if (row.gameObject.activeSelf)
-					o.WriteLine(Text(row.gameObject, "AchiDesText") + " in " + Key(row.gameObject, "AchiIn").activeSelf + " fin " + Key(row.gameObject, "AchiFinished").activeSelf + " get " + Key(row.gameObject, "AchiGet").activeSelf);
-				var second = Key(Ui.Find(v, "Content").transform.GetChild(1).gameObject, "IconContent").transform.GetChild(0).gameObject;
-				Ui.Press(Key(second, "ReceiveButton"));
-			});
-			Try("achiv", () => {
-				Ui.Start();
-				Ui.Mgr.OnShowView<UIAchivView>();
-				var v = Ui.View<UIAchivView>();
-				o.WriteLine("achiv " + v.IsShow);
-				Example.Host.Tick(130);
-				o.WriteLine("achiv " + v.IsShow);
-			});
-			Try("signin", () => {
-				Ui.Start();
-				Ui.Press(Ui.View<UIMainInterfaceView>(), "SignInButton");
-				var v = Ui.View<UISignInView>();
-				foreach (Transform d in Ui.Find(v, "Grid").transform)
-					o.WriteLine(d.name + " " + Text(d.gameObject, "counttext") + " count " + Key(d.gameObject, "count").activeSelf + " rec " + Key(d.gameObject, "Rewarded").activeSelf + " sel " + Key(d.gameObject, "Select").activeSelf + " model " + Key(d.gameObject, "Model").transform.childCount);
-				Ui.Press(Key(Ui.Find(v, "Grid").transform.GetChild(0).gameObject, "Select"));
-				o.WriteLine("money " + ETModel.Game.ItemManager.Money + " reward " + Ui.View<UICommonRewardItemView>()?.IsShow);
-				foreach (Transform d in Ui.Find(v, "Grid").transform)
-					o.WriteLine(d.name + " rec " + Key(d.gameObject, "Rewarded").activeSelf + " sel " + Key(d.gameObject, "Select").activeSelf);
-				Ui.Press(Key(Ui.Find(v, "Grid").transform.GetChild(0).gameObject, "Rewarded"));
-				Ui.Press(Key(Ui.Find(v, "Grid").transform.GetChild(2).gameObject, "bottom"));
-			});
-			Try("setting", () => {
-				Ui.Start();
-				Ui.Press(Ui.View<UIMainInterfaceTopView>(), "SettingButton");
-				var v = Ui.View<UISettingView>();
-				o.WriteLine("set " + v.IsShow + " " + Ui.Text(v, "LanText"));
-				Ui.Press(v, "MusicOpenButton");
-				Ui.Press(v, "SoundOpenButton");
-				Ui.Press(v, "LowOpenButton");
-				o.WriteLine(GameSetttingMgr.MusicVolume + " " + GameSetttingMgr.SoundVolume + " " + GameSetttingMgr.QualitySetting + " q1 " + Ui.Find(v, "QualityButton1").activeSelf + " q3 " + Ui.Find(v, "QualityButton3").activeSelf + " mclose " + Ui.Find(v, "MusicCloseButton").activeSelf);
-				Ui.Press(v, "ChooseLanButton");
-				o.WriteLine("drop " + Ui.Find(v, "BottomDrop").activeSelf + " rows " + string.Join(",", Ui.Find(v, "Content").transform.Cast<Transform>().Select(t => Text(t.gameObject, "LanText"))));
-				Ui.Press(Key(Ui.Find(v, "Content").transform.GetChild(2).gameObject, "ChooseLanButton"));
-				o.WriteLine(GameSetttingMgr.Language + " " + Ui.Text(v, "LanText") + " " + "港口".R() + " " + G.R("成就尚未达成"));
-				Ui.Press(v, "Bg");
-				o.WriteLine("closed " + v.IsShow + " main " + Ui.View<UIMainInterfaceView>().IsShow);
-			});
-			Try("gm", () => {
-				Ui.Start();
-				Ui.Press(Ui.View<UIMainInterfaceView>(), "GMBtn");
-				var v = Ui.View<UIGMView>();
-				Ui.Find(v, "MoneyOutPut").GetComponent<Text>().text = "500";
-				Ui.Press(v, "AddMoneyBtn");
-				Ui.Find(v, "LevelOutPut").GetComponent<Text>().text = "2";
-				Ui.Press(v, "AddLevelBtn");
-				o.WriteLine("money " + ETModel.Game.ItemManager.Money + " lvl " + ETModel.Game.AccountMgr.GetLevel() + " exp " + ETModel.Game.AccountMgr.GetExp());
-				Ui.Find(v, "GunTypeOutPut").GetComponent<Text>().text = "7";
-				Ui.Find(v, "GunTypeCountOutPut").GetComponent<Text>().text = "5";
-				Ui.Press(v, "OpenGunPartBtn");
-				Ui.Press(v, "InvincbleBtn");
-				o.WriteLine("buffs " + string.Join(",", ETModel.Game.MasterPlayer.BuffManager.Buffs));
-				Ui.Press(v, "CloseBtn");
-				o.WriteLine("gm " + v.IsShow);
-			});
+			Ui.Start();
+			ETModel.Game.AccountMgr.AddExp(40);
+			ETModel.Game.AccountMgr.AddNData.MoneyAddN = 1.25f;
+			ETModel.Game.AccountMgr.AddNData.HpAddN = 1.5f;
+			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "AccountButton");
+			UIAccountView view = Ui.View<UIAccountView>();
+
+			Assert.Equal(new[] { "1", "40", "100" }, new[] { "LevelText", "CurExpText", "UpgradeExpText" }.Select(k => Ui.Text(view, k)));
+			Assert.Equal(0.4f, Ui.Find(view, "Exp").GetComponent<Image>().fillAmount, 3);
+			Assert.Equal(new[] { "125%", "", "", "", "150%", "" }, new[] { "GoldText", "CritText", "ExpText", "AttackText", "HpText", "ASText" }.Select(k => Ui.Text(view, k)));
+			GameObject[] rows = Children(view, "Content").Take(5).ToArray();
+			Assert.Equal(new[] { "2", "3", "4", "5", "6" }, rows.Select(r => Text(r, "LvText")));
+			Assert.Equal(new[] { "200", "20" }, Key(rows[0], "IconTrans").transform.Cast<Transform>().Select(t => Text(t.gameObject, "SumText")));
+			Assert.Equal(3, Key(rows[2], "IconTrans").transform.childCount);
+			Assert.Equal(new[] { "突击手", "轻型冲锋枪" }, new[] { Text(rows[1], "FriendsText"), Text(rows[1], "WeaponNameText") });
+			Assert.Equal("狙击手", Text(rows[4], "FriendsText"));
+			Assert.True(Key(rows[3], "GunBg").activeSelf && !Key(rows[3], "IconBg").activeSelf);
+
+			Ui.Press(Key(rows[1], "DetailsButton"));
+			Assert.Equal("冲在最前面的突击手，擅长近距离作战", UITipView.LastTip);
+
+			Ui.Press(view, "CloseButton");
+			Assert.False(view.IsShow);
+			Assert.True(Ui.View<UIMainInterfaceView>().IsShow);
+		}
+
+		[Fact]
+		public void LevelUpPopupShowsRewardsTeammateOrGunAndGoesOn()
+		{
+			Ui.Start();
+			ETModel.Game.AccountMgr.AddExp(100);
+			UIAccountUpgradeView popup = Last<UIAccountUpgradeView>();
+			Assert.True(popup.IsShow);
+			Assert.Equal("2", Ui.Text(popup, "LvText"));
+			Assert.Equal(new[] { "200", "20" }, Children(popup, "RewardsArea").Select(c => Text(c, "ItemText")));
+			Assert.Equal(new[] { "港口" }, Children(popup, "UnlocksArea").Select(c => Text(c, "Name")));
+			Assert.False(Ui.Find(popup, "GoButton").activeSelf);
+			Ui.Press(popup, "Bg");
+			Assert.False(popup.IsShow);
+			Assert.True(Last<UIAdvertisingBoxView>().IsShow);
+
+			ETModel.Game.AccountMgr.AddExp(200);
+			popup = Last<UIAccountUpgradeView>();
+			Assert.Equal(new[] { "3", "突击手" }, new[] { Ui.Text(popup, "LvText"), Ui.Text(popup, "TeammateNameText") });
+			Assert.True(Ui.Find(popup, "Model").activeSelf && Ui.Find(popup, "Model").transform.childCount == 1);
+			Ui.Press(popup, "GoButton");
+			Assert.True(Ui.View<UITeammatesView>().IsShow);
+
+			ETModel.Game.AccountMgr.AddExp(700);
+			popup = Last<UIAccountUpgradeView>();
+			Assert.Equal(new[] { "5", "轻型冲锋枪" }, new[] { Ui.Text(popup, "LvText"), Ui.Text(popup, "GunNameText") });
+			Assert.Equal(1, Ui.Find(popup, "Gun").transform.childCount);
+			Ui.Press(popup, "GoButton");
+			Assert.False(popup.IsShow);
+			Assert.True(Ui.View<UIWeaponsLibraryView>().IsShow);
+		}
+
+		[Theory]
+		[InlineData(3, true)]
+		[InlineData(0, false)]
+		public void ClosingLevelUpPopupOpensChapterUnlockBeforeAdvert(int stars, bool unlocks)
+		{
+			Ui.Start();
+			foreach (int mission in new[] { 101, 102, 103 })
+			{
+				ETModel.Game.ChapterUnlockMgr.PassMission(mission);
+			}
+			ETModel.Game.ChallengeDataMgr.GetMissionChallengeData(101).DoneChallengeIds.AddRange(Enumerable.Range(1, stars));
+			ETModel.Game.AccountMgr.AddExp(100);
+			Ui.Press(Last<UIAccountUpgradeView>(), "Bg");
+
+			Assert.Equal(unlocks, ComponentFactory.GetComponents(typeof(UINewChapterUnlockView)).Length == 1);
+			Assert.Equal(!unlocks, ComponentFactory.GetComponents(typeof(UIChapterCantUnlockView)).Length == 1);
+			Assert.Empty(ComponentFactory.GetComponents(typeof(UIAdvertisingBoxView)));
+		}
+
+		[Fact]
+		public void AchievementsClaimDoneOnesAndRefuseOthers()
+		{
+			Ui.Start();
+			ETModel.Game.AchievementDataMgr.Done.Add(new AchievementStateData { Tid = 1, State = (int)AchievementState.AchiFinished });
+			Ui.Press(Ui.View<UIMainInterfaceView>(), "AchievementButton");
+			UIAchievementView view = Ui.View<UIAchievementView>();
+			GameObject[] rows = Children(view, "Content");
+			Assert.Equal(7, rows.Length);
+			Assert.Equal(new[] { "单局击杀10名敌人", "连续登录3天" }, rows.Take(2).Select(r => Text(r, "AchiDesText")));
+			Assert.True(Key(rows[0], "AchiFinished").activeSelf && Key(rows[1], "AchiIn").activeSelf);
+			GameObject[] cells = rows.Select(r => Key(r, "IconContent").transform.GetChild(0).gameObject).ToArray();
+			Assert.Equal(new[] { "10", "200" }, cells.Take(2).Select(c => Text(c, "SumText")));
+
+			Ui.Press(Key(cells[1], "ReceiveButton"));
+			Assert.Equal("成就尚未达成", UITipView.LastTip);
+			Assert.Equal(0UL, ETModel.Game.ItemManager.Money);
+
+			Ui.Press(Key(cells[0], "ReceiveButton"));
+			Assert.Equal(10UL, ETModel.Game.ItemManager.GoldBar);
+			Assert.True(Ui.View<UICommonRewardItemView>().IsShow);
+			Assert.True(Key(rows[0], "AchiGet").activeSelf && Key(rows[0], "Hook").activeSelf);
+		}
+
+		[Fact]
+		public void AchievementToastClosesItselfAfterTwoSeconds()
+		{
+			Ui.Start();
+			Ui.Mgr.OnShowView<UIAchivView>();
+			UIAchivView toast = Ui.View<UIAchivView>();
+			Example.Host.Tick(100);
+			Assert.True(toast.IsShow);
+			Example.Host.Tick(30);
+			Assert.False(toast.IsShow);
+		}
+
+		[Fact]
+		public void SignInGivesTodaysRewardOncePerDay()
+		{
+			Ui.Start();
+			Ui.Press(Ui.View<UIMainInterfaceView>(), "SignInButton");
+			UISignInView view = Ui.View<UISignInView>();
+			GameObject[] days = Children(view, "Grid");
+			Assert.Equal(new[] { "100", "10", "10", "200", "20", "3", "1" }, days.Select(d => Text(d, "counttext")));
+			Assert.True(Key(days[0], "Select").activeSelf && !Key(days[1], "Select").activeSelf);
+			Assert.True(!Key(days[6], "count").activeSelf && Key(days[6], "Model").transform.childCount == 1);
+
+			Ui.Press(Key(days[0], "Select"));
+			Assert.Equal(100UL, ETModel.Game.ItemManager.Money);
+			Assert.True(Ui.View<UICommonRewardItemView>().IsShow);
+			Assert.True(Key(days[0], "Rewarded").activeSelf);
+			Assert.DoesNotContain(days, d => Key(d, "Select").activeSelf);
+			Ui.Press(Key(days[0], "Rewarded"));
+			Assert.Equal("您已领过了", UITipView.LastTip);
+			Ui.Press(Key(days[1], "bottom"));
+			Assert.Equal("请明天再来", UITipView.LastTip);
+
+			TimeHelper.Offset += 24 * 3600 * 1000;
+			Ui.Press(view, "CloseButton");
+			Ui.Press(Ui.View<UIMainInterfaceView>(), "SignInButton");
+			Ui.Press(Key(days[1], "Select"));
+			Assert.Equal(10UL, ETModel.Game.ItemManager.GoldBar);
+			Assert.True(Key(days[1], "Rewarded").activeSelf && !Key(days[2], "Rewarded").activeSelf);
+		}
+
+		[Fact]
+		public void SettingsSwitchSoundQualityAndLanguage()
+		{
+			Ui.Start();
+			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "SettingButton");
+			UISettingView view = Ui.View<UISettingView>();
+			Ui.Press(view, "MusicOpenButton");
+			Ui.Press(view, "SoundOpenButton");
+			Assert.Equal(0f, GameSetttingMgr.MusicVolume + GameSetttingMgr.SoundVolume);
+			Assert.True(Ui.Find(view, "MusicCloseButton").activeSelf && !Ui.Find(view, "MusicOpenButton").activeSelf);
+			Ui.Press(view, "MusicCloseButton");
+			Assert.Equal(1f, GameSetttingMgr.MusicVolume);
+			Assert.True(Ui.Find(view, "MusicOpenButton").activeSelf);
+
+			Ui.Press(view, "LowOpenButton");
+			Assert.Equal(GameSetttingMgr.EnumQuality.Low, GameSetttingMgr.QualitySetting);
+			Assert.True(Ui.Find(view, "QualityButton1").activeSelf && !Ui.Find(view, "QualityButton3").activeSelf);
+			Ui.Press(view, "CentreOpenButton");
+			Assert.True(Ui.Find(view, "QualityButton2").activeSelf && !Ui.Find(view, "QualityButton1").activeSelf);
+
+			Ui.Press(view, "ChooseLanButton");
+			Assert.True(Ui.Find(view, "BottomDrop").activeSelf);
+			GameObject[] lans = Children(view, "Content");
+			Ui.Press(Key(lans[2], "ChooseLanButton"));
+			Assert.Equal(Language.EN, GameSetttingMgr.Language);
+			Assert.Equal(new[] { "English", "Harbor", "Achievement not reached yet" }, new[] { Ui.Text(view, "LanText"), "港口".R(), G.R("成就尚未达成") });
+			Assert.False(Ui.Find(view, "BottomDrop").activeSelf);
+			Ui.Press(Key(lans[1], "ChooseLanButton"));
+			Assert.Equal("突擊手", "突击手".R());
+
+			Ui.Press(view, "Bg");
+			Assert.False(view.IsShow);
+			Assert.True(Ui.View<UIMainInterfaceView>().IsShow);
+			ETModel.Game.Hotfix.ShowViewData(HotfixUIType.UISettingView);
+			Assert.True(view.IsShow);
+			Assert.Equal("中文繁体", Ui.Text(view, "LanText"));
+		}
+
+		[Fact]
+		public void GmButtonsAddWhatTheyNameWithTheTypedNumber()
+		{
+			Ui.Start();
+			Ui.Press(Ui.View<UIMainInterfaceView>(), "GMBtn");
+			UIGMView gm = Ui.View<UIGMView>();
+			Type(gm, "MoneyOutPut", "500");
+			Ui.Press(gm, "AddMoneyBtn");
+			Type(gm, "GoldOutPut", "30");
+			Ui.Press(gm, "AddGoldBtn");
+			Type(gm, "LevelOutPut", "2");
+			Ui.Press(gm, "AddLevelBtn");
+			Assert.Equal(3, ETModel.Game.AccountMgr.GetLevel());
+			Assert.Equal(0f, ETModel.Game.AccountMgr.GetExp());
+			Assert.Equal(700UL, ETModel.Game.ItemManager.Money);
+			Assert.Equal(50UL, ETModel.Game.ItemManager.GoldBar);
+
+			Type(gm, "MissionOutPut", "102");
+			Ui.Press(gm, "OpenMissionBtn");
+			Assert.Equal(new[] { 101, 102 }, ETModel.Game.ChapterUnlockMgr.Passed.OrderBy(i => i));
+			Assert.Equal(6, ETModel.Game.ChallengeDataMgr.GetStarCount());
+			Ui.Press(gm, "OpenAllMissionBtn");
+			Assert.Equal(7, ETModel.Game.ChapterUnlockMgr.Passed.Count);
+
+			Type(gm, "TeamerOutPut", "2");
+			Ui.Press(gm, "OpenTeamerBtn");
+			Assert.NotNull(ETModel.Game.TeamerMgr.GetTeamerDataByTid(2));
+			Ui.Press(gm, "OpenAllTeamerBtn");
+			Assert.Equal(3, ETModel.Game.TeamerMgr.Teamers.Count);
+
+			Type(gm, "GunOutPut", "3");
+			Ui.Press(gm, "OpenGunBtn");
+			Assert.Equal(new[] { 3 }, ETModel.Game.GunCultivateMgr.Guns.Select(g => g.GunTid));
+			Ui.Press(gm, "OpenAllGunBtn");
+			Assert.Equal(4, ETModel.Game.GunCultivateMgr.Guns.Count);
+
+			Ui.Press(gm, "InvincbleBtn");
+			Assert.Contains(30, ETModel.Game.MasterPlayer.BuffManager.Buffs);
+			LocalStorage.SaveInt("k", 1);
+			Ui.Press(gm, "delectBtn");
+			Assert.False(LocalStorage.Contains("k"));
+			Ui.Press(gm, "CloseBtn");
+			Assert.False(gm.IsShow);
+		}
+
+		[Theory]
+		[InlineData("2", 5)]
+		[InlineData("6", 0)]
+		[InlineData("0", 0)]
+		public void GmGunPartsNeedATypeFromOneToFive(string type, int added)
+		{
+			Ui.Start();
+			Ui.Press(Ui.View<UIMainInterfaceView>(), "GMBtn");
+			UIGMView gm = Ui.View<UIGMView>();
+			Type(gm, "GunTypeOutPut", type);
+			Type(gm, "GunTypeCountOutPut", "5");
+			Ui.Press(gm, "OpenGunPartBtn");
+			Assert.Equal(added, Enumerable.Range(1, 5).Sum(t => ETModel.Game.GunCultivateMgr.GetGunPartCount((ShowGunType)t)));
+			Assert.Equal(added == 0 ? "输入类型错误" : null, UITipView.LastTip);
 		}
 	}
 }

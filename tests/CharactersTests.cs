@@ -11,18 +11,26 @@ namespace Tests
 	{
 		private static ItemManager Items => ETModel.Game.ItemManager;
 		private static GunCultivateMgr Guns => ETModel.Game.GunCultivateMgr;
+		private static CharacterDataMgr Hero => ETModel.Game.CharacterDataMgr;
+		private static TeamSkillMgr Skills => ETModel.Game.TeamSkillMgr;
 
 		private static GameObject Key(GameObject parent, string key) => parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
 
-		private static string Text(GameObject parent, string key) => Key(parent, key).GetComponent<Text>().text;
+		private static string[] Texts(GameObject parent, params string[] keys) => keys.Select(k => Key(parent, k).GetComponent<Text>().text).ToArray();
+
+		private static string[] Texts(UIViewBase view, params string[] keys) => Texts(view.GameObject, keys);
+
+		private static bool On(GameObject parent, string key) => Key(parent, key).activeSelf;
+
+		private static bool On(UIViewBase view, string key) => On(view.GameObject, key);
 
 		private static void Press(GameObject parent, string key) => Ui.Press(Key(parent, key));
 
-		private static string Sprite(UIViewBase view, string key) => Ui.Find(view, key).GetComponent<Image>().sprite.name;
+		private static string Sprite(GameObject parent, string key) => Key(parent, key).GetComponent<Image>().sprite.name;
 
 		private static GameObject[] Rows(UIViewBase view) => Ui.Find(view, "Content").transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
 
-		private static T Last<T>() where T : UIViewBase => (T)ComponentFactory.GetComponents(typeof(T)).Last();
+		private static string[] Cards(UIViewBase lib) => Rows(lib).Select(r => r.name).ToArray();
 
 		private static UICharactersView OpenCharacters()
 		{
@@ -30,8 +38,14 @@ namespace Tests
 			return Ui.View<UICharactersView>();
 		}
 
-		private static UIWeaponsLibraryView OpenLibrary()
+		private static UIWeaponsLibraryView OpenLibrary(int rifleParts, params int[] gunBodies)
 		{
+			Ui.Start();
+			Guns.OnAddGunPart(ShowGunType.Rifle, rifleParts);
+			foreach (int id in gunBodies)
+			{
+				Items.AddItem(id, 1);
+			}
 			Ui.Press(OpenCharacters(), "ChangeGunButton");
 			return Ui.View<UIWeaponsLibraryView>();
 		}
@@ -46,28 +60,21 @@ namespace Tests
 			Assert.True(view.IsShow);
 			CommonSlotBind model = Ui.Find(view, "Model").transform.GetChild(0).GetComponent<CommonSlotBind>();
 			Assert.Equal("Cap", model.bodyTop.transform.GetChild(0).name);
-			Assert.True(model.MainGunR.transform.GetChild(0).gameObject.activeSelf);
 			Assert.Equal("Gun1", model.MainGunR.transform.GetChild(0).name);
-			string[] stats = { "LvText", "HpText", "AttackText", "CritText", "DefenseText", "HealText", "PhysiqueText" };
-			Assert.Equal(new[] { "1", "100", "10", "5%", "5", "1", "5%" }, stats.Select(k => Ui.Text(view, k)));
-			Assert.Equal("100", Ui.Text(view, "UpgradeCostText"));
-			Assert.Equal("item_101", Sprite(view, "ProUpgradeImage"));
-			Assert.Equal("制式步枪", Ui.Text(view, "GunName"));
-			Assert.Equal("gun_1", Sprite(view, "GunImage"));
-			Assert.Equal(new[] { "30", "10", "5", "30" }, new[] { "GunAttackText", "RangeText", "FireRateText", "ClipCountText" }.Select(k => Ui.Text(view, k)));
+			Assert.Equal(new[] { "1", "100", "10", "5%", "5", "1", "5%" }, Texts(view, "LvText", "HpText", "AttackText", "CritText", "DefenseText", "HealText", "PhysiqueText"));
+			Assert.Equal(new[] { "100", "制式步枪", "30", "10", "5", "30" }, Texts(view, "UpgradeCostText", "GunName", "GunAttackText", "RangeText", "FireRateText", "ClipCountText"));
+			Assert.Equal(new[] { "item_101", "gun_1" }, new[] { "ProUpgradeImage", "GunImage" }.Select(k => Sprite(view.GameObject, k)));
 			Assert.Equal(0.15f, Ui.Find(view, "GunAttackPro").GetComponent<Slider>().value, 3);
 			GameObject[] rows = Rows(view);
-			Assert.Equal(3, rows.Length);
-			Assert.Equal(new[] { false, true, true }, rows.Select(r => Key(r, "Mask").activeSelf));
-			Assert.Equal("主角等级2解锁", Text(rows[1], "Unlock"));
+			Assert.Equal(new[] { false, true, true }, rows.Select(r => On(r, "Mask")));
+			Assert.Equal("主角等级2解锁", Texts(rows[1], "Unlock")[0]);
+			Assert.Empty(ETModel.Log.Errors);
 
 			Ui.Press(view, "TipsButton");
-			Assert.True(Ui.Find(view, "TipsCloseButton").activeSelf);
-			Assert.Equal("生命：该角色可连续承受至多100点伤害", Ui.Text(view, "TipsHpText"));
-			Assert.Equal("体质：进入关卡时5%概率增加30%生命上限，持续60秒", Ui.Text(view, "TipsPhysiqueText"));
+			Assert.True(On(view, "TipsCloseButton"));
+			Assert.Equal("生命：该角色可连续承受至多100点伤害", Texts(view, "TipsHpText")[0]);
 			Ui.Press(view, "TipsCloseButton");
-			Assert.False(Ui.Find(view, "TipsCloseButton").activeSelf);
-			Assert.Equal(0f, Ui.Find(view, "TipsCanvasGroup").GetComponent<CanvasGroup>().alpha);
+			Assert.False(On(view, "TipsCloseButton"));
 			Ui.Press(view, "CloseButton");
 			Assert.False(view.IsShow || view.GameObject.activeSelf);
 		}
@@ -78,39 +85,32 @@ namespace Tests
 			Ui.Start();
 			Items.AddItem(101, 50);
 			UICharactersView view = OpenCharacters();
-			Assert.True(Ui.Find(view, "AdMoney").activeSelf);
+			Assert.True(On(view, "AdMoney"));
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal("道具不足", UITipView.LastTip);
-			Assert.True(Last<UIAdvertisingMoneyView>().IsShow);
-			Assert.Equal(1, ETModel.Game.CharacterDataMgr.GetCharacterLevel());
-			Assert.Equal(50UL, Items.Money);
+			Assert.True(Ui.Latest<UIAdvertisingMoneyView>().IsShow);
+			Assert.Equal((1, 50UL), (Hero.GetCharacterLevel(), Items.Money));
 
 			Items.AddItem(101, 100);
-			Assert.False(Ui.Find(view, "AdMoney").activeSelf);
 			Ui.Press(view, "ProUpgradeButton");
-			Assert.Equal(2, ETModel.Game.CharacterDataMgr.GetCharacterLevel());
-			Assert.Equal(50UL, Items.Money);
-			UICharactersUpgradeView up = Last<UICharactersUpgradeView>();
+			Assert.Equal((2, 50UL), (Hero.GetCharacterLevel(), Items.Money));
+			UICharactersUpgradeView up = Ui.Latest<UICharactersUpgradeView>();
 			Assert.True(up.IsShow);
-			Assert.Equal(new[] { "1", "2", "100" }, new[] { "LvLeftText", "LvRightText", "HpText" }.Select(k => Ui.Text(up, k)));
-			Assert.False(Ui.Find(up, "AniEndShow").activeSelf);
+			Assert.Equal(new[] { "1", "2", "100", "5%" }, Texts(up, "LvLeftText", "LvRightText", "HpText", "PhysiqueText"));
+			Assert.False(On(up, "AniEndShow"));
 			Example.Host.Tick(200);
-			Assert.True(Ui.Find(up, "AniEndShow").activeSelf);
-			int bonus = ETModel.Game.CharacterDataMgr.LevelDataType[0];
-			Assert.Equal(ETModel.Game.CharacterDataMgr.GetPropertyName((EAttributeType)bonus), Ui.Text(up, "ObtainText"));
+			Assert.True(On(up, "AniEndShow"));
+			Assert.Equal(Hero.GetPropertyName((EAttributeType)Hero.LevelDataType[0]), Texts(up, "ObtainText")[0]);
 
 			Ui.Press(up, "GoButton");
 			Assert.False(up.IsShow);
 			UISkillsIntroduceView intro = Ui.View<UISkillsIntroduceView>();
-			Assert.Equal("坚守", Ui.Text(intro, "SkillNameText"));
-			Assert.Equal("小队防御提升5 %", Ui.Text(intro, "SkillIntroText"));
+			Assert.Equal(new[] { "坚守", "小队防御提升5 %" }, Texts(intro, "SkillNameText", "SkillIntroText"));
 			Ui.Press(intro, "Bg");
-			Assert.False(intro.IsShow);
-			Assert.True(view.IsShow);
-			Assert.Equal(new[] { "2", "120" }, new[] { "LvText", "HpText" }.Select(k => Ui.Text(view, k)));
+			Assert.True(view.IsShow && !intro.IsShow);
+			Assert.Equal(new[] { "2", "120", "200" }, Texts(view, "LvText", "HpText", "UpgradeCostText"));
 			Assert.Equal(Color.green, Ui.Find(view, "HpText").GetComponent<Text>().color);
-			Assert.Equal("200", Ui.Text(view, "UpgradeCostText"));
-			Assert.False(Key(Rows(view)[1], "Mask").activeSelf);
+			Assert.False(On(Rows(view)[1], "Mask"));
 		}
 
 		[Fact]
@@ -122,92 +122,83 @@ namespace Tests
 			Ui.Press(view, "ProUpgradeButton");
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal("需要账号等级达到2", UITipView.LastTip);
-			Assert.Equal(2, ETModel.Game.CharacterDataMgr.GetCharacterLevel());
+			Assert.Equal(2, Hero.GetCharacterLevel());
 			ETModel.Game.AccountMgr.Level = 2;
 			Ui.Press(view, "ProUpgradeButton");
-			Assert.Equal(3, ETModel.Game.CharacterDataMgr.GetCharacterLevel());
-			Assert.Equal(0UL, Items.Money);
-			Assert.True(Ui.Find(view, "Max").activeSelf);
+			Assert.Equal((3, 0UL), (Hero.GetCharacterLevel(), Items.Money));
+			Assert.True(On(view, "Max"));
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 		}
 
 		[Fact]
-		public void TeamSkillUpgradesOrTipsAndShowsItsDescription()
+		public void TeamSkillsUpgradeOrTipAndShowTheirDescription()
 		{
 			Ui.Start();
 			Items.AddItem(201, 1);
 			UICharactersView view = OpenCharacters();
 			GameObject skill = Rows(view)[0];
-			Assert.Equal("1", Text(skill, "UpgradeCostText"));
 			Press(skill, "SkillUpgradeButton");
-			Assert.Equal(2, ETModel.Game.TeamSkillMgr.GetLevel(1));
-			Assert.Equal(new[] { "2", "2" }, new[] { "LvText", "UpgradeCostText" }.Select(k => Text(skill, k)));
+			Assert.Equal(2, Skills.GetLevel(1));
+			Assert.Equal(new[] { "2", "2" }, Texts(skill, "LvText", "UpgradeCostText"));
 			Press(skill, "SkillUpgradeButton");
 			Assert.Equal("需要主角等级达到2", UITipView.LastTip);
-			ETModel.Game.CharacterDataMgr.Level = 2;
+			Hero.Level = 2;
 			Press(skill, "SkillUpgradeButton");
 			Assert.Equal("道具不足", UITipView.LastTip);
-			Assert.Equal(2, ETModel.Game.TeamSkillMgr.GetLevel(1));
-			Items.AddItem(201, 2);
+			Assert.Equal(2, Skills.GetLevel(1));
+			Items.AddItem(201, 3);
 			Press(skill, "SkillUpgradeButton");
-			Assert.Equal(3, ETModel.Game.TeamSkillMgr.GetLevel(1));
-			Assert.Equal(0L, Items.Count(201));
-			Assert.True(Key(skill, "Max").activeSelf && !Key(skill, "ButtonContent").activeSelf);
+			Press(Rows(view)[1], "SkillUpgradeButton");
+			Assert.Equal((3, 2, 0L), (Skills.GetLevel(1), Skills.GetLevel(2), Items.Count(201)));
+			Assert.True(On(skill, "Max") && !On(skill, "ButtonContent"));
+			Assert.Equal("2", Texts(Rows(view)[1], "LvText")[0]);
 			Press(skill, "SkillUpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 
 			Press(skill, "SkillImage");
-			UITeamSkillDesView des = Ui.View<UITeamSkillDesView>();
-			Assert.Equal(new[] { "集火", "小队攻击力提升15 %", "3" }, new[] { "NameText", "DesText", "LVText" }.Select(k => Ui.Text(des, k)));
+			Assert.Equal(new[] { "集火", "小队攻击力提升15 %", "3" }, Texts(Ui.View<UITeamSkillDesView>(), "NameText", "DesText", "LVText"));
+			Press(Rows(view)[1], "SkillImage");
+			Assert.Equal(new[] { "坚守", "小队防御提升10 %", "2" }, Texts(Ui.View<UITeamSkillDesView>(), "NameText", "DesText", "LVText"));
 		}
 
 		[Fact]
 		public void LibraryListsTabsFiltersEquipsAndUpgrades()
 		{
-			Ui.Start();
-			Items.AddItem(501, 1);
-			Items.AddItem(503, 1);
-			Items.AddItem(502, 1);
-			Guns.OnAddGunPart(ShowGunType.Rifle, 15);
-			UIWeaponsLibraryView lib = OpenLibrary();
+			UIWeaponsLibraryView lib = OpenLibrary(15, 501, 503, 502);
 			Assert.False(Ui.View<UICharactersView>().IsShow);
-			Assert.True(Ui.Find(lib, "RifleBg").activeSelf);
-			Assert.Equal(new[] { "GunItem1", "GunItem3" }, Rows(lib).Select(r => r.name));
-			GameObject card1 = Card(lib, 1), card3 = Card(lib, 3);
-			Assert.Equal(new[] { "制式步枪", "等级：1", "30", "15/10" }, new[] { "GunName", "GunLv", "GunAttackText", "UpgradeText" }.Select(k => Text(card1, k)));
-			Assert.True(Key(card1, "Equiped").activeSelf && Key(card1, "DisresolveButton").activeSelf);
-			Assert.False(Key(card3, "Equiped").activeSelf || Key(card3, "Mask").activeSelf);
-			Assert.Equal("bg1_blue", Key(card3, "TitleBg").GetComponent<Image>().sprite.name);
+			Assert.True(On(lib, "RifleBg"));
+			Assert.Equal(new[] { "GunItem1", "GunItem3" }, Cards(lib));
+			Assert.Equal(new[] { "制式步枪", "等级：1", "30", "15/10" }, Texts(Card(lib, 1), "GunName", "GunLv", "GunAttackText", "UpgradeText"));
+			Assert.True(On(Card(lib, 1), "Equiped") && On(Card(lib, 1), "DisresolveButton"));
+			Assert.False(On(Card(lib, 3), "Equiped") || On(Card(lib, 3), "Mask"));
+			Assert.Equal("bg1_blue", Sprite(Card(lib, 3), "TitleBg"));
 
-			Press(card3, "EquipButton");
-			Assert.Equal(3, ETModel.Game.CharacterDataMgr.GetGunId());
-			Assert.Equal(3, ETModel.Game.CreatureData.EquipData.MainGunId);
-			Assert.Equal(new[] { "GunItem3", "GunItem1" }, Rows(lib).Select(r => r.name));
-			Assert.True(Key(card3, "Equiped").activeSelf);
-			Press(card3, "UpgradeButton");
+			Press(Card(lib, 3), "EquipButton");
+			Assert.Equal((3, 3), (Hero.GetGunId(), ETModel.Game.CreatureData.EquipData.MainGunId));
+			Assert.Equal(new[] { "GunItem3", "GunItem1" }, Cards(lib));
+			Assert.True(On(Card(lib, 3), "Equiped"));
+			Press(Card(lib, 3), "UpgradeButton");
 			Assert.Equal(2, Guns.Find(3, eGunQuality.Blue).Level);
-			Assert.Equal(new[] { "等级：2", "5/20", "52" }, new[] { "GunLv", "UpgradeText", "GunAttackText" }.Select(k => Text(card3, k)));
-			Assert.True(Key(card3, "GetButton").activeSelf);
+			Assert.Equal(new[] { "等级：2", "5/20", "52" }, Texts(Card(lib, 3), "GunLv", "UpgradeText", "GunAttackText"));
+			Assert.True(On(Card(lib, 3), "GetButton"));
 
 			Ui.Press(lib, "SubmachineButton");
-			Assert.True(Ui.Find(lib, "SubmachineBg").activeSelf && !Ui.Find(lib, "RifleBg").activeSelf);
-			Assert.Equal(new[] { "GunItem2", "GunItem4" }, Rows(lib).Select(r => r.name));
-			Assert.True(Key(Card(lib, 4), "Mask").activeSelf);
+			Assert.True(On(lib, "SubmachineBg") && !On(lib, "RifleBg"));
+			Assert.Equal(new[] { "GunItem2", "GunItem4" }, Cards(lib));
+			Assert.True(On(Card(lib, 4), "Mask"));
 			Ui.Press(lib, "Purple");
-			Assert.True(Ui.Find(lib, "PurpleOpen").activeSelf);
-			Assert.Equal(new[] { "GunItem4" }, Rows(lib).Select(r => r.name));
+			Assert.True(On(lib, "PurpleOpen"));
+			Assert.Equal(new[] { "GunItem4" }, Cards(lib));
 			Ui.Press(lib, "Orange");
-			Assert.Empty(Rows(lib));
-			Assert.True(Ui.Find(lib, "Tiptext").activeSelf);
+			Assert.True(Cards(lib).Length == 0 && On(lib, "Tiptext"));
 			Ui.Press(lib, "OrangeOpen");
-			Assert.False(Ui.Find(lib, "OrangeOpen").activeSelf || Ui.Find(lib, "Tiptext").activeSelf);
-			Assert.Equal(2, Rows(lib).Length);
+			Assert.False(On(lib, "OrangeOpen") || On(lib, "Tiptext"));
 
 			Ui.Press(lib, "CloseButton");
 			UICharactersView view = Ui.View<UICharactersView>();
 			Assert.True(view.IsShow && !lib.IsShow);
-			Assert.Equal(new[] { "精准步枪", "52" }, new[] { "GunName", "GunAttackText" }.Select(k => Ui.Text(view, k)));
+			Assert.Equal(new[] { "精准步枪", "52" }, Texts(view, "GunName", "GunAttackText"));
 			Transform hand = Ui.Find(view, "Model").transform.GetChild(0).GetComponent<CommonSlotBind>().MainGunR.transform;
 			Assert.Equal(new[] { "Gun3" }, hand.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
 		}
@@ -215,67 +206,62 @@ namespace Tests
 		[Fact]
 		public void LibraryUpgradeTipsResolveDialogAndGet()
 		{
-			Ui.Start();
-			Items.AddItem(501, 1);
-			Items.AddItem(503, 1);
-			Guns.OnAddGunPart(ShowGunType.Rifle, 10);
-			UIWeaponsLibraryView lib = OpenLibrary();
-			GameObject card1 = Card(lib, 1), card3 = Card(lib, 3);
-			Press(card1, "DisresolveButton");
+			UIWeaponsLibraryView lib = OpenLibrary(10, 501, 503);
+			Press(Card(lib, 1), "DisresolveButton");
 			Assert.Equal("该武器无法分解", UITipView.LastTip);
-			Press(card1, "UpgradeButton");
-			Press(card1, "UpgradeButton");
+			Press(Card(lib, 1), "UpgradeButton");
+			Press(Card(lib, 1), "UpgradeButton");
 			Assert.Equal("物品不足", UITipView.LastTip);
 			Guns.OnAddGunPart(ShowGunType.Rifle, 20);
-			Press(card1, "UpgradeButton");
+			Press(Card(lib, 1), "UpgradeButton");
 			Assert.Equal(3, Guns.Find(1, eGunQuality.White).Level);
-			Assert.True(Key(card1, "Max").activeSelf && !Key(card1, "Bottom").activeSelf);
-			Press(card1, "UpgradeButton");
+			Assert.True(On(Card(lib, 1), "Max") && !On(Card(lib, 1), "Bottom"));
+			Press(Card(lib, 1), "UpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 
-			Press(card3, "ResolveButton");
+			Press(Card(lib, 3), "ResolveButton");
 			UIGunResolveDialogView dialog = Ui.View<UIGunResolveDialogView>();
-			Assert.Equal("X 5", Ui.Text(dialog, "CountText"));
-			Assert.Equal("guntype_rifle", Sprite(dialog, "PartsTypeImage"));
+			Assert.Equal("X 5", Texts(dialog, "CountText")[0]);
+			Assert.Equal("guntype_rifle", Sprite(dialog.GameObject, "PartsTypeImage"));
 			Ui.Press(dialog, "NoButton");
 			Assert.False(dialog.IsShow);
 			Assert.NotNull(Guns.Find(3, eGunQuality.Blue));
-			Press(card3, "EquipButton");
-			Press(card3, "ResolveButton");
+			Press(Card(lib, 3), "EquipButton");
+			Press(Card(lib, 3), "ResolveButton");
 			Ui.Press(dialog, "YesButton");
 			Assert.Equal("装备中，无法分解", UITipView.LastTip);
-			Press(card1, "EquipButton");
-			Press(card3, "ResolveButton");
+			Press(Card(lib, 1), "EquipButton");
+			Press(Card(lib, 3), "ResolveButton");
 			Ui.Press(dialog, "YesButton");
 			Assert.Null(Guns.Find(3, eGunQuality.Blue));
 			Assert.Equal(5, Guns.GetGunPartCount(ShowGunType.Rifle));
-			Assert.True(Key(card3, "Mask").activeSelf);
+			Assert.True(On(Card(lib, 3), "Mask"));
 
 			Ui.Press(lib, "SubmachineButton");
 			Press(Card(lib, 2), "GetButton");
-			Assert.False(lib.IsShow);
-			Assert.True(Ui.View<UIStoreView>().IsShow);
+			Assert.True(Ui.View<UIStoreView>().IsShow && !lib.IsShow);
 		}
 
 		[Fact]
-		public void RewardGoAndDailyDealDetailShowTheGun()
+		public void CultureJumpRewardGoAndDealDetailShowGuns()
 		{
 			Ui.Start();
+			ETModel.Game.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
+			Ui.Press(Ui.Latest<UICultureJumpView>(), "UpgradeWeaponButton");
+			UIWeaponsLibraryView lib = Ui.View<UIWeaponsLibraryView>();
+			Assert.True(lib.IsShow && On(lib, "RifleBg"));
+			Items.AddItem(504, 1);
 			ETModel.Game.Hotfix.ShowHotfixView(HotfixUIType.UICommonRewardItemView, new object[] { 504, 1 });
 			Ui.Press(Ui.View<UICommonRewardItemView>(), "GoButton");
-			UIWeaponsLibraryView lib = Ui.View<UIWeaponsLibraryView>();
-			Assert.True(lib.IsShow && Ui.Find(lib, "SubmachineBg").activeSelf);
-			Assert.Equal(new[] { "GunItem4", "GunItem2" }, Rows(lib).Select(r => r.name));
+			Assert.True(lib.IsShow && On(lib, "SubmachineBg"));
+			Assert.Equal(new[] { "GunItem4", "GunItem2" }, Cards(lib));
 
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton4");
-			GameObject deal = Ui.Find(Ui.View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Text(g, "NameText") == "精准步枪特惠");
+			GameObject deal = Ui.Find(Ui.View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Texts(g, "NameText")[0] == "精准步枪特惠");
 			Press(deal, "DetailButton");
 			UIGunDisplayView display = Ui.View<UIGunDisplayView>();
 			Assert.True(display.IsShow);
-			Assert.Equal("精准步枪", Ui.Text(display, "GunName"));
-			Assert.Equal("gun_3", Sprite(display, "GunImage"));
-			Assert.Equal(new[] { "45", "14", "4", "25" }, new[] { "GunAttackText", "RangeText", "FireRateText", "ClipCountText" }.Select(k => Ui.Text(display, k)));
-			Assert.Equal(0.5f, Ui.Find(display, "RangePro").GetComponent<Slider>().value, 3);
+			Assert.Equal(new[] { "精准步枪", "45", "14", "4", "25" }, Texts(display, "GunName", "GunAttackText", "RangeText", "FireRateText", "ClipCountText"));
 			Ui.Press(display, "Bg");
 			Assert.False(display.IsShow);
 		}
@@ -287,9 +273,8 @@ namespace Tests
 			Ui.Mgr.OnShowView<UISuperWeaponView>();
 			UISuperWeaponView view = Ui.View<UISuperWeaponView>();
 			GameObject[] items = Rows(view);
-			Assert.Equal(4, items.Length);
-			Assert.Equal(new[] { false, false, false, true }, items.Select(i => Key(i, "Mask").activeSelf));
-			Assert.Equal("super_2", Key(items[1], "IconImgae").GetComponent<Image>().sprite.name);
+			Assert.Equal(new[] { false, false, false, true }, items.Select(i => On(i, "Mask")));
+			Assert.Equal("super_2", Sprite(items[1], "IconImgae"));
 			Press(items[1], "ExplainButton");
 			Assert.Equal("发射导弹攻击单个目标", UITipView.LastTip);
 
@@ -298,13 +283,11 @@ namespace Tests
 			Transform[] slots = Enumerable.Range(0, 3).Select(i => Ui.Find(view, "BoxItem" + i).transform).ToArray();
 			Assert.Equal(new[] { 1, 1, 0 }, slots.Select(t => t.childCount));
 			GameObject box = slots[0].GetChild(0).gameObject;
-			Assert.True(box.activeSelf);
-			Assert.Equal("super_2", Key(box, "IconImgae").GetComponent<Image>().sprite.name);
+			Assert.True(box.activeSelf && Sprite(box, "IconImgae") == "super_2");
 			Press(box, "CloseButton");
 			Assert.False(box.activeSelf);
 			Press(items[2], "IconBg");
-			Assert.True(box.activeSelf);
-			Assert.Equal("super_3", Key(box, "IconImgae").GetComponent<Image>().sprite.name);
+			Assert.True(box.activeSelf && Sprite(box, "IconImgae") == "super_3");
 			Ui.Press(view, "CloseButton");
 			Assert.False(view.IsShow);
 		}

@@ -26,7 +26,6 @@ namespace Tests
 		private static void Press(GameObject parent, string key) => Ui.Press(Key(parent, key));
 
 		// The newest instance of a view (Resident views are not kept by UIMgrComponent).
-		private static T Last<T>() where T : UIViewBase => (T)ComponentFactory.GetComponents(typeof(T)).Last();
 
 		// Lets the engine clock run past the box opening effect.
 		private static void Wait()
@@ -77,7 +76,7 @@ namespace Tests
 
 			Wait();
 			Assert.False(effect.IsShow);
-			UIStoreRewardItemView reward = Last<UIStoreRewardItemView>();
+			UIStoreRewardItemView reward = Ui.Latest<UIStoreRewardItemView>();
 			Assert.True(reward.IsShow && Ui.Find(reward, "TryAgain").activeSelf);
 			Assert.Equal(("钞票", "300", 300UL), (Ui.Text(reward, "Title"), Ui.Text(reward, "SlotName"), Items.Money));
 			Assert.Equal(new[] { "4", "50", "40" }, new[] { "StoreCount", "SrcCost", "DiscountCost" }.Select(k => Ui.Text(reward, k)));
@@ -87,7 +86,7 @@ namespace Tests
 			Assert.Equal("3", Text(row, "RemainTimeText"));
 			Assert.False(reward.IsShow);
 			Wait();
-			Assert.NotSame(reward, Last<UIStoreRewardItemView>());
+			Assert.NotSame(reward, Ui.Latest<UIStoreRewardItemView>());
 
 			Press(Ui.Find(store, "BoxItem3"), "GoldButton");
 			Assert.Equal(260UL, Items.GoldBar);
@@ -117,7 +116,7 @@ namespace Tests
 
 			Wait();
 			UITipView.LastTip = null;
-			Ui.Press(Last<UIStoreRewardItemView>(), "TryAgeinBtn");
+			Ui.Press(Ui.Latest<UIStoreRewardItemView>(), "TryAgeinBtn");
 			Assert.Equal("次数已用完，请明天再来", UITipView.LastTip);
 			Assert.Equal(550UL, Items.GoldBar);
 		}
@@ -255,7 +254,7 @@ namespace Tests
 		{
 			Ui.Start();
 			ETModel.Game.Hotfix.ShowViewData(HotfixUIType.UIAdvertisingBandView);
-			UIAdvertisingBoxView box = Last<UIAdvertisingBoxView>();
+			UIAdvertisingBoxView box = Ui.Latest<UIAdvertisingBoxView>();
 			Assert.Equal("观看广告免费开启宝箱", Ui.Text(box, "name"));
 			Assert.Equal("今天剩余次数：3", Ui.Text(box, "ResidueCount"));
 			Ui.Press(box, "PlayBtn");
@@ -270,7 +269,7 @@ namespace Tests
 			{
 				long before = Items.Count(id);
 				ETModel.Game.Hotfix.ShowHotfixView(HotfixUIType.UIAdvertisingMoneyView, new object[] { id });
-				UIAdvertisingMoneyView money = Last<UIAdvertisingMoneyView>();
+				UIAdvertisingMoneyView money = Ui.Latest<UIAdvertisingMoneyView>();
 				Assert.Equal(count.ToString(), Ui.Text(money, "count"));
 				Ui.Press(money, "PlayBtn");
 				Assert.Equal(before, Items.Count(id));

@@ -256,6 +256,8 @@ namespace Tests
 			ETModel.Game.ItemManager.AddItem(102, 1);
 			Assert.True(Active(Card(view, 2), "Injured"));
 			Assert.Equal("10", Text(Card(view, 2), "InjuredCostText"));
+			Assert.Equal(GameColor.WarnColor, Key(Card(view, 2), "InjuredCostText").GetComponent<Text>().color);
+			Assert.Equal(GameColor.TextColor, Key(Card(view, 2), "UpgradeCostText").GetComponent<Text>().color);
 		}
 	}
 }

@@ -22,6 +22,15 @@ namespace Tests
 			return (T)Mgr.TryGetSingleView<T>();
 		}
 
+		/// <summary>
+		/// The newest live view of type T: Resident views are loaded anew on each show.
+		/// </summary>
+		public static T Latest<T>() where T : UIViewBase
+		{
+			ETHotfix.Component[] views = ComponentFactory.GetComponents(typeof(T));
+			return views.Length == 0 ? null : (T)views[views.Length - 1];
+		}
+
 		public static GameObject Find(UIViewBase view, string key)
 		{
 			return view.GameObject.GetComponent<ReferenceCollector>().Get<GameObject>(key);

@@ -1,7 +1,7 @@
 // Stand-in for the host's small helpers (no engine here): log, defines, attributes, time, timer, local storage, colours, enums.
 using System;
 using System.Collections.Generic;
-using System.Threading.Tasks;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 namespace ETModel
@@ -59,9 +59,48 @@ namespace ETModel
 		public static string GetStrBySecond(int seconds) => $"{seconds / 3600:D2}:{seconds / 60 % 60:D2}:{seconds % 60:D2}";
 	}
 
+	// A wait ends on the first host frame (Update) at which the engine clock has moved on by its time.
 	public class TimerComponent
 	{
-		public Task WaitAsync(long ms) => Task.CompletedTask;
+		private readonly List<KeyValuePair<float, ETTask>> timers = new List<KeyValuePair<float, ETTask>>();
+
+		public ETTask WaitAsync(long ms)
+		{
+			var task = new ETTask();
+			this.timers.Add(new KeyValuePair<float, ETTask>(Time.time + ms / 1000f, task));
+			return task;
+		}
+
+		public void Update()
+		{
+			foreach (KeyValuePair<float, ETTask> timer in this.timers.FindAll(t => Time.time >= t.Key))
+			{
+				this.timers.Remove(timer);
+				timer.Value.SetResult();
+			}
+		}
+	}
+
+	// The host's awaitable: its continuation runs inline, on the frame that sets its result.
+	public sealed class ETTask : INotifyCompletion
+	{
+		private Action continuation;
+
+		public bool IsCompleted { get; private set; }
+		public ETTask GetAwaiter() => this;
+		public void GetResult()
+		{
+		}
+
+		public void OnCompleted(Action action) => this.continuation = action;
+
+		public void SetResult()
+		{
+			this.IsCompleted = true;
+			Action action = this.continuation;
+			this.continuation = null;
+			action?.Invoke();
+		}
 	}
 
 	public static class LocalStorage
