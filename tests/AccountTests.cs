@@ -16,9 +16,6 @@ namespace Tests
 		private static GameObject[] Children(UIViewBase view, string key) =>
 			Ui.Find(view, key).transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
 
-		// The newest instance of a view (Resident views are not kept by UIMgrComponent).
-		private static T Last<T>() where T : UIViewBase => (T)ComponentFactory.GetComponents(typeof(T)).Last();
-
 		private static void Type(UIViewBase view, string key, string number) => Ui.Find(view, key).GetComponent<Text>().text = number;
 
 		[Fact]
@@ -55,7 +52,7 @@ namespace Tests
 		{
 			Ui.Start();
 			ETModel.Game.AccountMgr.AddExp(100);
-			UIAccountUpgradeView popup = Last<UIAccountUpgradeView>();
+			UIAccountUpgradeView popup = Ui.Latest<UIAccountUpgradeView>();
 			Assert.True(popup.IsShow);
 			Assert.Equal("2", Ui.Text(popup, "LvText"));
 			Assert.Equal(new[] { "200", "20" }, Children(popup, "RewardsArea").Select(c => Text(c, "ItemText")));
@@ -63,17 +60,17 @@ namespace Tests
 			Assert.False(Ui.Find(popup, "GoButton").activeSelf);
 			Ui.Press(popup, "Bg");
 			Assert.False(popup.IsShow);
-			Assert.True(Last<UIAdvertisingBoxView>().IsShow);
+			Assert.True(Ui.Latest<UIAdvertisingBoxView>().IsShow);
 
 			ETModel.Game.AccountMgr.AddExp(200);
-			popup = Last<UIAccountUpgradeView>();
+			popup = Ui.Latest<UIAccountUpgradeView>();
 			Assert.Equal(new[] { "3", "突击手" }, new[] { Ui.Text(popup, "LvText"), Ui.Text(popup, "TeammateNameText") });
 			Assert.True(Ui.Find(popup, "Model").activeSelf && Ui.Find(popup, "Model").transform.childCount == 1);
 			Ui.Press(popup, "GoButton");
 			Assert.True(Ui.View<UITeammatesView>().IsShow);
 
 			ETModel.Game.AccountMgr.AddExp(700);
-			popup = Last<UIAccountUpgradeView>();
+			popup = Ui.Latest<UIAccountUpgradeView>();
 			Assert.Equal(new[] { "5", "轻型冲锋枪" }, new[] { Ui.Text(popup, "LvText"), Ui.Text(popup, "GunNameText") });
 			Assert.Equal(1, Ui.Find(popup, "Gun").transform.childCount);
 			Ui.Press(popup, "GoButton");
@@ -93,7 +90,7 @@ namespace Tests
 			}
 			ETModel.Game.ChallengeDataMgr.GetMissionChallengeData(101).DoneChallengeIds.AddRange(Enumerable.Range(1, stars));
 			ETModel.Game.AccountMgr.AddExp(100);
-			Ui.Press(Last<UIAccountUpgradeView>(), "Bg");
+			Ui.Press(Ui.Latest<UIAccountUpgradeView>(), "Bg");
 
 			Assert.Equal(unlocks, ComponentFactory.GetComponents(typeof(UINewChapterUnlockView)).Length == 1);
 			Assert.Equal(!unlocks, ComponentFactory.GetComponents(typeof(UIChapterCantUnlockView)).Length == 1);
