@@ -83,7 +83,15 @@ namespace Example
 			}
 
 			ETHotfix.UIViewBase main = ETHotfix.Game.Scene.GetComponent<ETHotfix.UIMgrComponent>().TryGetSingleView<ETHotfix.UIMainInterfaceView>();
-			Console.WriteLine("Chapter tiles: " + ETHotfix.ConfigUtility.GetAll<ETHotfix.ChapterConfig>().Length + (main != null && main.IsShow ? ", main view shown" : ""));
+			Console.Write("Chapter tiles:");
+			foreach (Transform tile in main.GameObject.GetComponent<ReferenceCollector>().Get<GameObject>("Content").transform)
+			{
+				if (tile.gameObject.activeSelf)
+				{
+					Console.Write(" " + tile.GetComponent<ReferenceCollector>().Get<GameObject>("MapName").GetComponent<UnityEngine.UI.Text>().text);
+				}
+			}
+			Console.WriteLine();
 			Console.WriteLine(ETModel.Log.Errors.Count + " errors logged");
 		}
 	}
