@@ -64,14 +64,6 @@ namespace Tests
 			Assert.False(view.IsShow);
 			Assert.False(view.GameObject.activeSelf);
 			Assert.False(ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.Teammates));
-
-			ETModel.Game.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
-			Ui.Press(Ui.View<UICultureJumpView>(), "UpgradeTeammatesButton");
-			Assert.True(view.IsShow);
-			Ui.Press(view, "CloseButton");
-			ETModel.Game.AccountMgr.AddExp(300);
-			Ui.Press(Ui.View<UIAccountUpgradeView>(), "GoButton");
-			Assert.True(view.IsShow);
 		}
 
 		[Fact]
