@@ -18,8 +18,6 @@ namespace ETHotfix
 
 		public bool IsDisposed { get { return this.InstanceId == 0; } }
 
-		public Component Parent { get; set; }
-
 		public GameObject GameObject { get; set; }
 
 		public Component()

@@ -12,7 +12,7 @@ namespace ETHotfix
 
 		public K AddComponent<K>() where K : Component, new()
 		{
-			K component = ComponentFactory.Create<K>(this);
+			K component = ComponentFactory.Create<K>();
 			this.components.Add(typeof(K), component);
 			return component;
 		}

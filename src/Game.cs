@@ -16,7 +16,7 @@ namespace ETHotfix
 		{
 			get
 			{
-				return scene ?? (scene = new Scene { Name = "ClientH" });
+				return scene ?? (scene = new Scene());
 			}
 		}
 

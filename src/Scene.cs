@@ -5,6 +5,5 @@ namespace ETHotfix
 	/// </summary>
 	public sealed class Scene : Entity
 	{
-		public string Name { get; set; }
 	}
 }

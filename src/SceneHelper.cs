@@ -8,11 +8,8 @@ namespace ETHotfix
 	/// </summary>
 	public static class SceneHelper
 	{
-		public static ESceneType CurSceneType { get; private set; }
-
 		public static ETVoid LoadSceneAsync(string sceneName, ESceneType sceneType)
 		{
-			CurSceneType = sceneType;
 			UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName);
 			return default(ETVoid);
 		}

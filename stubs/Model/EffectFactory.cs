@@ -3,11 +3,8 @@ namespace ETModel
 {
 	public static class EffectFactory
 	{
-		public static bool IsInit { get; private set; }
-
 		public static void Init()
 		{
-			IsInit = true;
 		}
 	}
 }
