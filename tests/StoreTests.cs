@@ -25,8 +25,6 @@ namespace Tests
 
 		private static void Press(GameObject parent, string key) => Ui.Press(Key(parent, key));
 
-		// The newest instance of a view (Resident views are not kept by UIMgrComponent).
-
 		// Lets the engine clock run past the box opening effect.
 		private static void Wait()
 		{
