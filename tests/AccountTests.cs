@@ -9,10 +9,6 @@ namespace Tests
 {
 	public class AccountTests
 	{
-		private static GameObject Key(GameObject parent, string key) => parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
-
-		private static string Text(GameObject parent, string key) => Key(parent, key).GetComponent<Text>().text;
-
 		private static GameObject[] Children(UIViewBase view, string key) =>
 			Ui.Find(view, key).transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
 
@@ -32,14 +28,14 @@ namespace Tests
 			Assert.Equal(0.4f, Ui.Find(view, "Exp").GetComponent<Image>().fillAmount, 3);
 			Assert.Equal(new[] { "125%", "", "", "", "150%", "" }, new[] { "GoldText", "CritText", "ExpText", "AttackText", "HpText", "ASText" }.Select(k => Ui.Text(view, k)));
 			GameObject[] rows = Children(view, "Content").Take(5).ToArray();
-			Assert.Equal(new[] { "2", "3", "4", "5", "6" }, rows.Select(r => Text(r, "LvText")));
-			Assert.Equal(new[] { "200", "20" }, Key(rows[0], "IconTrans").transform.Cast<Transform>().Select(t => Text(t.gameObject, "SumText")));
-			Assert.Equal(3, Key(rows[2], "IconTrans").transform.childCount);
-			Assert.Equal(new[] { "突击手", "轻型冲锋枪" }, new[] { Text(rows[1], "FriendsText"), Text(rows[1], "WeaponNameText") });
-			Assert.Equal("狙击手", Text(rows[4], "FriendsText"));
-			Assert.True(Key(rows[3], "GunBg").activeSelf && !Key(rows[3], "IconBg").activeSelf);
+			Assert.Equal(new[] { "2", "3", "4", "5", "6" }, rows.Select(r => Ui.Text(r, "LvText")));
+			Assert.Equal(new[] { "200", "20" }, Ui.Find(rows[0], "IconTrans").transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "SumText")));
+			Assert.Equal(3, Ui.Find(rows[2], "IconTrans").transform.childCount);
+			Assert.Equal(new[] { "突击手", "轻型冲锋枪" }, new[] { Ui.Text(rows[1], "FriendsText"), Ui.Text(rows[1], "WeaponNameText") });
+			Assert.Equal("狙击手", Ui.Text(rows[4], "FriendsText"));
+			Assert.True(Ui.Find(rows[3], "GunBg").activeSelf && !Ui.Find(rows[3], "IconBg").activeSelf);
 
-			Ui.Press(Key(rows[1], "DetailsButton"));
+			Ui.Press(Ui.Find(rows[1], "DetailsButton"));
 			Assert.Equal("冲在最前面的突击手，擅长近距离作战", UITipView.LastTip);
 
 			Ui.Press(view, "CloseButton");
@@ -55,8 +51,8 @@ namespace Tests
 			UIAccountUpgradeView popup = Ui.Latest<UIAccountUpgradeView>();
 			Assert.True(popup.IsShow);
 			Assert.Equal("2", Ui.Text(popup, "LvText"));
-			Assert.Equal(new[] { "200", "20" }, Children(popup, "RewardsArea").Select(c => Text(c, "ItemText")));
-			Assert.Equal(new[] { "港口" }, Children(popup, "UnlocksArea").Select(c => Text(c, "Name")));
+			Assert.Equal(new[] { "200", "20" }, Children(popup, "RewardsArea").Select(c => Ui.Text(c, "ItemText")));
+			Assert.Equal(new[] { "港口" }, Children(popup, "UnlocksArea").Select(c => Ui.Text(c, "Name")));
 			Assert.False(Ui.Find(popup, "GoButton").activeSelf);
 			Ui.Press(popup, "Bg");
 			Assert.False(popup.IsShow);
@@ -106,19 +102,19 @@ namespace Tests
 			UIAchievementView view = Ui.View<UIAchievementView>();
 			GameObject[] rows = Children(view, "Content");
 			Assert.Equal(7, rows.Length);
-			Assert.Equal(new[] { "单局击杀10名敌人", "连续登录3天" }, rows.Take(2).Select(r => Text(r, "AchiDesText")));
-			Assert.True(Key(rows[0], "AchiFinished").activeSelf && Key(rows[1], "AchiIn").activeSelf);
-			GameObject[] cells = rows.Select(r => Key(r, "IconContent").transform.GetChild(0).gameObject).ToArray();
-			Assert.Equal(new[] { "10", "200" }, cells.Take(2).Select(c => Text(c, "SumText")));
+			Assert.Equal(new[] { "单局击杀10名敌人", "连续登录3天" }, rows.Take(2).Select(r => Ui.Text(r, "AchiDesText")));
+			Assert.True(Ui.Find(rows[0], "AchiFinished").activeSelf && Ui.Find(rows[1], "AchiIn").activeSelf);
+			GameObject[] cells = rows.Select(r => Ui.Find(r, "IconContent").transform.GetChild(0).gameObject).ToArray();
+			Assert.Equal(new[] { "10", "200" }, cells.Take(2).Select(c => Ui.Text(c, "SumText")));
 
-			Ui.Press(Key(cells[1], "ReceiveButton"));
+			Ui.Press(Ui.Find(cells[1], "ReceiveButton"));
 			Assert.Equal("成就尚未达成", UITipView.LastTip);
 			Assert.Equal(0UL, ETModel.Game.ItemManager.Money);
 
-			Ui.Press(Key(cells[0], "ReceiveButton"));
+			Ui.Press(Ui.Find(cells[0], "ReceiveButton"));
 			Assert.Equal(10UL, ETModel.Game.ItemManager.GoldBar);
 			Assert.True(Ui.View<UICommonRewardItemView>().IsShow);
-			Assert.True(Key(rows[0], "AchiGet").activeSelf && Key(rows[0], "Hook").activeSelf);
+			Assert.True(Ui.Find(rows[0], "AchiGet").activeSelf && Ui.Find(rows[0], "Hook").activeSelf);
 		}
 
 		[Fact]
@@ -140,26 +136,26 @@ namespace Tests
 			Ui.Press(Ui.View<UIMainInterfaceView>(), "SignInButton");
 			UISignInView view = Ui.View<UISignInView>();
 			GameObject[] days = Children(view, "Grid");
-			Assert.Equal(new[] { "100", "10", "10", "200", "20", "3", "1" }, days.Select(d => Text(d, "counttext")));
-			Assert.True(Key(days[0], "Select").activeSelf && !Key(days[1], "Select").activeSelf);
-			Assert.True(!Key(days[6], "count").activeSelf && Key(days[6], "Model").transform.childCount == 1);
+			Assert.Equal(new[] { "100", "10", "10", "200", "20", "3", "1" }, days.Select(d => Ui.Text(d, "counttext")));
+			Assert.True(Ui.Find(days[0], "Select").activeSelf && !Ui.Find(days[1], "Select").activeSelf);
+			Assert.True(!Ui.Find(days[6], "count").activeSelf && Ui.Find(days[6], "Model").transform.childCount == 1);
 
-			Ui.Press(Key(days[0], "Select"));
+			Ui.Press(Ui.Find(days[0], "Select"));
 			Assert.Equal(100UL, ETModel.Game.ItemManager.Money);
 			Assert.True(Ui.View<UICommonRewardItemView>().IsShow);
-			Assert.True(Key(days[0], "Rewarded").activeSelf);
-			Assert.DoesNotContain(days, d => Key(d, "Select").activeSelf);
-			Ui.Press(Key(days[0], "Rewarded"));
+			Assert.True(Ui.Find(days[0], "Rewarded").activeSelf);
+			Assert.DoesNotContain(days, d => Ui.Find(d, "Select").activeSelf);
+			Ui.Press(Ui.Find(days[0], "Rewarded"));
 			Assert.Equal("您已领过了", UITipView.LastTip);
-			Ui.Press(Key(days[1], "bottom"));
+			Ui.Press(Ui.Find(days[1], "bottom"));
 			Assert.Equal("请明天再来", UITipView.LastTip);
 
 			TimeHelper.Offset += 24 * 3600 * 1000;
 			Ui.Press(view, "CloseButton");
 			Ui.Press(Ui.View<UIMainInterfaceView>(), "SignInButton");
-			Ui.Press(Key(days[1], "Select"));
+			Ui.Press(Ui.Find(days[1], "Select"));
 			Assert.Equal(10UL, ETModel.Game.ItemManager.GoldBar);
-			Assert.True(Key(days[1], "Rewarded").activeSelf && !Key(days[2], "Rewarded").activeSelf);
+			Assert.True(Ui.Find(days[1], "Rewarded").activeSelf && !Ui.Find(days[2], "Rewarded").activeSelf);
 		}
 
 		[Fact]
@@ -185,11 +181,11 @@ namespace Tests
 			Ui.Press(view, "ChooseLanButton");
 			Assert.True(Ui.Find(view, "BottomDrop").activeSelf);
 			GameObject[] lans = Children(view, "Content");
-			Ui.Press(Key(lans[2], "ChooseLanButton"));
+			Ui.Press(Ui.Find(lans[2], "ChooseLanButton"));
 			Assert.Equal(Language.EN, GameSetttingMgr.Language);
 			Assert.Equal(new[] { "English", "Harbor", "Achievement not reached yet" }, new[] { Ui.Text(view, "LanText"), "港口".R(), G.R("成就尚未达成") });
 			Assert.False(Ui.Find(view, "BottomDrop").activeSelf);
-			Ui.Press(Key(lans[1], "ChooseLanButton"));
+			Ui.Press(Ui.Find(lans[1], "ChooseLanButton"));
 			Assert.Equal("突擊手", "突击手".R());
 
 			Ui.Press(view, "Bg");

@@ -14,19 +14,15 @@ namespace Tests
 		private static CharacterDataMgr Hero => ETModel.Game.CharacterDataMgr;
 		private static TeamSkillMgr Skills => ETModel.Game.TeamSkillMgr;
 
-		private static GameObject Key(GameObject parent, string key) => parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
-
-		private static string[] Texts(GameObject parent, params string[] keys) => keys.Select(k => Key(parent, k).GetComponent<Text>().text).ToArray();
+		private static string[] Texts(GameObject parent, params string[] keys) => keys.Select(k => Ui.Find(parent, k).GetComponent<Text>().text).ToArray();
 
 		private static string[] Texts(UIViewBase view, params string[] keys) => Texts(view.GameObject, keys);
 
-		private static bool On(GameObject parent, string key) => Key(parent, key).activeSelf;
+		private static bool On(GameObject parent, string key) => Ui.Find(parent, key).activeSelf;
 
 		private static bool On(UIViewBase view, string key) => On(view.GameObject, key);
 
-		private static void Press(GameObject parent, string key) => Ui.Press(Key(parent, key));
-
-		private static string Sprite(GameObject parent, string key) => Key(parent, key).GetComponent<Image>().sprite.name;
+		private static string Sprite(GameObject parent, string key) => Ui.Find(parent, key).GetComponent<Image>().sprite.name;
 
 		private static GameObject[] Rows(UIViewBase view) => Ui.Find(view, "Content").transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
 
@@ -138,27 +134,27 @@ namespace Tests
 			Items.AddItem(201, 1);
 			UICharactersView view = OpenCharacters();
 			GameObject skill = Rows(view)[0];
-			Press(skill, "SkillUpgradeButton");
+			Ui.Press(skill, "SkillUpgradeButton");
 			Assert.Equal(2, Skills.GetLevel(1));
 			Assert.Equal(new[] { "2", "2" }, Texts(skill, "LvText", "UpgradeCostText"));
-			Press(skill, "SkillUpgradeButton");
+			Ui.Press(skill, "SkillUpgradeButton");
 			Assert.Equal("需要主角等级达到2", UITipView.LastTip);
 			Hero.Level = 2;
-			Press(skill, "SkillUpgradeButton");
+			Ui.Press(skill, "SkillUpgradeButton");
 			Assert.Equal("道具不足", UITipView.LastTip);
 			Assert.Equal(2, Skills.GetLevel(1));
 			Items.AddItem(201, 3);
-			Press(skill, "SkillUpgradeButton");
-			Press(Rows(view)[1], "SkillUpgradeButton");
+			Ui.Press(skill, "SkillUpgradeButton");
+			Ui.Press(Rows(view)[1], "SkillUpgradeButton");
 			Assert.Equal((3, 2, 0L), (Skills.GetLevel(1), Skills.GetLevel(2), Items.Count(201)));
 			Assert.True(On(skill, "Max") && !On(skill, "ButtonContent"));
 			Assert.Equal("2", Texts(Rows(view)[1], "LvText")[0]);
-			Press(skill, "SkillUpgradeButton");
+			Ui.Press(skill, "SkillUpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 
-			Press(skill, "SkillImage");
+			Ui.Press(skill, "SkillImage");
 			Assert.Equal(new[] { "集火", "小队攻击力提升15 %", "3" }, Texts(Ui.View<UITeamSkillDesView>(), "NameText", "DesText", "LVText"));
-			Press(Rows(view)[1], "SkillImage");
+			Ui.Press(Rows(view)[1], "SkillImage");
 			Assert.Equal(new[] { "坚守", "小队防御提升10 %", "2" }, Texts(Ui.View<UITeamSkillDesView>(), "NameText", "DesText", "LVText"));
 		}
 
@@ -174,11 +170,11 @@ namespace Tests
 			Assert.False(On(Card(lib, 3), "Equiped") || On(Card(lib, 3), "Mask"));
 			Assert.Equal("bg1_blue", Sprite(Card(lib, 3), "TitleBg"));
 
-			Press(Card(lib, 3), "EquipButton");
+			Ui.Press(Card(lib, 3), "EquipButton");
 			Assert.Equal((3, 3), (Hero.GetGunId(), ETModel.Game.CreatureData.EquipData.MainGunId));
 			Assert.Equal(new[] { "GunItem3", "GunItem1" }, Cards(lib));
 			Assert.True(On(Card(lib, 3), "Equiped"));
-			Press(Card(lib, 3), "UpgradeButton");
+			Ui.Press(Card(lib, 3), "UpgradeButton");
 			Assert.Equal(2, Guns.Find(3, eGunQuality.Blue).Level);
 			Assert.Equal(new[] { "等级：2", "5/20", "52" }, Texts(Card(lib, 3), "GunLv", "UpgradeText", "GunAttackText"));
 			Assert.True(On(Card(lib, 3), "GetButton"));
@@ -207,38 +203,38 @@ namespace Tests
 		public void LibraryUpgradeTipsResolveDialogAndGet()
 		{
 			UIWeaponsLibraryView lib = OpenLibrary(10, 501, 503);
-			Press(Card(lib, 1), "DisresolveButton");
+			Ui.Press(Card(lib, 1), "DisresolveButton");
 			Assert.Equal("该武器无法分解", UITipView.LastTip);
-			Press(Card(lib, 1), "UpgradeButton");
-			Press(Card(lib, 1), "UpgradeButton");
+			Ui.Press(Card(lib, 1), "UpgradeButton");
+			Ui.Press(Card(lib, 1), "UpgradeButton");
 			Assert.Equal("物品不足", UITipView.LastTip);
 			Guns.OnAddGunPart(ShowGunType.Rifle, 20);
-			Press(Card(lib, 1), "UpgradeButton");
+			Ui.Press(Card(lib, 1), "UpgradeButton");
 			Assert.Equal(3, Guns.Find(1, eGunQuality.White).Level);
 			Assert.True(On(Card(lib, 1), "Max") && !On(Card(lib, 1), "Bottom"));
-			Press(Card(lib, 1), "UpgradeButton");
+			Ui.Press(Card(lib, 1), "UpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 
-			Press(Card(lib, 3), "ResolveButton");
+			Ui.Press(Card(lib, 3), "ResolveButton");
 			UIGunResolveDialogView dialog = Ui.View<UIGunResolveDialogView>();
 			Assert.Equal("X 5", Texts(dialog, "CountText")[0]);
 			Assert.Equal("guntype_rifle", Sprite(dialog.GameObject, "PartsTypeImage"));
 			Ui.Press(dialog, "NoButton");
 			Assert.False(dialog.IsShow);
 			Assert.NotNull(Guns.Find(3, eGunQuality.Blue));
-			Press(Card(lib, 3), "EquipButton");
-			Press(Card(lib, 3), "ResolveButton");
+			Ui.Press(Card(lib, 3), "EquipButton");
+			Ui.Press(Card(lib, 3), "ResolveButton");
 			Ui.Press(dialog, "YesButton");
 			Assert.Equal("装备中，无法分解", UITipView.LastTip);
-			Press(Card(lib, 1), "EquipButton");
-			Press(Card(lib, 3), "ResolveButton");
+			Ui.Press(Card(lib, 1), "EquipButton");
+			Ui.Press(Card(lib, 3), "ResolveButton");
 			Ui.Press(dialog, "YesButton");
 			Assert.Null(Guns.Find(3, eGunQuality.Blue));
 			Assert.Equal(5, Guns.GetGunPartCount(ShowGunType.Rifle));
 			Assert.True(On(Card(lib, 3), "Mask"));
 
 			Ui.Press(lib, "SubmachineButton");
-			Press(Card(lib, 2), "GetButton");
+			Ui.Press(Card(lib, 2), "GetButton");
 			Assert.True(Ui.View<UIStoreView>().IsShow && !lib.IsShow);
 		}
 
@@ -258,7 +254,7 @@ namespace Tests
 
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton4");
 			GameObject deal = Ui.Find(Ui.View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Texts(g, "NameText")[0] == "精准步枪特惠");
-			Press(deal, "DetailButton");
+			Ui.Press(deal, "DetailButton");
 			UIGunDisplayView display = Ui.View<UIGunDisplayView>();
 			Assert.True(display.IsShow);
 			Assert.Equal(new[] { "精准步枪", "45", "14", "4", "25" }, Texts(display, "GunName", "GunAttackText", "RangeText", "FireRateText", "ClipCountText"));
@@ -275,18 +271,18 @@ namespace Tests
 			GameObject[] items = Rows(view);
 			Assert.Equal(new[] { false, false, false, true }, items.Select(i => On(i, "Mask")));
 			Assert.Equal("super_2", Sprite(items[1], "IconImgae"));
-			Press(items[1], "ExplainButton");
+			Ui.Press(items[1], "ExplainButton");
 			Assert.Equal("发射导弹攻击单个目标", UITipView.LastTip);
 
-			Press(items[1], "IconBg");
-			Press(items[0], "IconBg");
+			Ui.Press(items[1], "IconBg");
+			Ui.Press(items[0], "IconBg");
 			Transform[] slots = Enumerable.Range(0, 3).Select(i => Ui.Find(view, "BoxItem" + i).transform).ToArray();
 			Assert.Equal(new[] { 1, 1, 0 }, slots.Select(t => t.childCount));
 			GameObject box = slots[0].GetChild(0).gameObject;
 			Assert.True(box.activeSelf && Sprite(box, "IconImgae") == "super_2");
-			Press(box, "CloseButton");
+			Ui.Press(box, "CloseButton");
 			Assert.False(box.activeSelf);
-			Press(items[2], "IconBg");
+			Ui.Press(items[2], "IconBg");
 			Assert.True(box.activeSelf && Sprite(box, "IconImgae") == "super_3");
 			Ui.Press(view, "CloseButton");
 			Assert.False(view.IsShow);

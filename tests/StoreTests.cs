@@ -19,12 +19,6 @@ namespace Tests
 			return Ui.View<UIStoreView>();
 		}
 
-		private static GameObject Key(GameObject parent, string key) => parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
-
-		private static string Text(GameObject parent, string key) => Key(parent, key).GetComponent<Text>().text;
-
-		private static void Press(GameObject parent, string key) => Ui.Press(Key(parent, key));
-
 		// Lets the engine clock run past the box opening effect.
 		private static void Wait()
 		{
@@ -33,10 +27,10 @@ namespace Tests
 		}
 
 		private static GameObject Card(UIStoreView store, string name) =>
-			Ui.Find(store, "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Text(g, "NameText") == name);
+			Ui.Find(store, "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Ui.Text(g, "NameText") == name);
 
 		private static string[] Cells(GameObject parent) =>
-			parent.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Text(t.gameObject, "ItemText")).ToArray();
+			parent.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Ui.Text(t.gameObject, "ItemText")).ToArray();
 
 		[Fact]
 		public void StoreOpensFromTopBarWithSevenRowsRefreshedByGold()
@@ -44,12 +38,12 @@ namespace Tests
 			UIStoreView store = OpenStore(0);
 			Assert.True(store.IsShow);
 			string[] rows = { "GoldItem1", "BoxItem1", "BoxItem2", "BoxItem3", "BillItem1", "BillItem2", "BillItem3" };
-			Assert.Equal(new[] { "广告黄金", "免费宝箱", "黄金宝箱", "顶级宝箱", "少量钞票", "一堆钞票", "大量钞票" }, rows.Select(r => Text(Ui.Find(store, r), "NameText")));
-			Assert.Equal(new[] { "5", "3", "5", "3", "-1", "-1", "-1" }, rows.Select(r => Text(Ui.Find(store, r), "RemainTimeText")));
-			Assert.Equal(new[] { "20", "0", "50", "150", "10", "18", "32" }, rows.Select(r => Text(Ui.Find(store, r), "GoldCostText")));
-			Assert.Equal("随机获得钞票或枪械零件", Text(Ui.Find(store, "BoxItem2"), "IntroduceText"));
-			Assert.Equal("300", Text(Ui.Find(store, "BillItem1"), "MoneyCount"));
-			Text cost = Key(Ui.Find(store, "BoxItem2"), "GoldCostText").GetComponent<Text>();
+			Assert.Equal(new[] { "广告黄金", "免费宝箱", "黄金宝箱", "顶级宝箱", "少量钞票", "一堆钞票", "大量钞票" }, rows.Select(r => Ui.Text(Ui.Find(store, r), "NameText")));
+			Assert.Equal(new[] { "5", "3", "5", "3", "-1", "-1", "-1" }, rows.Select(r => Ui.Text(Ui.Find(store, r), "RemainTimeText")));
+			Assert.Equal(new[] { "20", "0", "50", "150", "10", "18", "32" }, rows.Select(r => Ui.Text(Ui.Find(store, r), "GoldCostText")));
+			Assert.Equal("随机获得钞票或枪械零件", Ui.Text(Ui.Find(store, "BoxItem2"), "IntroduceText"));
+			Assert.Equal("300", Ui.Text(Ui.Find(store, "BillItem1"), "MoneyCount"));
+			Text cost = Ui.Find(Ui.Find(store, "BoxItem2"), "GoldCostText").GetComponent<Text>();
 			Assert.Equal(GameColor.WarnColor, cost.color);
 
 			Items.AddItem(102, 100);
@@ -66,9 +60,9 @@ namespace Tests
 		{
 			UIStoreView store = OpenStore(500);
 			GameObject row = Ui.Find(store, "BoxItem2");
-			Press(row, "GoldButton");
+			Ui.Press(row, "GoldButton");
 			Assert.Equal(450UL, Items.GoldBar);
-			Assert.Equal("4", Text(row, "RemainTimeText"));
+			Assert.Equal("4", Ui.Text(row, "RemainTimeText"));
 			UIBoxOpenEffectView effect = Ui.View<UIBoxOpenEffectView>();
 			Assert.True(effect.IsShow && Ui.Find(effect, "normal").activeSelf);
 
@@ -81,14 +75,14 @@ namespace Tests
 
 			Ui.Press(reward, "TryAgeinBtn");
 			Assert.Equal(410UL, Items.GoldBar);
-			Assert.Equal("3", Text(row, "RemainTimeText"));
+			Assert.Equal("3", Ui.Text(row, "RemainTimeText"));
 			Assert.False(reward.IsShow);
 			Wait();
 			Assert.NotSame(reward, Ui.Latest<UIStoreRewardItemView>());
 
-			Press(Ui.Find(store, "BoxItem3"), "GoldButton");
+			Ui.Press(Ui.Find(store, "BoxItem3"), "GoldButton");
 			Assert.Equal(260UL, Items.GoldBar);
-			Assert.Equal("2", Text(Ui.Find(store, "BoxItem3"), "RemainTimeText"));
+			Assert.Equal("2", Ui.Text(Ui.Find(store, "BoxItem3"), "RemainTimeText"));
 			Assert.True(Ui.Find(effect, "special").activeSelf);
 		}
 
@@ -96,21 +90,21 @@ namespace Tests
 		public void BoxWithTooLittleGoldOrNoUsesLeftShowsTipAndSpendsNothing()
 		{
 			UIStoreView store = OpenStore(40);
-			Press(Ui.Find(store, "BoxItem2"), "GoldButton");
+			Ui.Press(Ui.Find(store, "BoxItem2"), "GoldButton");
 			Assert.Equal("黄金不足", UITipView.LastTip);
 			Assert.Equal(40UL, Items.GoldBar);
-			Assert.Equal("5", Text(Ui.Find(store, "BoxItem2"), "RemainTimeText"));
+			Assert.Equal("5", Ui.Text(Ui.Find(store, "BoxItem2"), "RemainTimeText"));
 			Assert.Null(Ui.View<UIBoxOpenEffectView>());
 
 			Items.AddItem(102, 960);
 			GameObject top = Ui.Find(store, "BoxItem3");
 			for (int i = 0; i < 4; i++)
 			{
-				Press(top, "GoldButton");
+				Ui.Press(top, "GoldButton");
 			}
 			Assert.Equal("次数已用完，请明天再来", UITipView.LastTip);
 			Assert.Equal(550UL, Items.GoldBar);
-			Assert.Equal("0", Text(top, "RemainTimeText"));
+			Assert.Equal("0", Ui.Text(top, "RemainTimeText"));
 
 			Wait();
 			UITipView.LastTip = null;
@@ -123,18 +117,18 @@ namespace Tests
 		public void MoneyRowsTradeGoldForMinutesOfIncome()
 		{
 			UIStoreView store = OpenStore(60);
-			Press(Ui.Find(store, "BillItem1"), "GoldButton");
+			Ui.Press(Ui.Find(store, "BillItem1"), "GoldButton");
 			Assert.Equal((50UL, 300UL), (Items.GoldBar, Items.Money));
 			UICommonRewardItemView popup = Ui.View<UICommonRewardItemView>();
 			Assert.True(popup.IsShow);
 			Assert.Equal("钞票", Ui.Text(popup, "Title"));
 			Assert.Equal(new[] { "300" }, Cells(Ui.Find(popup, "Rewards")));
 
-			Press(Ui.Find(store, "BillItem3"), "GoldButton");
+			Ui.Press(Ui.Find(store, "BillItem3"), "GoldButton");
 			Assert.Equal((18UL, 1500UL), (Items.GoldBar, Items.Money));
 			Assert.Equal(new[] { "1200" }, Cells(Ui.Find(popup, "Rewards")));
 
-			Press(Ui.Find(store, "BillItem3"), "GoldButton");
+			Ui.Press(Ui.Find(store, "BillItem3"), "GoldButton");
 			Assert.Equal("黄金不足", UITipView.LastTip);
 			Assert.Equal((18UL, 1500UL), (Items.GoldBar, Items.Money));
 		}
@@ -145,29 +139,29 @@ namespace Tests
 			UIStoreView store = OpenStore(0);
 			Assert.True(ETModel.Game.Hotfix.CanBuyFreeBox());
 			GameObject adGold = Ui.Find(store, "GoldItem1");
-			Press(adGold, "ADButton");
+			Ui.Press(adGold, "ADButton");
 			Assert.Equal("StoreBuyGold", AdMgr.Requests.Last().Id);
 			Assert.Equal(0UL, Items.GoldBar);
 			ETModel.Game.Hotfix.AdCallBack();
 			Example.Host.Tick(1);
 			Assert.Equal(20UL, Items.GoldBar);
-			Assert.Equal("4", Text(adGold, "RemainTimeText"));
-			Assert.StartsWith("00:0", Text(adGold, "ADText"));
+			Assert.Equal("4", Ui.Text(adGold, "RemainTimeText"));
+			Assert.StartsWith("00:0", Ui.Text(adGold, "ADText"));
 			Assert.Equal(new[] { "20" }, Cells(Ui.Find(Ui.View<UIAdRewardItemView>(), "Rewards")));
 
-			Press(adGold, "ADButton");
+			Ui.Press(adGold, "ADButton");
 			ETModel.Game.Hotfix.AdCallBack();
 			Assert.Single(AdMgr.Requests);
 			Assert.Equal(20UL, Items.GoldBar);
 			Assert.True(ETModel.Game.Hotfix.CanBuyFreeBox());
 
 			GameObject freeBox = Ui.Find(store, "BoxItem1");
-			Press(freeBox, "ADButton");
+			Ui.Press(freeBox, "ADButton");
 			Assert.Equal("StoreOpenADBox", AdMgr.Requests.Last().Id);
 			ETModel.Game.Hotfix.AdCallBack();
 			Example.Host.Tick(1);
-			Assert.Equal("2", Text(freeBox, "RemainTimeText"));
-			Assert.StartsWith("00:0", Text(freeBox, "ADText"));
+			Assert.Equal("2", Ui.Text(freeBox, "RemainTimeText"));
+			Assert.StartsWith("00:0", Ui.Text(freeBox, "ADText"));
 			Assert.False(ETModel.Game.Hotfix.CanBuyFreeBox());
 			Wait();
 			Assert.Equal(new[] { "100" }, Cells(Ui.Find(Ui.View<UIAdRewardItemView>(), "Rewards")));
@@ -175,7 +169,7 @@ namespace Tests
 
 			TimeHelper.Offset += 301000;
 			Example.Host.Tick(1);
-			Assert.Equal("免费领取", Text(freeBox, "ADText"));
+			Assert.Equal("免费领取", Ui.Text(freeBox, "ADText"));
 			Assert.True(ETModel.Game.Hotfix.CanBuyFreeBox());
 		}
 
@@ -184,37 +178,37 @@ namespace Tests
 		{
 			UIStoreView store = OpenStore(0);
 			GameObject[] packs = Ui.Find(store, "ChargeGold").transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
-			Assert.All(packs, p => Assert.True(p.activeSelf && Key(p, "first").activeSelf));
-			Assert.Equal(new[] { "一袋黄金", "一箱黄金", "一车黄金" }, packs.Select(p => Text(p, "NameText")));
-			Assert.Equal(new[] { "$0.99", "$4.99", "$9.99" }, packs.Select(p => Text(p, "CostText")));
-			Assert.Equal(new[] { "60", "330", "700" }, packs.Select(p => Text(p, "goldCount")));
-			Press(packs[1], "GoldButton");
+			Assert.All(packs, p => Assert.True(p.activeSelf && Ui.Find(p, "first").activeSelf));
+			Assert.Equal(new[] { "一袋黄金", "一箱黄金", "一车黄金" }, packs.Select(p => Ui.Text(p, "NameText")));
+			Assert.Equal(new[] { "$0.99", "$4.99", "$9.99" }, packs.Select(p => Ui.Text(p, "CostText")));
+			Assert.Equal(new[] { "60", "330", "700" }, packs.Select(p => Ui.Text(p, "goldCount")));
+			Ui.Press(packs[1], "GoldButton");
 			Assert.Equal(new[] { 2 }, ETModel.Game.ChargeMgr.Requests);
 			Assert.Equal(0UL, Items.GoldBar);
 			Assert.Null(Ui.View<UIChargeRewardItemView>());
 
 			Assert.Equal(3, Ui.Find(store, "DailyContent").transform.childCount);
 			GameObject gun = Card(store, "精准步枪特惠");
-			Assert.Equal(new[] { "$1.99", "$4.99", "1" }, new[] { "GoldCostText", "GoldCostTextLast", "RemainTimeText" }.Select(k => Text(gun, k)));
-			Assert.Equal(new[] { "50", "10" }, new[] { "Item1", "Item2" }.Select(k => Text(Key(gun, k), "ItemText")));
-			Assert.False(Key(gun, "Item3").activeSelf);
-			Assert.Equal(1, Key(gun, "slot").transform.childCount);
-			Press(gun, "GoldButton");
+			Assert.Equal(new[] { "$1.99", "$4.99", "1" }, new[] { "GoldCostText", "GoldCostTextLast", "RemainTimeText" }.Select(k => Ui.Text(gun, k)));
+			Assert.Equal(new[] { "50", "10" }, new[] { "Item1", "Item2" }.Select(k => Ui.Text(Ui.Find(gun, k), "ItemText")));
+			Assert.False(Ui.Find(gun, "Item3").activeSelf);
+			Assert.Equal(1, Ui.Find(gun, "slot").transform.childCount);
+			Ui.Press(gun, "GoldButton");
 			Assert.Equal(new[] { 2, 11 }, ETModel.Game.ChargeMgr.Requests);
 			Assert.Equal(0UL, Items.GoldBar);
-			Assert.Equal("1", Text(gun, "RemainTimeText"));
+			Assert.Equal("1", Ui.Text(gun, "RemainTimeText"));
 
-			Press(gun, "DetailButton");
+			Ui.Press(gun, "DetailButton");
 			Assert.True(Ui.View<UIGunDisplayView>().IsShow);
 			GameObject medic = Card(store, "医疗兵特惠");
-			Assert.Equal("500", Text(Key(medic, "Item2"), "ItemText"));
-			Press(medic, "DetailButton");
+			Assert.Equal("500", Ui.Text(Ui.Find(medic, "Item2"), "ItemText"));
+			Ui.Press(medic, "DetailButton");
 			Assert.True(Ui.View<UITeammatesDescView>().IsShow);
 
 			ETModel.Game.ChargeMgr.Paid = true;
-			Press(packs[0], "GoldButton");
+			Ui.Press(packs[0], "GoldButton");
 			Assert.Equal(120UL, Items.GoldBar);
-			Assert.False(Key(packs[0], "first").activeSelf);
+			Assert.False(Ui.Find(packs[0], "first").activeSelf);
 		}
 
 		[Fact]

@@ -26,13 +26,7 @@ namespace Tests
 
 		private static GameObject Card(UITeammatesView view, int i) => Ui.Find(view, "Content").transform.GetChild(i).gameObject;
 
-		private static GameObject Key(GameObject parent, string key) => parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
-
-		private static string Text(GameObject parent, string key) => Key(parent, key).GetComponent<Text>().text;
-
-		private static void Press(GameObject parent, string key) => Ui.Press(Key(parent, key));
-
-		private static bool Active(GameObject parent, string key) => Key(parent, key).activeSelf;
+		private static bool Active(GameObject parent, string key) => Ui.Find(parent, key).activeSelf;
 
 		private static int Models(UIViewBase view, string slot) => Ui.Find(view, slot).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
 
@@ -48,15 +42,15 @@ namespace Tests
 			Assert.True(view.IsShow);
 			Assert.Equal(3, Ui.Find(view, "Content").transform.childCount);
 			GameObject c1 = Card(view, 0), c2 = Card(view, 1), c3 = Card(view, 2);
-			Assert.Equal(new[] { "1", "突击手", "100" }, new[] { Text(c1, "TmLvText"), Text(c1, "TmNameText"), Text(c1, "UpgradeCostText") });
-			Assert.Equal("head_3", Key(c1, "TmIconImage").GetComponent<Image>().sprite.name);
+			Assert.Equal(new[] { "1", "突击手", "100" }, new[] { Ui.Text(c1, "TmLvText"), Ui.Text(c1, "TmNameText"), Ui.Text(c1, "UpgradeCostText") });
+			Assert.Equal("head_3", Ui.Find(c1, "TmIconImage").GetComponent<Image>().sprite.name);
 			Assert.False(Active(c1, "Mask"));
-			Assert.Equal("狙击手", Text(c2, "TmNameText"));
+			Assert.Equal("狙击手", Ui.Text(c2, "TmNameText"));
 			Assert.True(Active(c2, "Mask"));
-			Assert.Equal("6级解锁", Text(c2, "UnlockDesText"));
+			Assert.Equal("6级解锁", Ui.Text(c2, "UnlockDesText"));
 			Assert.False(Active(c2, "TmUpgradeButton"));
 			Assert.True(Active(c3, "Injured"));
-			Assert.Matches("^(29|30)s$", Text(c3, "CureTimeText"));
+			Assert.Matches("^(29|30)s$", Ui.Text(c3, "CureTimeText"));
 			Assert.Equal(1, Models(view, "TmTrans2"));
 			Assert.True(ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.Teammates));
 
@@ -73,12 +67,12 @@ namespace Tests
 			Injure(2, 30);
 			GameObject c1 = Card(view, 0), c2 = Card(view, 1), c3 = Card(view, 2);
 
-			Press(c2, "TmIcon");
+			Ui.Press(c2, "TmIcon");
 			Assert.Equal("队友在负伤状态", UITipView.LastTip);
 			Assert.Equal(-1, Teamers.GetTeamerDataByTid(2).SelectIndex);
 
-			Press(c1, "TmIcon");
-			Press(c3, "TmIcon");
+			Ui.Press(c1, "TmIcon");
+			Ui.Press(c3, "TmIcon");
 			Assert.Equal(new[] { 1, 3 }, Teamers.Slots.Select(d => d.Tid));
 			Assert.True(Active(c1, "InTeamMask") && Active(c3, "InTeamMask"));
 			Assert.Equal(1, Models(view, "TmTrans1"));
@@ -86,10 +80,10 @@ namespace Tests
 			Assert.True(Ui.Find(view, "Shadow1").activeSelf && Ui.Find(view, "Shadow3").activeSelf);
 
 			Teamers.GetTeamerDataByTid(2).RecoverTime = 0;
-			Press(c2, "TmIcon");
+			Ui.Press(c2, "TmIcon");
 			Assert.Equal("队伍已满员，请下阵队员后再试", UITipView.LastTip);
 
-			Press(c1, "InTeamMask");
+			Ui.Press(c1, "InTeamMask");
 			Assert.Null(Teamers.Slots[0]);
 			Assert.False(Active(c1, "InTeamMask"));
 			Assert.Equal(0, Models(view, "TmTrans1"));
@@ -106,10 +100,10 @@ namespace Tests
 			UITeammatesView view = Open(350, 1, 3);
 			GameObject c1 = Card(view, 0), c3 = Card(view, 2);
 
-			Press(c1, "TmUpgradeButton");
+			Ui.Press(c1, "TmUpgradeButton");
 			Assert.Equal(2, Teamers.GetTeamerDataByTid(1).Level);
-			Assert.Equal("2", Text(c1, "TmLvText"));
-			Assert.Equal("200", Text(c1, "UpgradeCostText"));
+			Assert.Equal("2", Ui.Text(c1, "TmLvText"));
+			Assert.Equal("200", Ui.Text(c1, "UpgradeCostText"));
 			Assert.Equal(250ul, ETModel.Game.ItemManager.Money);
 			string[] tips = Ui.Find(view, "TipsRoot").GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
 			Assert.Contains("攻击+2", tips);
@@ -119,19 +113,19 @@ namespace Tests
 			Example.Host.Tick(5);
 			Assert.True(tip.anchoredPosition.y > y);
 
-			Press(c1, "TmUpgradeButton");
+			Ui.Press(c1, "TmUpgradeButton");
 			Assert.Equal(3, Teamers.GetTeamerDataByTid(1).Level);
 			Assert.True(Active(c1, "Max"));
-			Press(c1, "TmUpgradeButton");
+			Ui.Press(c1, "TmUpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 
-			Press(c3, "TmUpgradeButton");
+			Ui.Press(c3, "TmUpgradeButton");
 			Assert.Equal("物品不足", UITipView.LastTip);
 			Assert.Equal(1, Teamers.GetTeamerDataByTid(3).Level);
-			Assert.Equal("1", Text(c3, "TmLvText"));
+			Assert.Equal("1", Ui.Text(c3, "TmLvText"));
 			Assert.Equal(50ul, ETModel.Game.ItemManager.Money);
 
-			Press(Card(view, 1), "TmUpgradeButton");
+			Ui.Press(Card(view, 1), "TmUpgradeButton");
 			Assert.Equal("没有找到该队友数据", UITipView.LastTip);
 		}
 
@@ -142,25 +136,25 @@ namespace Tests
 			Injure(1, 50);
 			Example.Host.Tick(1);
 			GameObject c1 = Card(view, 0);
-			GameObject choose = Key(c1, "Choose");
+			GameObject choose = Ui.Find(c1, "Choose");
 
-			Press(c1, "InjuredBtn");
+			Ui.Press(c1, "InjuredBtn");
 			Assert.True(choose.activeSelf);
-			Assert.Contains("<color=#ff3b3b>5</color>", Text(choose, "ContentText"));
-			Press(choose, "YesBtn");
+			Assert.Contains("<color=#ff3b3b>5</color>", Ui.Text(choose, "ContentText"));
+			Ui.Press(choose, "YesBtn");
 			Assert.Equal("黄金不足", UITipView.LastTip);
 			Assert.True(Teamers.GetTeamerDataByTid(1).RecoverTime > 0);
 			Assert.False(choose.activeSelf);
 
 			ETModel.Game.ItemManager.AddItem(102, 8);
-			Press(c1, "InjuredBtn");
-			Assert.Equal("需要花费5黄金", Text(choose, "ContentText"));
-			Press(choose, "NoBtn");
+			Ui.Press(c1, "InjuredBtn");
+			Assert.Equal("需要花费5黄金", Ui.Text(choose, "ContentText"));
+			Ui.Press(choose, "NoBtn");
 			Assert.False(choose.activeSelf);
 			Assert.Equal(8ul, ETModel.Game.ItemManager.GoldBar);
 
-			Press(c1, "InjuredBtn");
-			Press(choose, "YesBtn");
+			Ui.Press(c1, "InjuredBtn");
+			Ui.Press(choose, "YesBtn");
 			Assert.Equal(3ul, ETModel.Game.ItemManager.GoldBar);
 			Assert.Equal(0, Teamers.GetTeamerDataByTid(1).RecoverTime);
 			Example.Host.Tick(1);
@@ -172,7 +166,7 @@ namespace Tests
 		public void DetailsShowStatsUpgradeAndReturnToTheList()
 		{
 			UITeammatesView list = Open(100, 1, 3);
-			Press(Card(list, 0), "TmDetailsButton");
+			Ui.Press(Card(list, 0), "TmDetailsButton");
 			UITeammatesDescView view = Ui.View<UITeammatesDescView>();
 			Assert.False(list.IsShow);
 			Assert.True(view.IsShow);
@@ -203,7 +197,7 @@ namespace Tests
 			Ui.Press(view, "CloseButton");
 			Assert.False(view.IsShow);
 			Assert.True(list.IsShow);
-			Assert.Equal("2", Text(Card(list, 0), "TmLvText"));
+			Assert.Equal("2", Ui.Text(Card(list, 0), "TmLvText"));
 		}
 
 		[Fact]
@@ -211,8 +205,8 @@ namespace Tests
 		{
 			Ui.Start();
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "GoldAddButton");
-			GameObject medic = Ui.Find(Ui.View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Text(g, "NameText") == "医疗兵特惠");
-			Press(medic, "DetailButton");
+			GameObject medic = Ui.Find(Ui.View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Ui.Text(g, "NameText") == "医疗兵特惠");
+			Ui.Press(medic, "DetailButton");
 			UITeammatesDescView view = Ui.View<UITeammatesDescView>();
 			Assert.True(view.IsDescOnly);
 			Assert.Equal(new[] { "1", "90", "战地治疗" }, new[] { "LvText", "HpText", "NameText" }.Select(k => Ui.Text(view, k)));
@@ -223,7 +217,7 @@ namespace Tests
 
 			ETModel.Game.TeamerMgr.OnAddTeamer(3);
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton1");
-			Press(Card(Ui.View<UITeammatesView>(), 2), "TmDetailsButton");
+			Ui.Press(Card(Ui.View<UITeammatesView>(), 2), "TmDetailsButton");
 			Assert.False(view.IsDescOnly);
 			Assert.True(Ui.Find(view, "ProUpgradeButton").activeSelf);
 		}
@@ -233,7 +227,7 @@ namespace Tests
 		{
 			UITeammatesView view = Open(0, 1, 3);
 			GameObject c1 = Card(view, 0);
-			Text cost = Key(c1, "UpgradeCostText").GetComponent<Text>();
+			Text cost = Ui.Find(c1, "UpgradeCostText").GetComponent<Text>();
 			Assert.Equal(GameColor.WarnColor, cost.color);
 			Assert.True(Active(c1, "AdMoney"));
 			ETModel.Game.AdvertisingRewardMgr.Used[AdvertisingRewardType.Teammate] = 3;
@@ -247,9 +241,9 @@ namespace Tests
 			Injure(3, 100);
 			ETModel.Game.ItemManager.AddItem(102, 1);
 			Assert.True(Active(Card(view, 2), "Injured"));
-			Assert.Equal("10", Text(Card(view, 2), "InjuredCostText"));
-			Assert.Equal(GameColor.WarnColor, Key(Card(view, 2), "InjuredCostText").GetComponent<Text>().color);
-			Assert.Equal(GameColor.TextColor, Key(Card(view, 2), "UpgradeCostText").GetComponent<Text>().color);
+			Assert.Equal("10", Ui.Text(Card(view, 2), "InjuredCostText"));
+			Assert.Equal(GameColor.WarnColor, Ui.Find(Card(view, 2), "InjuredCostText").GetComponent<Text>().color);
+			Assert.Equal(GameColor.TextColor, Ui.Find(Card(view, 2), "UpgradeCostText").GetComponent<Text>().color);
 		}
 	}
 }

@@ -33,7 +33,12 @@ namespace Tests
 
 		public static GameObject Find(UIViewBase view, string key)
 		{
-			return view.GameObject.GetComponent<ReferenceCollector>().Get<GameObject>(key);
+			return Find(view.GameObject, key);
+		}
+
+		public static GameObject Find(GameObject parent, string key)
+		{
+			return parent.GetComponent<ReferenceCollector>().Get<GameObject>(key);
 		}
 
 		public static void Press(GameObject button)
@@ -46,9 +51,19 @@ namespace Tests
 			Press(Find(view, key));
 		}
 
+		public static void Press(GameObject parent, string key)
+		{
+			Press(Find(parent, key));
+		}
+
 		public static string Text(UIViewBase view, string key)
 		{
-			return Find(view, key).GetComponent<UnityEngine.UI.Text>().text;
+			return Text(view.GameObject, key);
+		}
+
+		public static string Text(GameObject parent, string key)
+		{
+			return Find(parent, key).GetComponent<UnityEngine.UI.Text>().text;
 		}
 	}
 }
