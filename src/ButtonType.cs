@@ -3,12 +3,10 @@ namespace ETHotfix
     /// <summary>
     /// The tabs of the main top bar, valued as the indexes PlayButtonAni takes.
     /// </summary>
-    public enum ButtonType
+    public static class ButtonType
     {
-        Character = 0,
-        Teammates = 1,
-        Main = 2,
-        SuperWeapon = 3,
-        Store = 4
+        public const int Character = 0;
+        public const int Teammates = 1;
+        public const int Store = 4;
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace ETHotfix
 {
 	// 配置表管理器
@@ -31,7 +34,7 @@ namespace ETHotfix
 	/// </summary>
 	public class ConfigComponent : Component
 	{
-		private System.Collections.Generic.Dictionary<System.Type, ACategory> allConfig = new System.Collections.Generic.Dictionary<System.Type, ACategory>();
+		private Dictionary<Type, ACategory> allConfig = new Dictionary<Type, ACategory>();
 
 		public void Awake()
 		{
@@ -41,52 +44,57 @@ namespace ETHotfix
 		public void Load()
 		{
 			this.allConfig.Clear();
-			foreach (System.Type type in typeof(ConfigComponent).Assembly.GetTypes())
+			foreach (Type type in typeof(ConfigComponent).Assembly.GetTypes())
 			{
 				if (type.IsAbstract || !typeof(ACategory).IsAssignableFrom(type)
-				    || (!System.Attribute.IsDefined(type, typeof(ConfigAttribute)) && !System.Attribute.IsDefined(type, typeof(ETModel.ConfigAttribute))))
+				    || (!Attribute.IsDefined(type, typeof(ConfigAttribute)) && !Attribute.IsDefined(type, typeof(ETModel.ConfigAttribute))))
 				{
 					continue;
 				}
 
-				ACategory category = (ACategory)System.Activator.CreateInstance(type);
+				ACategory category = (ACategory)Activator.CreateInstance(type);
 				category.BeginInit();
 				category.EndInit();
 				this.allConfig[category.ConfigType] = category;
 			}
 		}
 
-		private ACategory GetCategory(System.Type type)
+		private ACategory GetCategory(Type type)
 		{
 			ACategory category;
 			if (!this.allConfig.TryGetValue(type, out category))
 			{
-				throw new System.Exception($"ConfigComponent has no category of {type.FullName}");
+				throw new Exception($"ConfigComponent has no category of {type.FullName}");
 			}
 			return category;
 		}
 
 		public IConfig TryGet<T>(int id)
 		{
-			return this.GetCategory(typeof(T)).TryGet(id);
+			return this.Get(typeof(T), id);
 		}
 
-		public IConfig[] GetAll(System.Type type)
+		public IConfig Get(Type type, int id)
+		{
+			return this.GetCategory(type).TryGet(id);
+		}
+
+		public IConfig[] GetAll(Type type)
 		{
 			return this.GetCategory(type).GetAll();
 		}
 
-		public IConfig[] GetAll(System.Type type, int multipleTableId)
+		public IConfig[] GetAll(Type type, int multipleTableId)
 		{
 			return this.GetCategory(type).GetAll(multipleTableId);
 		}
 
-		public System.Collections.Generic.Dictionary<long, IConfig> GetConfigs(System.Type type)
+		public Dictionary<long, IConfig> GetConfigs(Type type)
 		{
 			return this.GetCategory(type).GetConfigs();
 		}
 
-		public System.Collections.Generic.Dictionary<long, IConfig> GetConfigs(System.Type type, int multipleTableId)
+		public Dictionary<long, IConfig> GetConfigs(Type type, int multipleTableId)
 		{
 			return this.GetCategory(type).GetConfigs(multipleTableId);
 		}

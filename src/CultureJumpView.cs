@@ -125,7 +125,7 @@ namespace ETHotfix
             UIMainInterfaceTopView mainView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
             if (mainView != null)
             {
-                mainView.PlayButtonAni((int)ButtonType.Character);
+                mainView.PlayButtonAni(ButtonType.Character);
             }
             DataRangersMgr.SetButtonClickEventTrack(UIButtonEventType.CultureJump_RoseCharacter.ToString());
         }
@@ -137,7 +137,7 @@ namespace ETHotfix
             UIMainInterfaceTopView mainView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
             if (mainView != null)
             {
-                mainView.PlayButtonAni((int)ButtonType.Teammates);
+                mainView.PlayButtonAni(ButtonType.Teammates);
             }
             DataRangersMgr.SetButtonClickEventTrack(UIButtonEventType.CultureJump_RoseTeamer.ToString());
         }
@@ -152,7 +152,7 @@ namespace ETHotfix
             UIMainInterfaceTopView mainView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
             if (mainView != null)
             {
-                mainView.PlayButtonAni((int)ButtonType.Store);
+                mainView.PlayButtonAni(ButtonType.Store);
             }
             DataRangersMgr.SetButtonClickEventTrack(UIButtonEventType.CultureJump_RoseStore.ToString());
         }
@@ -168,7 +168,7 @@ namespace ETHotfix
             UIMainInterfaceTopView mainView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
             if (mainView != null)
             {
-                mainView.PlayButtonAni((int)ButtonType.Character);
+                mainView.PlayButtonAni(ButtonType.Character);
             }
             DataRangersMgr.SetButtonClickEventTrack(UIButtonEventType.CultureJump_RoseGun.ToString());
         }

@@ -14,7 +14,7 @@ namespace ETHotfix
         public override void CreatFashion(int layer)
         {
             // A missing cap config is logged and skipped, and the other parts are still created.
-            var fashionCapConfig = Game.Scene.GetComponent<ConfigComponent>().TryGet<FashionCapConfig>(FashionData.FashionCapId) as FashionCapConfig;
+            var fashionCapConfig = Game.Scene.GetComponent<ConfigComponent>().Get(typeof(FashionCapConfig), FashionData.FashionCapId) as FashionCapConfig;
             if (fashionCapConfig == null)
             {
                 Debug.Log("未获取到配置表数据");

@@ -14,7 +14,7 @@ namespace ETHotfix
         public override void CreatFashion(int layer)
         {
             // A missing extra config is logged and nothing is attached.
-            var fashionOtherConfig = Game.Scene.GetComponent<ConfigComponent>().TryGet<FashionOtherConfig>(FashionData.FashionOtherId) as FashionOtherConfig;
+            var fashionOtherConfig = Game.Scene.GetComponent<ConfigComponent>().Get(typeof(FashionOtherConfig), FashionData.FashionOtherId) as FashionOtherConfig;
             if(fashionOtherConfig==null)
             {
                 Debug.Log("未获取到配置表数据");

@@ -132,7 +132,7 @@ namespace ETHotfix
                 return LocalStorage.GetInt(_itemRaminTime + id);
             else
             {
-                LocalStorage.SaveInt(_itemRaminTime + id, _storeConfig.RemainTime);
+                LocalStorage.Save(_itemRaminTime + id, _storeConfig.RemainTime);
                 return _storeConfig.RemainTime;
             }
         }
