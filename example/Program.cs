@@ -34,6 +34,7 @@ namespace Example
 
 			ResourcesComponent.ResRoot = resRoot;
 			ETHotfix.Init.Start();
+			ETModel.Game.CreatePlayer();
 			ETModel.Game.Hotfix.LoadMissionData();
 		}
 

@@ -83,40 +83,40 @@ namespace ETHotfix
             float goldAdd = Game.AccountMgr.GetAddNData().MoneyAddN * 100;          
             if (!goldAdd.Equals(_const))
             {
-                _bind.GoldText.text = $"{goldAdd}%";
+                _bind.GoldText.text = $"{goldAdd:G7}%";
                 _bind.GoldText.color = Color.green;
             }
             float critAdd = Game.AccountMgr.GetAddNData().CritAddN * 100;           
             if (!critAdd.Equals(_const))
             {
-                _bind.CritText.text = $"{critAdd}%";
+                _bind.CritText.text = $"{critAdd:G7}%";
                 _bind.CritText.color = Color.green;
             }
 
             float expAdd = Game.AccountMgr.GetAddNData().ExpAddN * 100;            
             if (!expAdd.Equals(_const))
             {
-                _bind.ExpText.text = $"{expAdd}%";
+                _bind.ExpText.text = $"{expAdd:G7}%";
                 _bind.ExpText.color = Color.green;
             }
 
             float attackAdd = Game.AccountMgr.GetAddNData().AttackAddN * 100;            
             if (!attackAdd.Equals(_const))
             {
-                _bind.AttackText.text = $"{attackAdd}%";
+                _bind.AttackText.text = $"{attackAdd:G7}%";
                 _bind.AttackText.color = Color.green;
             }
 
             float hpAdd = Game.AccountMgr.GetAddNData().HpAddN * 100;            
             if (!hpAdd.Equals(_const))
             {
-                _bind.HpText.text = $"{hpAdd}%";
+                _bind.HpText.text = $"{hpAdd:G7}%";
                 _bind.HpText.color = Color.green;
             }
             float defendAdd = Game.AccountMgr.GetAddNData().DefendAddN * 100;            
             if (!defendAdd.Equals(_const))
             {
-                _bind.ASText.text = $"{defendAdd}%";
+                _bind.ASText.text = $"{defendAdd:G7}%";
                 _bind.ASText.color = Color.green;
             }
         }

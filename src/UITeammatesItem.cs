@@ -382,8 +382,8 @@ namespace ETHotfix
 
 		/// <summary>
 		/// Returns one line per stat that increases between curLevel and curLevel + 1, and an empty
-		/// list if either level has no config. Crit is a fraction shown as a whole percentage that
-		/// truncates: a 0.025 gain shows as +2%.
+		/// list if either level has no config. Crit is a fraction shown as a whole percentage,
+		/// rounded: a 0.02 gain shows as +2%.
 		/// </summary>
 		private List<string> GetUpgradeInfos(int teameId, int curLevel)
 		{
@@ -405,7 +405,7 @@ namespace ETHotfix
 			}
 			if (nextTeamLevelConfig.Crit - curTeamLevelConfig.Crit > 0)
 			{
-				tipsList.Add(string.Format("{0}+{1}%", G.R("暴击"), (int)((nextTeamLevelConfig.Crit - curTeamLevelConfig.Crit)*100)));
+				tipsList.Add(string.Format("{0}+{1}%", G.R("暴击"), (int)System.Math.Round((nextTeamLevelConfig.Crit - curTeamLevelConfig.Crit)*100)));
 			}
 			if (nextTeamLevelConfig.Defence - curTeamLevelConfig.Defence > 0)
 			{

@@ -19,14 +19,14 @@ namespace Tests
 		{
 			Ui.Start();
 			ETModel.Game.AccountMgr.AddExp(40);
-			ETModel.Game.AccountMgr.AddNData.MoneyAddN = 1.25f;
+			ETModel.Game.AccountMgr.AddNData.MoneyAddN = 1.2f;
 			ETModel.Game.AccountMgr.AddNData.HpAddN = 1.5f;
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "AccountButton");
 			UIAccountView view = Ui.View<UIAccountView>();
 
 			Assert.Equal(new[] { "1", "40", "100" }, new[] { "LevelText", "CurExpText", "UpgradeExpText" }.Select(k => Ui.Text(view, k)));
 			Assert.Equal(0.4f, Ui.Find(view, "Exp").GetComponent<Image>().fillAmount, 3);
-			Assert.Equal(new[] { "125%", "", "", "", "150%", "" }, new[] { "GoldText", "CritText", "ExpText", "AttackText", "HpText", "ASText" }.Select(k => Ui.Text(view, k)));
+			Assert.Equal(new[] { "120%", "", "", "", "150%", "" }, new[] { "GoldText", "CritText", "ExpText", "AttackText", "HpText", "ASText" }.Select(k => Ui.Text(view, k)));
 			GameObject[] rows = Children(view, "Content").Take(5).ToArray();
 			Assert.Equal(new[] { "2", "3", "4", "5", "6" }, rows.Select(r => Ui.Text(r, "LvText")));
 			Assert.Equal(new[] { "200", "20" }, Ui.Find(rows[0], "IconTrans").transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "SumText")));
@@ -228,7 +228,7 @@ namespace Tests
 
 			Type(gm, "GunOutPut", "3");
 			Ui.Press(gm, "OpenGunBtn");
-			Assert.Equal(new[] { 3 }, ETModel.Game.GunCultivateMgr.Guns.Select(g => g.GunTid));
+			Assert.Equal(new[] { 1, 3 }, ETModel.Game.GunCultivateMgr.Guns.Select(g => g.GunTid));
 			Ui.Press(gm, "OpenAllGunBtn");
 			Assert.Equal(4, ETModel.Game.GunCultivateMgr.Guns.Count);
 

@@ -82,9 +82,14 @@ namespace Tests
 			Items.AddItem(101, 50);
 			UICharactersView view = OpenCharacters();
 			Assert.True(On(view, "AdMoney"));
+			ETModel.Game.AdvertisingRewardMgr.Used[AdvertisingRewardType.Money] = 2;
+			int sent = 0;
+			ETHotfix.Game.Scene.GetComponent<GameEventCenter>().AddListener("update_admoneycount", _ => sent++);
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal("道具不足", UITipView.LastTip);
 			Assert.True(Ui.Latest<UIAdvertisingMoneyView>().IsShow);
+			Assert.False(On(view, "AdMoney"));
+			Assert.Equal(1, sent);
 			Assert.Equal((1, 50UL), (Hero.GetCharacterLevel(), Items.Money));
 
 			Items.AddItem(101, 100);
@@ -161,13 +166,13 @@ namespace Tests
 		[Fact]
 		public void LibraryListsTabsFiltersEquipsAndUpgrades()
 		{
-			UIWeaponsLibraryView lib = OpenLibrary(15, 501, 503, 502);
+			UIWeaponsLibraryView lib = OpenLibrary(15, 503, 502);
 			Assert.False(Ui.View<UICharactersView>().IsShow);
 			Assert.True(On(lib, "RifleBg"));
 			Assert.Equal(new[] { "GunItem1", "GunItem3" }, Cards(lib));
 			Assert.Equal(new[] { "制式步枪", "等级：1", "30", "15/10" }, Texts(Card(lib, 1), "GunName", "GunLv", "GunAttackText", "UpgradeText"));
 			Assert.True(On(Card(lib, 1), "Equiped") && On(Card(lib, 1), "DisresolveButton"));
-			Assert.False(On(Card(lib, 3), "Equiped") || On(Card(lib, 3), "Mask"));
+			Assert.False(On(Card(lib, 1), "Mask") || On(Card(lib, 3), "Equiped") || On(Card(lib, 3), "Mask"));
 			Assert.Equal("bg1_blue", Sprite(Card(lib, 3), "TitleBg"));
 
 			Ui.Press(Card(lib, 3), "EquipButton");
@@ -202,7 +207,7 @@ namespace Tests
 		[Fact]
 		public void LibraryUpgradeTipsResolveDialogAndGet()
 		{
-			UIWeaponsLibraryView lib = OpenLibrary(10, 501, 503);
+			UIWeaponsLibraryView lib = OpenLibrary(10, 503);
 			Ui.Press(Card(lib, 1), "DisresolveButton");
 			Assert.Equal("该武器无法分解", UITipView.LastTip);
 			Ui.Press(Card(lib, 1), "UpgradeButton");

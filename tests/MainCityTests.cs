@@ -14,7 +14,7 @@ namespace Tests
 
 		private static ReferenceCollector Tile(int i) => Ui.Find(Main, "Content").transform.GetChild(i + 1).GetComponent<ReferenceCollector>();
 
-		private static ReferenceCollector Level(int i) => Tile(0).Get<GameObject>("LvContent").transform.GetChild(i + 1).GetComponent<ReferenceCollector>();
+		private static ReferenceCollector Level(int i) => Ui.Find(Main, "LvContent").transform.GetChild(i).GetComponent<ReferenceCollector>();
 
 		private static GameObject Key(ReferenceCollector rc, string key) => rc.Get<GameObject>(key);
 
@@ -49,6 +49,13 @@ namespace Tests
 
 			Ui.Press(Key(Level(1), "Bg"));
 			Assert.Equal(102, G.MissionMgr.CurMissionId);
+			Assert.False(Ui.Find(Main, "LevelContent").activeSelf);
+
+			// The loaded level pressed again switches nothing and closes the list, moved to it.
+			Ui.Press(Key(Tile(0), "MapImage"));
+			Assert.Equal(LevelSelectItem._moveY, Ui.Find(Main, "LvContent").transform.localPosition.y);
+			Ui.Press(Key(Level(1), "Bg"));
+			Assert.False(Ui.Find(Main, "LevelContent").activeSelf);
 
 			// Second chapter: two levels, the third item hidden.
 			G.ChapterUnlockMgr.LastUnlocked = 1;
@@ -57,6 +64,10 @@ namespace Tests
 			Assert.False(Level(2).gameObject.activeSelf);
 			Ui.Press(Key(Level(0), "Bg"));
 			Assert.Equal(201, G.MissionMgr.CurMissionId);
+			Assert.False(Ui.Find(Main, "LevelContent").activeSelf);
+			Ui.Press(Key(Tile(1), "MapImage"));
+			Ui.Press(Key(Level(0), "Bg"));
+			Assert.False(Ui.Find(Main, "LevelContent").activeSelf);
 
 			// A one-mission chapter switches at once, with no level list.
 			G.ChapterUnlockMgr.LastUnlocked = 2;

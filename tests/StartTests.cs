@@ -1,3 +1,4 @@
+using System.Linq;
 using ETHotfix;
 using Xunit;
 
@@ -16,6 +17,10 @@ namespace Tests
 			Assert.True(Ui.View<UIMainInterfaceView>().IsShow);
 			Assert.True(top.IsShow);
 			Assert.Equal("1", Ui.Text(top, "LevelText"));
+			// A first start: the InitConfig row's money and gold, and an empty exp bar.
+			InitConfig init = ConfigUtility.GetAll<InitConfig>().Cast<InitConfig>().OrderBy(c => c.Id).Last();
+			Assert.Equal((init.Money.ToString(), init.Gold.ToString()), (Ui.Text(top, "MoneySum"), Ui.Text(top, "GoldSum")));
+			Assert.Equal(0, Ui.Find(top, "Exp").GetComponent<UnityEngine.UI.Image>().fillAmount);
 
 			ETModel.Game.ItemManager.AddItem(102, 500);
 			Example.Host.Tick(1);

@@ -108,6 +108,7 @@ namespace Tests
 			string[] tips = Ui.Find(view, "TipsRoot").GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
 			Assert.Contains("攻击+2", tips);
 			Assert.Contains("生命+15", tips);
+			Assert.Contains("暴击+1%", tips);
 			RectTransform tip = (RectTransform)Ui.Find(view, "TipsRoot").transform.GetChild(0);
 			float y = tip.anchoredPosition.y;
 			Example.Host.Tick(5);
@@ -230,11 +231,15 @@ namespace Tests
 			Text cost = Ui.Find(c1, "UpgradeCostText").GetComponent<Text>();
 			Assert.Equal(GameColor.WarnColor, cost.color);
 			Assert.True(Active(c1, "AdMoney"));
-			ETModel.Game.AdvertisingRewardMgr.Used[AdvertisingRewardType.Teammate] = 3;
-			ETModel.Game.Hotfix.GameEventCenterSend("update_admoneycount", null);
+			// The day's last teammate ad: the host says once that its count changed, and the card's ad icon goes.
+			ETModel.Game.AdvertisingRewardMgr.Used[AdvertisingRewardType.Teammate] = 2;
+			int sent = 0;
+			ETHotfix.Game.Scene.GetComponent<GameEventCenter>().AddListener("update_admoneycount", _ => sent++);
+			Ui.Press(c1, "TmUpgradeButton");
 			Assert.False(Active(c1, "AdMoney"));
-
-			ETModel.Game.ItemManager.AddItem(101, 100);
+			Ui.Press(Ui.Latest<UIAdvertisingMoneyView>(), "PlayBtn");
+			ETModel.Game.Hotfix.AdCallBack();
+			Assert.Equal(1, sent);
 			Assert.Equal(GameColor.TextColor, cost.color);
 			Assert.True(Active(c1, "UpgradeRedPoint"));
 

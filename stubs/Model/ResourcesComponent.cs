@@ -8,9 +8,11 @@
 //       Pack1 : ReferenceCollector, UIImage
 // Two spaces per indent level make a child of the line above; "[inactive]" after the name makes the object start inactive;
 // after " : " a comma-separated list of component type short names (types deriving from UnityEngine.Component, looked up in
-// ETModel, then UnityEngine.UI, UnityEngine, ETHotfix). Every object has its Transform.
+// ETModel, then UnityEngine.UI, UnityEngine, ETHotfix). Every object has its Transform. A trailing " = value" is the starting
+// text of the object's Text, or else the fill amount of its Image:   MoneySum : UIText = 0
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -103,6 +105,9 @@ namespace ETModel
 				}
 				string where = $"{file}:{i + 1}";
 				int indent = line.Length - body.Length;
+				int eq = body.IndexOf(" = ");
+				string value = eq < 0 ? null : body.Substring(eq + 3).Trim();
+				body = eq < 0 ? body : body.Substring(0, eq);
 				int depth = indent / 2;
 				if (indent % 2 != 0 || depth > stack.Count || (depth == 0 && root != null) || body.StartsWith("\t"))
 				{
@@ -130,6 +135,14 @@ namespace ETModel
 					{
 						go.AddComponent(ResolveType(typeName) ?? throw new FormatException($"unknown component {typeName} at {where}"));
 					}
+				}
+				if (go.GetComponent<UnityEngine.UI.Text>() is UnityEngine.UI.Text text && value != null)
+				{
+					text.text = value;
+				}
+				else if (value != null)
+				{
+					go.GetComponent<UnityEngine.UI.Image>().fillAmount = float.Parse(value, CultureInfo.InvariantCulture);
 				}
 				if (inactive)
 				{

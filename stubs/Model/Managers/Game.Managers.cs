@@ -52,6 +52,22 @@ namespace ETModel
 			CommonConfig = new CommonConfig();
 			GameSetttingMgr.Reset();
 		}
+
+		// A new player's data, made at a first start once the config tables have loaded: the InitConfig row with the highest Id
+		// gives its money, gold, items and the gun, owned and equipped.
+		public static void CreatePlayer()
+		{
+			InitConfig init = Rows.All<InitConfig>().OrderBy(c => c.Id).Last();
+			ItemManager.AddItem(ItemManager.MoneyId, init.Money);
+			ItemManager.AddItem(ItemManager.GoldId, init.Gold);
+			for (int i = 0; i < init.ItemIds.Length; i++)
+			{
+				ItemManager.AddItem(init.ItemIds[i], init.ItemCounts[i]);
+			}
+			GunLevelConfig gun = GunCultivateMgr.GetPrimaryGunLevelConfigs().First(c => c.GunTid == init.GunId);
+			GunCultivateMgr.Guns.Add(new GunCultivateData { GunTid = gun.GunTid, Quality = gun.Quality });
+			CharacterDataMgr.SetGunId(gun.GunTid);
+		}
 	}
 
 	// Rows of the script layer's own config tables, as the managers read them.

@@ -200,7 +200,11 @@ namespace ETModel
 			if (this.Day != Rows.Today)
 			{
 				this.Day = Rows.Today;
-				this.Used.Clear();
+				if (this.Used.Count > 0)
+				{
+					this.Used.Clear();
+					Changed();
+				}
 			}
 			ETHotfix.CommonConfig c = Rows.Common;
 			int max = type == AdvertisingRewardType.eBox ? c?.AdvertisingBoxCount ?? 0 : type == AdvertisingRewardType.eMoney ? c?.AdvertisingMoneyCount ?? 0 : c?.AdTeamerResCount ?? 0;
@@ -217,9 +221,9 @@ namespace ETModel
 			}
 		}
 
-		public void TryShowAdvertisingMoneyView(int itemId)
+		public void TryShowAdvertisingMoneyView(int itemId, AdvertisingRewardType type = AdvertisingRewardType.eMoney)
 		{
-			if (this.Take(AdvertisingRewardType.eMoney))
+			if (this.Take(type))
 			{
 				Game.Hotfix.ShowHotfixView?.Invoke(HotfixUIType.UIAdvertisingMoneyView, new object[] { itemId });
 			}
@@ -232,7 +236,11 @@ namespace ETModel
 				return false;
 			}
 			this.Used[type] = (this.Used.TryGetValue(type, out int n) ? n : 0) + 1;
+			Changed();
 			return true;
 		}
+
+		// The host tells the script layer when its ad counts change.
+		private static void Changed() => Game.Hotfix.GameEventCenterSend?.Invoke("update_admoneycount", null);
 	}
 }

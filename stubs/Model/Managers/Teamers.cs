@@ -96,7 +96,7 @@ namespace ETModel
 			}
 		}
 
-		// 0 done, -1 not owned, -2 top level, -3 not enough of the cost item.
+		// 0 done, -1 not owned, -2 top level, -3 not enough of the cost item (the ad-money offer shows, while teammate ads are left).
 		public int OnLevelUp(int tid)
 		{
 			TeamerData data = this.GetTeamerDataByTid(tid);
@@ -111,6 +111,7 @@ namespace ETModel
 			}
 			if (!Game.ItemManager.UseItemByCount(cur.itemId, cur.Count, "teamer level up"))
 			{
+				Game.AdvertisingRewardMgr.TryShowAdvertisingMoneyView(cur.itemId, AdvertisingRewardType.Teammate);
 				return -3;
 			}
 			data.Level++;
