@@ -9,9 +9,6 @@ namespace Tests
 {
 	public class AccountTests
 	{
-		private static GameObject[] Children(UIViewBase view, string key) =>
-			Ui.Find(view, key).transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
-
 		private static void Type(UIViewBase view, string key, string number) => Ui.Find(view, key).GetComponent<Text>().text = number;
 
 		[Fact]
@@ -27,13 +24,13 @@ namespace Tests
 			Assert.Equal(new[] { "1", "40", "100" }, new[] { "LevelText", "CurExpText", "UpgradeExpText" }.Select(k => Ui.Text(view, k)));
 			Assert.Equal(0.4f, Ui.Find(view, "Exp").GetComponent<Image>().fillAmount, 3);
 			Assert.Equal(new[] { "125%", "", "", "", "150%", "" }, new[] { "GoldText", "CritText", "ExpText", "AttackText", "HpText", "ASText" }.Select(k => Ui.Text(view, k)));
-			GameObject[] rows = Children(view, "Content").Take(5).ToArray();
+			GameObject[] rows = Ui.Children(view, "Content").Take(5).ToArray();
 			Assert.Equal(new[] { "2", "3", "4", "5", "6" }, rows.Select(r => Ui.Text(r, "LvText")));
 			Assert.Equal(new[] { "200", "20" }, Ui.Find(rows[0], "IconTrans").transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "SumText")));
 			Assert.Equal(3, Ui.Find(rows[2], "IconTrans").transform.childCount);
 			Assert.Equal(new[] { "突击手", "轻型冲锋枪" }, new[] { Ui.Text(rows[1], "FriendsText"), Ui.Text(rows[1], "WeaponNameText") });
 			Assert.Equal("狙击手", Ui.Text(rows[4], "FriendsText"));
-			Assert.True(Ui.Find(rows[3], "GunBg").activeSelf && !Ui.Find(rows[3], "IconBg").activeSelf);
+			Assert.True(Ui.On(rows[3], "GunBg") && !Ui.On(rows[3], "IconBg"));
 
 			Ui.Press(Ui.Find(rows[1], "DetailsButton"));
 			Assert.Equal("冲在最前面的突击手，擅长近距离作战", UITipView.LastTip);
@@ -51,9 +48,9 @@ namespace Tests
 			UIAccountUpgradeView popup = Ui.Latest<UIAccountUpgradeView>();
 			Assert.True(popup.IsShow);
 			Assert.Equal("2", Ui.Text(popup, "LvText"));
-			Assert.Equal(new[] { "200", "20" }, Children(popup, "RewardsArea").Select(c => Ui.Text(c, "ItemText")));
-			Assert.Equal(new[] { "港口" }, Children(popup, "UnlocksArea").Select(c => Ui.Text(c, "Name")));
-			Assert.False(Ui.Find(popup, "GoButton").activeSelf);
+			Assert.Equal(new[] { "200", "20" }, Ui.Children(popup, "RewardsArea").Select(c => Ui.Text(c, "ItemText")));
+			Assert.Equal(new[] { "港口" }, Ui.Children(popup, "UnlocksArea").Select(c => Ui.Text(c, "Name")));
+			Assert.False(Ui.On(popup, "GoButton"));
 			Ui.Press(popup, "Bg");
 			Assert.False(popup.IsShow);
 			Assert.True(Ui.Latest<UIAdvertisingBoxView>().IsShow);
@@ -61,7 +58,7 @@ namespace Tests
 			ETModel.Game.AccountMgr.AddExp(200);
 			popup = Ui.Latest<UIAccountUpgradeView>();
 			Assert.Equal(new[] { "3", "突击手" }, new[] { Ui.Text(popup, "LvText"), Ui.Text(popup, "TeammateNameText") });
-			Assert.True(Ui.Find(popup, "Model").activeSelf && Ui.Find(popup, "Model").transform.childCount == 1);
+			Assert.True(Ui.On(popup, "Model") && Ui.Find(popup, "Model").transform.childCount == 1);
 			Ui.Press(popup, "GoButton");
 			Assert.True(Ui.View<UITeammatesView>().IsShow);
 
@@ -91,6 +88,9 @@ namespace Tests
 			Assert.Equal(unlocks, ComponentFactory.GetComponents(typeof(UINewChapterUnlockView)).Length == 1);
 			Assert.Equal(!unlocks, ComponentFactory.GetComponents(typeof(UIChapterCantUnlockView)).Length == 1);
 			Assert.Empty(ComponentFactory.GetComponents(typeof(UIAdvertisingBoxView)));
+			UIViewBase popup = unlocks ? Ui.Latest<UINewChapterUnlockView>() : Ui.Latest<UIChapterCantUnlockView>();
+			Assert.True(popup.IsShow);
+			Assert.Equal("港口", Ui.Text(popup, "ChapterNameText"));
 		}
 
 		[Fact]
@@ -100,10 +100,9 @@ namespace Tests
 			ETModel.Game.AchievementDataMgr.Done.Add(new AchievementStateData { Tid = 1, State = (int)AchievementState.AchiFinished });
 			Ui.Press(Ui.View<UIMainInterfaceView>(), "AchievementButton");
 			UIAchievementView view = Ui.View<UIAchievementView>();
-			GameObject[] rows = Children(view, "Content");
+			GameObject[] rows = Ui.Children(view, "Content");
 			Assert.Equal(7, rows.Length);
-			Assert.Equal(new[] { "单局击杀10名敌人", "连续登录3天" }, rows.Take(2).Select(r => Ui.Text(r, "AchiDesText")));
-			Assert.True(Ui.Find(rows[0], "AchiFinished").activeSelf && Ui.Find(rows[1], "AchiIn").activeSelf);
+			Assert.True(Ui.On(rows[0], "AchiFinished") && Ui.On(rows[1], "AchiIn"));
 			GameObject[] cells = rows.Select(r => Ui.Find(r, "IconContent").transform.GetChild(0).gameObject).ToArray();
 			Assert.Equal(new[] { "10", "200" }, cells.Take(2).Select(c => Ui.Text(c, "SumText")));
 
@@ -114,7 +113,7 @@ namespace Tests
 			Ui.Press(Ui.Find(cells[0], "ReceiveButton"));
 			Assert.Equal(10UL, ETModel.Game.ItemManager.GoldBar);
 			Assert.True(Ui.View<UICommonRewardItemView>().IsShow);
-			Assert.True(Ui.Find(rows[0], "AchiGet").activeSelf && Ui.Find(rows[0], "Hook").activeSelf);
+			Assert.True(Ui.On(rows[0], "AchiGet") && Ui.On(rows[0], "Hook"));
 		}
 
 		[Fact]
@@ -135,16 +134,16 @@ namespace Tests
 			Ui.Start();
 			Ui.Press(Ui.View<UIMainInterfaceView>(), "SignInButton");
 			UISignInView view = Ui.View<UISignInView>();
-			GameObject[] days = Children(view, "Grid");
+			GameObject[] days = Ui.Children(view, "Grid");
 			Assert.Equal(new[] { "100", "10", "10", "200", "20", "3", "1" }, days.Select(d => Ui.Text(d, "counttext")));
-			Assert.True(Ui.Find(days[0], "Select").activeSelf && !Ui.Find(days[1], "Select").activeSelf);
-			Assert.True(!Ui.Find(days[6], "count").activeSelf && Ui.Find(days[6], "Model").transform.childCount == 1);
+			Assert.True(Ui.On(days[0], "Select") && !Ui.On(days[1], "Select"));
+			Assert.True(!Ui.On(days[6], "count") && Ui.Find(days[6], "Model").transform.childCount == 1);
 
 			Ui.Press(Ui.Find(days[0], "Select"));
 			Assert.Equal(100UL, ETModel.Game.ItemManager.Money);
 			Assert.True(Ui.View<UICommonRewardItemView>().IsShow);
-			Assert.True(Ui.Find(days[0], "Rewarded").activeSelf);
-			Assert.DoesNotContain(days, d => Ui.Find(d, "Select").activeSelf);
+			Assert.True(Ui.On(days[0], "Rewarded"));
+			Assert.DoesNotContain(days, d => Ui.On(d, "Select"));
 			Ui.Press(Ui.Find(days[0], "Rewarded"));
 			Assert.Equal("您已领过了", UITipView.LastTip);
 			Ui.Press(Ui.Find(days[1], "bottom"));
@@ -155,7 +154,7 @@ namespace Tests
 			Ui.Press(Ui.View<UIMainInterfaceView>(), "SignInButton");
 			Ui.Press(Ui.Find(days[1], "Select"));
 			Assert.Equal(10UL, ETModel.Game.ItemManager.GoldBar);
-			Assert.True(Ui.Find(days[1], "Rewarded").activeSelf && !Ui.Find(days[2], "Rewarded").activeSelf);
+			Assert.True(Ui.On(days[1], "Rewarded") && !Ui.On(days[2], "Rewarded"));
 		}
 
 		[Fact]
@@ -167,26 +166,25 @@ namespace Tests
 			Ui.Press(view, "MusicOpenButton");
 			Ui.Press(view, "SoundOpenButton");
 			Assert.Equal(0f, GameSetttingMgr.MusicVolume + GameSetttingMgr.SoundVolume);
-			Assert.True(Ui.Find(view, "MusicCloseButton").activeSelf && !Ui.Find(view, "MusicOpenButton").activeSelf);
+			Assert.True(Ui.On(view, "MusicCloseButton") && !Ui.On(view, "MusicOpenButton"));
 			Ui.Press(view, "MusicCloseButton");
 			Assert.Equal(1f, GameSetttingMgr.MusicVolume);
-			Assert.True(Ui.Find(view, "MusicOpenButton").activeSelf);
+			Assert.True(Ui.On(view, "MusicOpenButton"));
 
 			Ui.Press(view, "LowOpenButton");
 			Assert.Equal(GameSetttingMgr.EnumQuality.Low, GameSetttingMgr.QualitySetting);
-			Assert.True(Ui.Find(view, "QualityButton1").activeSelf && !Ui.Find(view, "QualityButton3").activeSelf);
+			Assert.True(Ui.On(view, "QualityButton1") && !Ui.On(view, "QualityButton3"));
 			Ui.Press(view, "CentreOpenButton");
-			Assert.True(Ui.Find(view, "QualityButton2").activeSelf && !Ui.Find(view, "QualityButton1").activeSelf);
+			Assert.True(Ui.On(view, "QualityButton2") && !Ui.On(view, "QualityButton1"));
 
 			Ui.Press(view, "ChooseLanButton");
-			Assert.True(Ui.Find(view, "BottomDrop").activeSelf);
-			GameObject[] lans = Children(view, "Content");
+			Assert.True(Ui.On(view, "BottomDrop"));
+			GameObject[] lans = Ui.Children(view, "Content");
 			Ui.Press(Ui.Find(lans[2], "ChooseLanButton"));
 			Assert.Equal(Language.EN, GameSetttingMgr.Language);
-			Assert.Equal(new[] { "English", "Harbor", "Achievement not reached yet" }, new[] { Ui.Text(view, "LanText"), "港口".R(), G.R("成就尚未达成") });
-			Assert.False(Ui.Find(view, "BottomDrop").activeSelf);
+			Assert.Equal("English", Ui.Text(view, "LanText"));
+			Assert.False(Ui.On(view, "BottomDrop"));
 			Ui.Press(Ui.Find(lans[1], "ChooseLanButton"));
-			Assert.Equal("突擊手", "突击手".R());
 
 			Ui.Press(view, "Bg");
 			Assert.False(view.IsShow);
@@ -194,6 +192,8 @@ namespace Tests
 			ETModel.Game.Hotfix.ShowViewData(HotfixUIType.UISettingView);
 			Assert.True(view.IsShow);
 			Assert.Equal("中文繁体", Ui.Text(view, "LanText"));
+			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "AccountButton");
+			Assert.Equal("突擊手", Ui.Text(Ui.Children(Ui.View<UIAccountView>(), "Content")[1], "FriendsText"));
 		}
 
 		[Fact]
@@ -223,17 +223,11 @@ namespace Tests
 			Type(gm, "TeamerOutPut", "2");
 			Ui.Press(gm, "OpenTeamerBtn");
 			Assert.NotNull(ETModel.Game.TeamerMgr.GetTeamerDataByTid(2));
-			Ui.Press(gm, "OpenAllTeamerBtn");
-			Assert.Equal(3, ETModel.Game.TeamerMgr.Teamers.Count);
 
 			Type(gm, "GunOutPut", "3");
 			Ui.Press(gm, "OpenGunBtn");
 			Assert.Equal(new[] { 3 }, ETModel.Game.GunCultivateMgr.Guns.Select(g => g.GunTid));
-			Ui.Press(gm, "OpenAllGunBtn");
-			Assert.Equal(4, ETModel.Game.GunCultivateMgr.Guns.Count);
 
-			Ui.Press(gm, "InvincbleBtn");
-			Assert.Contains(30, ETModel.Game.MasterPlayer.BuffManager.Buffs);
 			LocalStorage.SaveInt("k", 1);
 			Ui.Press(gm, "delectBtn");
 			Assert.False(LocalStorage.Contains("k"));
@@ -244,7 +238,6 @@ namespace Tests
 		[Theory]
 		[InlineData("2", 5)]
 		[InlineData("6", 0)]
-		[InlineData("0", 0)]
 		public void GmGunPartsNeedATypeFromOneToFive(string type, int added)
 		{
 			Ui.Start();

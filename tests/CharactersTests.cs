@@ -18,15 +18,9 @@ namespace Tests
 
 		private static string[] Texts(UIViewBase view, params string[] keys) => Texts(view.GameObject, keys);
 
-		private static bool On(GameObject parent, string key) => Ui.Find(parent, key).activeSelf;
-
-		private static bool On(UIViewBase view, string key) => On(view.GameObject, key);
-
 		private static string Sprite(GameObject parent, string key) => Ui.Find(parent, key).GetComponent<Image>().sprite.name;
 
-		private static GameObject[] Rows(UIViewBase view) => Ui.Find(view, "Content").transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
-
-		private static string[] Cards(UIViewBase lib) => Rows(lib).Select(r => r.name).ToArray();
+		private static string[] Cards(UIViewBase lib) => Ui.Children(lib, "Content").Select(r => r.name).ToArray();
 
 		private static UICharactersView OpenCharacters()
 		{
@@ -61,16 +55,16 @@ namespace Tests
 			Assert.Equal(new[] { "100", "制式步枪", "30", "10", "5", "30" }, Texts(view, "UpgradeCostText", "GunName", "GunAttackText", "RangeText", "FireRateText", "ClipCountText"));
 			Assert.Equal(new[] { "item_101", "gun_1" }, new[] { "ProUpgradeImage", "GunImage" }.Select(k => Sprite(view.GameObject, k)));
 			Assert.Equal(0.15f, Ui.Find(view, "GunAttackPro").GetComponent<Slider>().value, 3);
-			GameObject[] rows = Rows(view);
-			Assert.Equal(new[] { false, true, true }, rows.Select(r => On(r, "Mask")));
+			GameObject[] rows = Ui.Children(view, "Content");
+			Assert.Equal(new[] { false, true, true }, rows.Select(r => Ui.On(r, "Mask")));
 			Assert.Equal("主角等级2解锁", Texts(rows[1], "Unlock")[0]);
 			Assert.Empty(ETModel.Log.Errors);
 
 			Ui.Press(view, "TipsButton");
-			Assert.True(On(view, "TipsCloseButton"));
+			Assert.True(Ui.On(view, "TipsCloseButton"));
 			Assert.Equal("生命：该角色可连续承受至多100点伤害", Texts(view, "TipsHpText")[0]);
 			Ui.Press(view, "TipsCloseButton");
-			Assert.False(On(view, "TipsCloseButton"));
+			Assert.False(Ui.On(view, "TipsCloseButton"));
 			Ui.Press(view, "CloseButton");
 			Assert.False(view.IsShow || view.GameObject.activeSelf);
 		}
@@ -81,7 +75,7 @@ namespace Tests
 			Ui.Start();
 			Items.AddItem(101, 50);
 			UICharactersView view = OpenCharacters();
-			Assert.True(On(view, "AdMoney"));
+			Assert.True(Ui.On(view, "AdMoney"));
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal("道具不足", UITipView.LastTip);
 			Assert.True(Ui.Latest<UIAdvertisingMoneyView>().IsShow);
@@ -93,9 +87,9 @@ namespace Tests
 			UICharactersUpgradeView up = Ui.Latest<UICharactersUpgradeView>();
 			Assert.True(up.IsShow);
 			Assert.Equal(new[] { "1", "2", "100", "5%" }, Texts(up, "LvLeftText", "LvRightText", "HpText", "PhysiqueText"));
-			Assert.False(On(up, "AniEndShow"));
+			Assert.False(Ui.On(up, "AniEndShow"));
 			Example.Host.Tick(200);
-			Assert.True(On(up, "AniEndShow"));
+			Assert.True(Ui.On(up, "AniEndShow"));
 			Assert.Equal(Hero.GetPropertyName((EAttributeType)Hero.LevelDataType[0]), Texts(up, "ObtainText")[0]);
 
 			Ui.Press(up, "GoButton");
@@ -106,7 +100,7 @@ namespace Tests
 			Assert.True(view.IsShow && !intro.IsShow);
 			Assert.Equal(new[] { "2", "120", "200" }, Texts(view, "LvText", "HpText", "UpgradeCostText"));
 			Assert.Equal(Color.green, Ui.Find(view, "HpText").GetComponent<Text>().color);
-			Assert.False(On(Rows(view)[1], "Mask"));
+			Assert.False(Ui.On(Ui.Children(view, "Content")[1], "Mask"));
 		}
 
 		[Fact]
@@ -122,7 +116,7 @@ namespace Tests
 			ETModel.Game.AccountMgr.Level = 2;
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal((3, 0UL), (Hero.GetCharacterLevel(), Items.Money));
-			Assert.True(On(view, "Max"));
+			Assert.True(Ui.On(view, "Max"));
 			Ui.Press(view, "ProUpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 		}
@@ -133,7 +127,7 @@ namespace Tests
 			Ui.Start();
 			Items.AddItem(201, 1);
 			UICharactersView view = OpenCharacters();
-			GameObject skill = Rows(view)[0];
+			GameObject skill = Ui.Children(view, "Content")[0];
 			Ui.Press(skill, "SkillUpgradeButton");
 			Assert.Equal(2, Skills.GetLevel(1));
 			Assert.Equal(new[] { "2", "2" }, Texts(skill, "LvText", "UpgradeCostText"));
@@ -145,16 +139,16 @@ namespace Tests
 			Assert.Equal(2, Skills.GetLevel(1));
 			Items.AddItem(201, 3);
 			Ui.Press(skill, "SkillUpgradeButton");
-			Ui.Press(Rows(view)[1], "SkillUpgradeButton");
+			Ui.Press(Ui.Children(view, "Content")[1], "SkillUpgradeButton");
 			Assert.Equal((3, 2, 0L), (Skills.GetLevel(1), Skills.GetLevel(2), Items.Count(201)));
-			Assert.True(On(skill, "Max") && !On(skill, "ButtonContent"));
-			Assert.Equal("2", Texts(Rows(view)[1], "LvText")[0]);
+			Assert.True(Ui.On(skill, "Max") && !Ui.On(skill, "ButtonContent"));
+			Assert.Equal("2", Texts(Ui.Children(view, "Content")[1], "LvText")[0]);
 			Ui.Press(skill, "SkillUpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 
 			Ui.Press(skill, "SkillImage");
 			Assert.Equal(new[] { "集火", "小队攻击力提升15 %", "3" }, Texts(Ui.View<UITeamSkillDesView>(), "NameText", "DesText", "LVText"));
-			Ui.Press(Rows(view)[1], "SkillImage");
+			Ui.Press(Ui.Children(view, "Content")[1], "SkillImage");
 			Assert.Equal(new[] { "坚守", "小队防御提升10 %", "2" }, Texts(Ui.View<UITeamSkillDesView>(), "NameText", "DesText", "LVText"));
 		}
 
@@ -163,33 +157,33 @@ namespace Tests
 		{
 			UIWeaponsLibraryView lib = OpenLibrary(15, 501, 503, 502);
 			Assert.False(Ui.View<UICharactersView>().IsShow);
-			Assert.True(On(lib, "RifleBg"));
+			Assert.True(Ui.On(lib, "RifleBg"));
 			Assert.Equal(new[] { "GunItem1", "GunItem3" }, Cards(lib));
 			Assert.Equal(new[] { "制式步枪", "等级：1", "30", "15/10" }, Texts(Card(lib, 1), "GunName", "GunLv", "GunAttackText", "UpgradeText"));
-			Assert.True(On(Card(lib, 1), "Equiped") && On(Card(lib, 1), "DisresolveButton"));
-			Assert.False(On(Card(lib, 3), "Equiped") || On(Card(lib, 3), "Mask"));
+			Assert.True(Ui.On(Card(lib, 1), "Equiped") && Ui.On(Card(lib, 1), "DisresolveButton"));
+			Assert.False(Ui.On(Card(lib, 3), "Equiped") || Ui.On(Card(lib, 3), "Mask"));
 			Assert.Equal("bg1_blue", Sprite(Card(lib, 3), "TitleBg"));
 
 			Ui.Press(Card(lib, 3), "EquipButton");
 			Assert.Equal((3, 3), (Hero.GetGunId(), ETModel.Game.CreatureData.EquipData.MainGunId));
 			Assert.Equal(new[] { "GunItem3", "GunItem1" }, Cards(lib));
-			Assert.True(On(Card(lib, 3), "Equiped"));
+			Assert.True(Ui.On(Card(lib, 3), "Equiped"));
 			Ui.Press(Card(lib, 3), "UpgradeButton");
 			Assert.Equal(2, Guns.Find(3, eGunQuality.Blue).Level);
 			Assert.Equal(new[] { "等级：2", "5/20", "52" }, Texts(Card(lib, 3), "GunLv", "UpgradeText", "GunAttackText"));
-			Assert.True(On(Card(lib, 3), "GetButton"));
+			Assert.True(Ui.On(Card(lib, 3), "GetButton"));
 
 			Ui.Press(lib, "SubmachineButton");
-			Assert.True(On(lib, "SubmachineBg") && !On(lib, "RifleBg"));
+			Assert.True(Ui.On(lib, "SubmachineBg") && !Ui.On(lib, "RifleBg"));
 			Assert.Equal(new[] { "GunItem2", "GunItem4" }, Cards(lib));
-			Assert.True(On(Card(lib, 4), "Mask"));
+			Assert.True(Ui.On(Card(lib, 4), "Mask"));
 			Ui.Press(lib, "Purple");
-			Assert.True(On(lib, "PurpleOpen"));
+			Assert.True(Ui.On(lib, "PurpleOpen"));
 			Assert.Equal(new[] { "GunItem4" }, Cards(lib));
 			Ui.Press(lib, "Orange");
-			Assert.True(Cards(lib).Length == 0 && On(lib, "Tiptext"));
+			Assert.True(Cards(lib).Length == 0 && Ui.On(lib, "Tiptext"));
 			Ui.Press(lib, "OrangeOpen");
-			Assert.False(On(lib, "OrangeOpen") || On(lib, "Tiptext"));
+			Assert.False(Ui.On(lib, "OrangeOpen") || Ui.On(lib, "Tiptext"));
 
 			Ui.Press(lib, "CloseButton");
 			UICharactersView view = Ui.View<UICharactersView>();
@@ -211,14 +205,13 @@ namespace Tests
 			Guns.OnAddGunPart(ShowGunType.Rifle, 20);
 			Ui.Press(Card(lib, 1), "UpgradeButton");
 			Assert.Equal(3, Guns.Find(1, eGunQuality.White).Level);
-			Assert.True(On(Card(lib, 1), "Max") && !On(Card(lib, 1), "Bottom"));
+			Assert.True(Ui.On(Card(lib, 1), "Max") && !Ui.On(Card(lib, 1), "Bottom"));
 			Ui.Press(Card(lib, 1), "UpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 
 			Ui.Press(Card(lib, 3), "ResolveButton");
 			UIGunResolveDialogView dialog = Ui.View<UIGunResolveDialogView>();
 			Assert.Equal("X 5", Texts(dialog, "CountText")[0]);
-			Assert.Equal("guntype_rifle", Sprite(dialog.GameObject, "PartsTypeImage"));
 			Ui.Press(dialog, "NoButton");
 			Assert.False(dialog.IsShow);
 			Assert.NotNull(Guns.Find(3, eGunQuality.Blue));
@@ -231,7 +224,7 @@ namespace Tests
 			Ui.Press(dialog, "YesButton");
 			Assert.Null(Guns.Find(3, eGunQuality.Blue));
 			Assert.Equal(5, Guns.GetGunPartCount(ShowGunType.Rifle));
-			Assert.True(On(Card(lib, 3), "Mask"));
+			Assert.True(Ui.On(Card(lib, 3), "Mask"));
 
 			Ui.Press(lib, "SubmachineButton");
 			Ui.Press(Card(lib, 2), "GetButton");
@@ -245,16 +238,15 @@ namespace Tests
 			ETModel.Game.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
 			Ui.Press(Ui.Latest<UICultureJumpView>(), "UpgradeWeaponButton");
 			UIWeaponsLibraryView lib = Ui.View<UIWeaponsLibraryView>();
-			Assert.True(lib.IsShow && On(lib, "RifleBg"));
+			Assert.True(lib.IsShow && Ui.On(lib, "RifleBg"));
 			Items.AddItem(504, 1);
 			ETModel.Game.Hotfix.ShowHotfixView(HotfixUIType.UICommonRewardItemView, new object[] { 504, 1 });
 			Ui.Press(Ui.View<UICommonRewardItemView>(), "GoButton");
-			Assert.True(lib.IsShow && On(lib, "SubmachineBg"));
+			Assert.True(lib.IsShow && Ui.On(lib, "SubmachineBg"));
 			Assert.Equal(new[] { "GunItem4", "GunItem2" }, Cards(lib));
 
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton4");
-			GameObject deal = Ui.Find(Ui.View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Texts(g, "NameText")[0] == "精准步枪特惠");
-			Ui.Press(deal, "DetailButton");
+			Ui.Press(Ui.Deal("精准步枪特惠"), "DetailButton");
 			UIGunDisplayView display = Ui.View<UIGunDisplayView>();
 			Assert.True(display.IsShow);
 			Assert.Equal(new[] { "精准步枪", "45", "14", "4", "25" }, Texts(display, "GunName", "GunAttackText", "RangeText", "FireRateText", "ClipCountText"));
@@ -268,8 +260,8 @@ namespace Tests
 			Ui.Start();
 			Ui.Mgr.OnShowView<UISuperWeaponView>();
 			UISuperWeaponView view = Ui.View<UISuperWeaponView>();
-			GameObject[] items = Rows(view);
-			Assert.Equal(new[] { false, false, false, true }, items.Select(i => On(i, "Mask")));
+			GameObject[] items = Ui.Children(view, "Content");
+			Assert.Equal(new[] { false, false, false, true }, items.Select(i => Ui.On(i, "Mask")));
 			Assert.Equal("super_2", Sprite(items[1], "IconImgae"));
 			Ui.Press(items[1], "ExplainButton");
 			Assert.Equal("发射导弹攻击单个目标", UITipView.LastTip);

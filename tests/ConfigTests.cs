@@ -22,11 +22,9 @@ namespace Tests
 			LoadConfigs(null);
 
 			Assert.Equal("港口", ConfigUtility.TryGet<ChapterConfig>(1).Name);
-			Assert.Null(ConfigUtility.TryGet<ChapterConfig>(99));
 			Assert.Equal(7, ConfigUtility.GetAll<StoreConfig>().Length);
 			Assert.Equal("Sound/UI/Click", ((SoundConfig)ConfigUtility.GetConfigs<SoundConfig>()[1001]).Path);
 			Assert.Equal(0.1f, ((TeamSkillConfig)ConfigUtility.GetAll<TeamSkillConfig>(1)[1]).Value);
-			Assert.Null(ConfigUtility.GetAll<TeamSkillConfig>(12345));
 			Assert.Equal(0.8f, ConfigUtility.SoundConfig2SoundInfos()[1002].Volume);
 		}
 

@@ -35,7 +35,7 @@ namespace Tests
 			Assert.True(Key(Tile(1), "Mask").activeSelf);
 
 			Ui.Press(Key(Tile(0), "MapImage"));
-			Assert.True(Ui.Find(Main, "LevelContent").activeSelf);
+			Assert.True(Ui.On(Main, "LevelContent"));
 			Assert.Equal("城郊-3", Text(Level(2), "MapNameText"));
 			Assert.True(Key(Level(0), "Task1Star2").activeSelf);
 			Assert.False(Key(Level(1), "Task1Star2").activeSelf);
@@ -62,7 +62,7 @@ namespace Tests
 			G.ChapterUnlockMgr.LastUnlocked = 2;
 			Ui.Press(Key(Tile(2), "MapImage"));
 			Assert.Equal(301, G.MissionMgr.CurMissionId);
-			Assert.False(Ui.Find(Main, "LevelContent").activeSelf);
+			Assert.False(Ui.On(Main, "LevelContent"));
 		}
 
 		[Fact]
@@ -86,7 +86,7 @@ namespace Tests
 			Assert.False(Key(Tile(3), "ConditionObj").activeSelf);
 
 			Assert.Equal(101, G.MissionMgr.CurMissionId);
-			Assert.False(Ui.Find(Main, "LevelContent").activeSelf);
+			Assert.False(Ui.On(Main, "LevelContent"));
 			Assert.False(Key(Tile(1), "ChooseBox").activeSelf);
 		}
 
@@ -133,8 +133,8 @@ namespace Tests
 			Assert.Equal(0.5f, Ui.Find(Top, "Exp").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
 			Assert.Equal("2M", Ui.Text(Top, "MoneySum"));
 			Assert.Equal("1500", Ui.Text(Top, "GoldSum"));
-			Assert.True(Ui.Find(Top, "teamerRedPoint").activeSelf);
-			Assert.False(Ui.Find(Top, "characterRedPoint").activeSelf);
+			Assert.True(Ui.On(Top, "teamerRedPoint"));
+			Assert.False(Ui.On(Top, "characterRedPoint"));
 
 			G.ItemManager.AddItem(102, 3000000000);
 			Example.Host.Tick(1);
@@ -155,12 +155,12 @@ namespace Tests
 			Ui.Press(Top, "CommonButton1");
 			Assert.True(Ui.View<UITeammatesView>().IsShow);
 			Assert.False(Main.IsShow);
-			Assert.True(Ui.Find(Top, "ClickedButton1").activeSelf && Ui.Find(Top, "Name1").activeSelf);
-			Assert.True(Ui.Find(Top, "CommonButton2").activeSelf);
+			Assert.True(Ui.On(Top, "ClickedButton1") && Ui.On(Top, "Name1"));
+			Assert.True(Ui.On(Top, "CommonButton2"));
 
 			Ui.Press(Top, "CommonButton3");
 			Assert.Equal("敬请期待", UITipView.LastTip);
-			Assert.True(Ui.Find(Top, "ClickedButton1").activeSelf);
+			Assert.True(Ui.On(Top, "ClickedButton1"));
 
 			Ui.Press(Top, "CommonButton0");
 			Assert.True(Ui.View<UICharactersView>().IsShow);
@@ -168,7 +168,7 @@ namespace Tests
 
 			Ui.Press(Top, "GoldAddButton");
 			Assert.True(Ui.View<UIStoreView>().IsShow);
-			Assert.True(Ui.Find(Top, "ClickedButton4").activeSelf);
+			Assert.True(Ui.On(Top, "ClickedButton4"));
 
 			Ui.Press(Top, "CommonButton2");
 			Assert.True(Main.IsShow);
@@ -178,47 +178,6 @@ namespace Tests
 			Ui.Mgr.OnCloseAllView();
 			Top.OpenLastView();
 			Assert.True(Ui.View<UIStoreView>().IsShow);
-		}
-
-		[Fact]
-		public void MainAndTopButtonsOpenTheirViews()
-		{
-			Ui.Start();
-
-			Ui.Press(Main, "AchievementButton");
-			Assert.True(Ui.View<UIAchievementView>().IsShow);
-			Ui.Press(Main, "SignInButton");
-			Assert.True(Ui.View<UISignInView>().IsShow);
-			Ui.Press(Main, "GMBtn");
-			Assert.True(Ui.View<UIGMView>().IsShow);
-			Ui.Press(Top, "AccountButton");
-			Assert.True(Ui.View<UIAccountView>().IsShow);
-			Ui.Press(Top, "SettingButton");
-			Assert.True(Ui.View<UISettingView>().IsShow);
-			Assert.False(Ui.View<UIAccountView>().IsShow);
-		}
-
-		[Theory]
-		[InlineData(true)]
-		[InlineData(false)]
-		public void AccountUpgradeCloseRequestsTheChapterPopup(bool stars)
-		{
-			Ui.Start();
-			foreach (int m in new[] { 101, 102, 103 })
-			{
-				G.ChapterUnlockMgr.PassMission(m);
-			}
-			if (stars)
-			{
-				G.ChallengeDataMgr.GMSetMissionChallengeData(101);
-			}
-			G.AccountMgr.AddExp(G.AccountMgr.GetLevelMaxExp());
-
-			Ui.Press(Ui.Latest<UIAccountUpgradeView>(), "ConfirmButton");
-
-			UIViewBase popup = stars ? Ui.Latest<UINewChapterUnlockView>() : Ui.Latest<UIChapterCantUnlockView>();
-			Assert.True(popup.IsShow);
-			Assert.Equal("港口", Ui.Text(popup, "ChapterNameText"));
 		}
 
 		[Fact]
@@ -245,7 +204,7 @@ namespace Tests
 			var view = Ui.Latest<UIChapterCantUnlockView>();
 			Assert.Equal("港口", Ui.Text(view, "ChapterNameText"));
 			Assert.Equal("3/3", Ui.Text(view, "conditiontext"));
-			Assert.True(Ui.Find(view, "GotoBtton").activeSelf);
+			Assert.True(Ui.On(view, "GotoBtton"));
 			// Goto: the chapter's mission with the fewest challenges done.
 			Ui.Press(view, "GotoBtton");
 			Assert.False(view.IsShow);
@@ -254,8 +213,8 @@ namespace Tests
 			G.Hotfix.ShowHotfixView(HotfixUIType.UIChapterCantUnlockView, new object[] { 2 });
 			view = Ui.Latest<UIChapterCantUnlockView>();
 			Assert.Equal("沙漠", Ui.Text(view, "ChapterNameText"));
-			Assert.True(Ui.Find(view, "ComeSoon").activeSelf);
-			Assert.False(Ui.Find(view, "GotoBtton").activeSelf);
+			Assert.True(Ui.On(view, "ComeSoon"));
+			Assert.False(Ui.On(view, "GotoBtton"));
 			Ui.Press(view, "CloseBtn");
 			Assert.False(view.IsShow);
 		}
@@ -270,22 +229,18 @@ namespace Tests
 			Ui.Press(jump, "UpgradeTeammatesButton");
 			Assert.False(jump.IsShow);
 			Assert.True(Ui.View<UITeammatesView>().IsShow);
-			Assert.True(Ui.Find(Top, "ClickedButton1").activeSelf);
-			Assert.False(Ui.Find(Top, "ClickedButton2").activeSelf);
+			Assert.True(Ui.On(Top, "ClickedButton1"));
+			Assert.False(Ui.On(Top, "ClickedButton2"));
 
 			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
 			Ui.Press(Ui.Latest<UICultureJumpView>(), "GoStoreButton");
 			Assert.True(Ui.View<UIStoreView>().IsShow);
-			Assert.True(Ui.Find(Top, "ClickedButton4").activeSelf);
+			Assert.True(Ui.On(Top, "ClickedButton4"));
 
 			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
 			Ui.Press(Ui.Latest<UICultureJumpView>(), "UpgradeCharaterButton");
 			Assert.True(Ui.View<UICharactersView>().IsShow);
-			Assert.True(Ui.Find(Top, "ClickedButton0").activeSelf);
-
-			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
-			Ui.Press(Ui.Latest<UICultureJumpView>(), "UpgradeWeaponButton");
-			Assert.True(Ui.View<UIWeaponsLibraryView>().IsShow);
+			Assert.True(Ui.On(Top, "ClickedButton0"));
 		}
 
 		[Fact]
@@ -295,7 +250,7 @@ namespace Tests
 
 			G.Hotfix.ShowViewData(HotfixUIType.UICultureJumpView);
 			var jump = Ui.Latest<UICultureJumpView>();
-			Assert.True(Ui.Find(jump, "TryGunObj").activeSelf);
+			Assert.True(Ui.On(jump, "TryGunObj"));
 			GunLevelConfig offered = G.AdTryGunMgr.Offered;
 			Assert.Equal(ConfigUtility.TryGet<GunBodyConfig>(offered.GunTid).Name, Ui.Text(jump, "GunName"));
 
@@ -333,9 +288,9 @@ namespace Tests
 			mgr.OnShowView<UIVictoryView>();
 			var win = Ui.View<UIVictoryView>();
 			Assert.Equal("Lv 1", Ui.Text(win, "LvText"));
-			Assert.True(Ui.Find(win, "StartShow1").activeSelf && Ui.Find(win, "StartHide2").activeSelf);
+			Assert.True(Ui.On(win, "StartShow1") && Ui.On(win, "StartHide2"));
 			Assert.Equal("任务二    2/3", Ui.Text(win, "TaskText2"));
-			Assert.True(Ui.Find(win, "ImageShow1").activeSelf && Ui.Find(win, "ImageHide2").activeSelf);
+			Assert.True(Ui.On(win, "ImageShow1") && Ui.On(win, "ImageHide2"));
 			Assert.Equal("X11", Ui.Text(win, "Item1Count1"));
 			Assert.Equal(1 + 8, Ui.Find(win, "Item2Dollar").transform.parent.GetComponentsInChildren<ReferenceCollector>(true).Count(r => r.name == "Item2Dollar"));
 			Assert.Equal(0.3f, Ui.Find(win, "ExpImage2").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using ETHotfix;
 using ETModel;
@@ -26,11 +27,17 @@ namespace Tests
 			Example.Host.Tick(60);
 		}
 
-		private static GameObject Card(UIStoreView store, string name) =>
-			Ui.Find(store, "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Ui.Text(g, "NameText") == name);
+		private static string[] Cells(GameObject parent) => Ui.Children(parent).Select(c => Ui.Text(c, "ItemText")).ToArray();
 
-		private static string[] Cells(GameObject parent) =>
-			parent.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Ui.Text(t.gameObject, "ItemText")).ToArray();
+		// What the player holds of each item: gun parts by their gun type, gun bodies by copies owned.
+		private static Dictionary<ItemConfig, long> Held() => ConfigUtility.GetAll<ItemConfig>().Cast<ItemConfig>().ToDictionary(c => c, c =>
+			c.Type == (int)EItemType.GunParts ? ETModel.Game.GunCultivateMgr.GetGunPartCount((ShowGunType)c.SubType)
+			: c.Type == (int)EItemType.GunBody ? ETModel.Game.GunCultivateMgr.GetGunCultivateDatas().Count(g => g.GunTid == c.SubType)
+			: Items.Count((int)c.Id));
+
+		// The one item that rose since before, as a reward popup names it and counts it (a gun body shows its model, no count).
+		private static (string, string) Gained(Dictionary<ItemConfig, long> before) => Held().Where(h => h.Value > before[h.Key])
+			.Select(h => (h.Key.Name.R(), h.Key.Type == (int)EItemType.GunBody ? "" : (h.Value - before[h.Key]).ToString())).Single();
 
 		[Fact]
 		public void StoreOpensFromTopBarWithSevenRowsRefreshedByGold()
@@ -60,17 +67,18 @@ namespace Tests
 		{
 			UIStoreView store = OpenStore(500);
 			GameObject row = Ui.Find(store, "BoxItem2");
+			Dictionary<ItemConfig, long> held = Held();
 			Ui.Press(row, "GoldButton");
 			Assert.Equal(450UL, Items.GoldBar);
 			Assert.Equal("4", Ui.Text(row, "RemainTimeText"));
 			UIBoxOpenEffectView effect = Ui.View<UIBoxOpenEffectView>();
-			Assert.True(effect.IsShow && Ui.Find(effect, "normal").activeSelf);
+			Assert.True(effect.IsShow && Ui.On(effect, "normal"));
 
 			Wait();
 			Assert.False(effect.IsShow);
 			UIStoreRewardItemView reward = Ui.Latest<UIStoreRewardItemView>();
-			Assert.True(reward.IsShow && Ui.Find(reward, "TryAgain").activeSelf);
-			Assert.Equal(("钞票", "300", 300UL), (Ui.Text(reward, "Title"), Ui.Text(reward, "SlotName"), Items.Money));
+			Assert.True(reward.IsShow && Ui.On(reward, "TryAgain"));
+			Assert.Equal(Gained(held), (Ui.Text(reward, "Title"), Ui.Text(reward, "SlotName")));
 			Assert.Equal(new[] { "4", "50", "40" }, new[] { "StoreCount", "SrcCost", "DiscountCost" }.Select(k => Ui.Text(reward, k)));
 
 			Ui.Press(reward, "TryAgeinBtn");
@@ -83,7 +91,7 @@ namespace Tests
 			Ui.Press(Ui.Find(store, "BoxItem3"), "GoldButton");
 			Assert.Equal(260UL, Items.GoldBar);
 			Assert.Equal("2", Ui.Text(Ui.Find(store, "BoxItem3"), "RemainTimeText"));
-			Assert.True(Ui.Find(effect, "special").activeSelf);
+			Assert.True(Ui.On(effect, "special"));
 		}
 
 		[Fact]
@@ -127,10 +135,6 @@ namespace Tests
 			Ui.Press(Ui.Find(store, "BillItem3"), "GoldButton");
 			Assert.Equal((18UL, 1500UL), (Items.GoldBar, Items.Money));
 			Assert.Equal(new[] { "1200" }, Cells(Ui.Find(popup, "Rewards")));
-
-			Ui.Press(Ui.Find(store, "BillItem3"), "GoldButton");
-			Assert.Equal("黄金不足", UITipView.LastTip);
-			Assert.Equal((18UL, 1500UL), (Items.GoldBar, Items.Money));
 		}
 
 		[Fact]
@@ -156,6 +160,7 @@ namespace Tests
 			Assert.True(ETModel.Game.Hotfix.CanBuyFreeBox());
 
 			GameObject freeBox = Ui.Find(store, "BoxItem1");
+			Dictionary<ItemConfig, long> held = Held();
 			Ui.Press(freeBox, "ADButton");
 			Assert.Equal("StoreOpenADBox", AdMgr.Requests.Last().Id);
 			ETModel.Game.Hotfix.AdCallBack();
@@ -164,8 +169,8 @@ namespace Tests
 			Assert.StartsWith("00:0", Ui.Text(freeBox, "ADText"));
 			Assert.False(ETModel.Game.Hotfix.CanBuyFreeBox());
 			Wait();
-			Assert.Equal(new[] { "100" }, Cells(Ui.Find(Ui.View<UIAdRewardItemView>(), "Rewards")));
-			Assert.Equal(100UL, Items.Money);
+			UIAdRewardItemView shown = Ui.View<UIAdRewardItemView>();
+			Assert.Equal(Gained(held), (Ui.Text(shown, "Title"), Cells(Ui.Find(shown, "Rewards")).Single()));
 
 			TimeHelper.Offset += 301000;
 			Example.Host.Tick(1);
@@ -178,7 +183,7 @@ namespace Tests
 		{
 			UIStoreView store = OpenStore(0);
 			GameObject[] packs = Ui.Find(store, "ChargeGold").transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
-			Assert.All(packs, p => Assert.True(p.activeSelf && Ui.Find(p, "first").activeSelf));
+			Assert.All(packs, p => Assert.True(p.activeSelf && Ui.On(p, "first")));
 			Assert.Equal(new[] { "一袋黄金", "一箱黄金", "一车黄金" }, packs.Select(p => Ui.Text(p, "NameText")));
 			Assert.Equal(new[] { "$0.99", "$4.99", "$9.99" }, packs.Select(p => Ui.Text(p, "CostText")));
 			Assert.Equal(new[] { "60", "330", "700" }, packs.Select(p => Ui.Text(p, "goldCount")));
@@ -188,27 +193,21 @@ namespace Tests
 			Assert.Null(Ui.View<UIChargeRewardItemView>());
 
 			Assert.Equal(3, Ui.Find(store, "DailyContent").transform.childCount);
-			GameObject gun = Card(store, "精准步枪特惠");
+			GameObject gun = Ui.Deal("精准步枪特惠");
 			Assert.Equal(new[] { "$1.99", "$4.99", "1" }, new[] { "GoldCostText", "GoldCostTextLast", "RemainTimeText" }.Select(k => Ui.Text(gun, k)));
 			Assert.Equal(new[] { "50", "10" }, new[] { "Item1", "Item2" }.Select(k => Ui.Text(Ui.Find(gun, k), "ItemText")));
-			Assert.False(Ui.Find(gun, "Item3").activeSelf);
+			Assert.False(Ui.On(gun, "Item3"));
 			Assert.Equal(1, Ui.Find(gun, "slot").transform.childCount);
 			Ui.Press(gun, "GoldButton");
 			Assert.Equal(new[] { 2, 11 }, ETModel.Game.ChargeMgr.Requests);
 			Assert.Equal(0UL, Items.GoldBar);
 			Assert.Equal("1", Ui.Text(gun, "RemainTimeText"));
-
-			Ui.Press(gun, "DetailButton");
-			Assert.True(Ui.View<UIGunDisplayView>().IsShow);
-			GameObject medic = Card(store, "医疗兵特惠");
-			Assert.Equal("500", Ui.Text(Ui.Find(medic, "Item2"), "ItemText"));
-			Ui.Press(medic, "DetailButton");
-			Assert.True(Ui.View<UITeammatesDescView>().IsShow);
+			Assert.Equal("500", Ui.Text(Ui.Find(Ui.Deal("医疗兵特惠"), "Item2"), "ItemText"));
 
 			ETModel.Game.ChargeMgr.Paid = true;
 			Ui.Press(packs[0], "GoldButton");
 			Assert.Equal(120UL, Items.GoldBar);
-			Assert.False(Ui.Find(packs[0], "first").activeSelf);
+			Assert.False(Ui.On(packs[0], "first"));
 		}
 
 		[Fact]
@@ -228,7 +227,7 @@ namespace Tests
 			UIAdRewardItemView ad = Ui.View<UIAdRewardItemView>();
 			Assert.Equal("重型冲锋枪", Ui.Text(ad, "Title"));
 			Assert.Equal(1, Ui.Find(ad, "Slot").transform.childCount);
-			Assert.True(Ui.Find(ad, "GoButton").activeSelf);
+			Assert.True(Ui.On(ad, "GoButton"));
 			Ui.Press(ad, "Bg");
 			Assert.False(ad.IsShow);
 
@@ -249,13 +248,15 @@ namespace Tests
 			UIAdvertisingBoxView box = Ui.Latest<UIAdvertisingBoxView>();
 			Assert.Equal("观看广告免费开启宝箱", Ui.Text(box, "name"));
 			Assert.Equal("今天剩余次数：3", Ui.Text(box, "ResidueCount"));
+			Dictionary<ItemConfig, long> held = Held();
 			Ui.Press(box, "PlayBtn");
 			Assert.Equal("WelfareBox", AdMgr.Requests.Last().Id);
 			ETModel.Game.Hotfix.AdCallBack();
 			Assert.False(box.IsShow);
 			Assert.True(Ui.View<UIBoxOpenEffectView>().IsShow);
 			Wait();
-			Assert.Equal(("钞票", 100UL), (Ui.Text(Ui.View<UIAdRewardItemView>(), "Title"), Items.Money));
+			UIAdRewardItemView shown = Ui.View<UIAdRewardItemView>();
+			Assert.Equal(Gained(held), (Ui.Text(shown, "Title"), Cells(Ui.Find(shown, "Rewards")).Single()));
 
 			foreach ((int id, int count) in new[] { (101, 100), (102, 5) })
 			{

@@ -26,10 +26,6 @@ namespace Tests
 
 		private static GameObject Card(UITeammatesView view, int i) => Ui.Find(view, "Content").transform.GetChild(i).gameObject;
 
-		private static bool Active(GameObject parent, string key) => Ui.Find(parent, key).activeSelf;
-
-		private static int Models(UIViewBase view, string slot) => Ui.Find(view, slot).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-
 		private static void Injure(int tid, long seconds) => Teamers.GetTeamerDataByTid(tid).RecoverTime = TimeHelper.UnbiasedTimeNowSeconds() + seconds;
 
 		[Fact]
@@ -44,14 +40,14 @@ namespace Tests
 			GameObject c1 = Card(view, 0), c2 = Card(view, 1), c3 = Card(view, 2);
 			Assert.Equal(new[] { "1", "突击手", "100" }, new[] { Ui.Text(c1, "TmLvText"), Ui.Text(c1, "TmNameText"), Ui.Text(c1, "UpgradeCostText") });
 			Assert.Equal("head_3", Ui.Find(c1, "TmIconImage").GetComponent<Image>().sprite.name);
-			Assert.False(Active(c1, "Mask"));
+			Assert.False(Ui.On(c1, "Mask"));
 			Assert.Equal("狙击手", Ui.Text(c2, "TmNameText"));
-			Assert.True(Active(c2, "Mask"));
+			Assert.True(Ui.On(c2, "Mask"));
 			Assert.Equal("6级解锁", Ui.Text(c2, "UnlockDesText"));
-			Assert.False(Active(c2, "TmUpgradeButton"));
-			Assert.True(Active(c3, "Injured"));
+			Assert.False(Ui.On(c2, "TmUpgradeButton"));
+			Assert.True(Ui.On(c3, "Injured"));
 			Assert.Matches("^(29|30)s$", Ui.Text(c3, "CureTimeText"));
-			Assert.Equal(1, Models(view, "TmTrans2"));
+			Assert.Single(Ui.Children(view, "TmTrans2"));
 			Assert.True(ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.Teammates));
 
 			Ui.Press(view, "CloseButton");
@@ -74,10 +70,10 @@ namespace Tests
 			Ui.Press(c1, "TmIcon");
 			Ui.Press(c3, "TmIcon");
 			Assert.Equal(new[] { 1, 3 }, Teamers.Slots.Select(d => d.Tid));
-			Assert.True(Active(c1, "InTeamMask") && Active(c3, "InTeamMask"));
-			Assert.Equal(1, Models(view, "TmTrans1"));
-			Assert.Equal(1, Models(view, "TmTrans3"));
-			Assert.True(Ui.Find(view, "Shadow1").activeSelf && Ui.Find(view, "Shadow3").activeSelf);
+			Assert.True(Ui.On(c1, "InTeamMask") && Ui.On(c3, "InTeamMask"));
+			Assert.Single(Ui.Children(view, "TmTrans1"));
+			Assert.Single(Ui.Children(view, "TmTrans3"));
+			Assert.True(Ui.On(view, "Shadow1") && Ui.On(view, "Shadow3"));
 
 			Teamers.GetTeamerDataByTid(2).RecoverTime = 0;
 			Ui.Press(c2, "TmIcon");
@@ -85,13 +81,13 @@ namespace Tests
 
 			Ui.Press(c1, "InTeamMask");
 			Assert.Null(Teamers.Slots[0]);
-			Assert.False(Active(c1, "InTeamMask"));
-			Assert.Equal(0, Models(view, "TmTrans1"));
+			Assert.False(Ui.On(c1, "InTeamMask"));
+			Assert.Empty(Ui.Children(view, "TmTrans1"));
 
 			Ui.Press(view, "TmClose3Button");
 			Assert.Null(Teamers.Slots[1]);
 			Assert.Equal(-1, Teamers.GetTeamerDataByTid(3).SelectIndex);
-			Assert.Equal(0, Models(view, "TmTrans3"));
+			Assert.Empty(Ui.Children(view, "TmTrans3"));
 		}
 
 		[Fact]
@@ -115,7 +111,7 @@ namespace Tests
 
 			Ui.Press(c1, "TmUpgradeButton");
 			Assert.Equal(3, Teamers.GetTeamerDataByTid(1).Level);
-			Assert.True(Active(c1, "Max"));
+			Assert.True(Ui.On(c1, "Max"));
 			Ui.Press(c1, "TmUpgradeButton");
 			Assert.Equal("已经达到最高等级", UITipView.LastTip);
 
@@ -158,8 +154,8 @@ namespace Tests
 			Assert.Equal(3ul, ETModel.Game.ItemManager.GoldBar);
 			Assert.Equal(0, Teamers.GetTeamerDataByTid(1).RecoverTime);
 			Example.Host.Tick(1);
-			Assert.False(Active(c1, "Injured"));
-			Assert.True(Active(c1, "TmUpgradeButton"));
+			Assert.False(Ui.On(c1, "Injured"));
+			Assert.True(Ui.On(c1, "TmUpgradeButton"));
 		}
 
 		[Fact]
@@ -170,7 +166,7 @@ namespace Tests
 			UITeammatesDescView view = Ui.View<UITeammatesDescView>();
 			Assert.False(list.IsShow);
 			Assert.True(view.IsShow);
-			Assert.Equal(1, Models(view, "Model"));
+			Assert.Single(Ui.Children(view, "Model"));
 			string[] stats = { "LvText", "HpText", "AttackText", "DefenseText", "HealText", "UpgradeCostText" };
 			Assert.Equal(new[] { "1", "80", "8", "4", "1", "100" }, stats.Select(k => Ui.Text(view, k)));
 			Assert.Equal($"{0.05f:P0}", Ui.Text(view, "CritText"));
@@ -205,12 +201,11 @@ namespace Tests
 		{
 			Ui.Start();
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "GoldAddButton");
-			GameObject medic = Ui.Find(Ui.View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Ui.Text(g, "NameText") == "医疗兵特惠");
-			Ui.Press(medic, "DetailButton");
+			Ui.Press(Ui.Deal("医疗兵特惠"), "DetailButton");
 			UITeammatesDescView view = Ui.View<UITeammatesDescView>();
 			Assert.True(view.IsDescOnly);
 			Assert.Equal(new[] { "1", "90", "战地治疗" }, new[] { "LvText", "HpText", "NameText" }.Select(k => Ui.Text(view, k)));
-			Assert.False(Ui.Find(view, "ProUpgradeButton").activeSelf);
+			Assert.False(Ui.On(view, "ProUpgradeButton"));
 			Ui.Press(view, "CloseButton");
 			Assert.False(view.IsShow);
 			Assert.Null(Ui.View<UITeammatesView>());
@@ -219,7 +214,7 @@ namespace Tests
 			Ui.Press(Ui.View<UIMainInterfaceTopView>(), "CommonButton1");
 			Ui.Press(Card(Ui.View<UITeammatesView>(), 2), "TmDetailsButton");
 			Assert.False(view.IsDescOnly);
-			Assert.True(Ui.Find(view, "ProUpgradeButton").activeSelf);
+			Assert.True(Ui.On(view, "ProUpgradeButton"));
 		}
 
 		[Fact]
@@ -229,18 +224,18 @@ namespace Tests
 			GameObject c1 = Card(view, 0);
 			Text cost = Ui.Find(c1, "UpgradeCostText").GetComponent<Text>();
 			Assert.Equal(GameColor.WarnColor, cost.color);
-			Assert.True(Active(c1, "AdMoney"));
+			Assert.True(Ui.On(c1, "AdMoney"));
 			ETModel.Game.AdvertisingRewardMgr.Used[AdvertisingRewardType.Teammate] = 3;
 			ETModel.Game.Hotfix.GameEventCenterSend("update_admoneycount", null);
-			Assert.False(Active(c1, "AdMoney"));
+			Assert.False(Ui.On(c1, "AdMoney"));
 
 			ETModel.Game.ItemManager.AddItem(101, 100);
 			Assert.Equal(GameColor.TextColor, cost.color);
-			Assert.True(Active(c1, "UpgradeRedPoint"));
+			Assert.True(Ui.On(c1, "UpgradeRedPoint"));
 
 			Injure(3, 100);
 			ETModel.Game.ItemManager.AddItem(102, 1);
-			Assert.True(Active(Card(view, 2), "Injured"));
+			Assert.True(Ui.On(Card(view, 2), "Injured"));
 			Assert.Equal("10", Ui.Text(Card(view, 2), "InjuredCostText"));
 			Assert.Equal(GameColor.WarnColor, Ui.Find(Card(view, 2), "InjuredCostText").GetComponent<Text>().color);
 			Assert.Equal(GameColor.TextColor, Ui.Find(Card(view, 2), "UpgradeCostText").GetComponent<Text>().color);

@@ -1,3 +1,4 @@
+using System.Linq;
 using ETHotfix;
 using ETModel;
 using UnityEngine;
@@ -65,5 +66,23 @@ namespace Tests
 		{
 			return Find(parent, key).GetComponent<UnityEngine.UI.Text>().text;
 		}
+
+		public static bool On(UIViewBase view, string key) => On(view.GameObject, key);
+
+		public static bool On(GameObject parent, string key) => Find(parent, key).activeSelf;
+
+		/// <summary>
+		/// The active children of the object under key, in order.
+		/// </summary>
+		public static GameObject[] Children(UIViewBase view, string key) => Children(Find(view, key));
+
+		public static GameObject[] Children(GameObject parent) =>
+			parent.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
+
+		/// <summary>
+		/// The store's daily deal card of that name.
+		/// </summary>
+		public static GameObject Deal(string name) =>
+			Find(View<UIStoreView>(), "DailyContent").transform.Cast<Transform>().Select(t => t.gameObject).Single(g => Text(g, "NameText") == name);
 	}
 }
