@@ -41,9 +41,7 @@ namespace Example
 		{
 			for (int i = 0; i < frames; i++)
 			{
-				Time.frameCount++;
 				Time.time += Time.deltaTime;
-				Time.realtimeSinceStartup += Time.deltaTime;
 				ETModel.Game.Scene.GetComponent<TimerComponent>().Update();
 				ETModel.Game.Hotfix.Update();
 				ETModel.Game.Hotfix.LateUpdate();

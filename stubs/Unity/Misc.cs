@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine services and plain components (no engine here): Time, Screen, Application, Debug, assets, camera, animator, physics, scene and video as plain state.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -9,8 +8,6 @@ namespace UnityEngine
         public static float time;
         public static float deltaTime = 1 / 60f;
         public static float fixedDeltaTime = 0.02f;
-        public static float realtimeSinceStartup;
-        public static int frameCount;
     }
 
     public static class Screen
@@ -37,14 +34,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static readonly List<string> Errors = new List<string>();
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine(message);
-        public static void LogError(object message)
-        {
-            Errors.Add(message?.ToString());
-            Console.Error.WriteLine(message);
-        }
+        public static void LogError(object message) => Console.Error.WriteLine(message);
     }
 
     public class TextAsset : Object
@@ -65,9 +56,8 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public readonly Dictionary<string, object> Properties = new Dictionary<string, object>();
         public Shader shader { get; set; }
-        public void SetVector(string prop, Vector4 v) => Properties[prop] = v;
+        public void SetVector(string prop, Vector4 v) { }
     }
 
     public class Camera : Behaviour { }
@@ -75,19 +65,12 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public readonly Dictionary<string, object> Parameters = new Dictionary<string, object>();
-        public string LastPlayed { get; private set; }
-        public void SetTrigger(string name) => Parameters[name] = true;
-        public void SetBool(string name, bool value) => Parameters[name] = value;
-        public void SetInteger(string name, int value) => Parameters[name] = value;
-        public void SetFloat(string name, float value) => Parameters[name] = value;
-        public void Play(string stateName) => LastPlayed = stateName;
+        public void SetFloat(string name, float value) { }
     }
 
     public class Animation : Behaviour
     {
-        public bool isPlaying { get; private set; }
-        public bool Play() => isPlaying = true;
+        public void Play() { }
     }
 
     public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
@@ -111,28 +94,14 @@ namespace UnityEngine
         public float alpha { get; set; } = 1;
     }
 
-    public class AsyncOperation
-    {
-        public bool isDone => true;
-    }
+    public class AsyncOperation { }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
-        static Scene active;
-        public static Scene GetActiveScene() => active;
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            active = new Scene { name = sceneName };
-            return new AsyncOperation();
-        }
+        public static AsyncOperation LoadSceneAsync(string sceneName) => new AsyncOperation();
     }
 }
 

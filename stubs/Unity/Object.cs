@@ -23,7 +23,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object other) => other is Object o ? this == o : other == null && !Alive;
         public override int GetHashCode() => instanceId;
-        public override string ToString() => $"{name} ({GetType().Name})";
 
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false);
@@ -55,7 +54,6 @@ namespace UnityEngine
                     break;
             }
         }
-        public static void Destroy(Object obj, float t) => Destroy(obj);
         public static void DontDestroyOnLoad(Object target) { }
 
         static void MarkDestroyed(GameObject go)
