@@ -11,7 +11,6 @@ namespace ETModel
 		public static readonly List<string> Errors = new List<string>();
 
 		public static void Debug(string msg) => Console.WriteLine("[debug] " + msg);
-		public static void Info(string msg) => Console.WriteLine("[info] " + msg);
 		public static void Warning(string msg) => Console.WriteLine("[warning] " + msg);
 		public static void Error(Exception e) => Error(e.ToString());
 
@@ -114,7 +113,6 @@ namespace ETModel
 		public static int GetInt(string key, int defaultValue = 0) => data.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
 		public static string GetString(string key, string defaultValue = null) => data.TryGetValue(key, out string v) ? v : defaultValue;
 		public static void DeleteKeyAll() => data.Clear();
-		public static void Clear() => data.Clear();
 	}
 
 	public static class GameColor

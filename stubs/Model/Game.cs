@@ -29,11 +29,9 @@ namespace ETModel
 			MasterPlayer = new MasterPlayer();
 			GameState = default;
 			Log.Errors.Clear();
-			UITipView.Tips.Clear();
 			UITipView.LastTip = UIMissionLockTipView.LastTip = null;
 			AdMgr.Requests.Clear();
-			DataRangersMgr.Events.Clear();
-			LocalStorage.Clear();
+			LocalStorage.DeleteKeyAll();
 			TimeHelper.Offset = ChariotLevelMgr.CdEndTime = 0;
 			ResetManagers();
 		}
@@ -74,31 +72,33 @@ namespace ETModel
 
 	public class SoundInfo
 	{
-		public string Path;
 		public float Volume;
 
 		public SoundInfo(string path, float volume)
 		{
-			this.Path = path;
 			this.Volume = volume;
 		}
 	}
 
 	public class SoundComponent
 	{
-		public Dictionary<long, SoundInfo> Config = new Dictionary<long, SoundInfo>();
-		public readonly List<long> OneShots = new List<long>();
-		public readonly List<long> Musics = new List<long>();
-		public long CurrentMusic, EnvironmentMusic;
+		public long CurrentMusic;
 
-		public void SetSoundConfig(Dictionary<long, SoundInfo> config) => this.Config = config;
-		public void PlayUiAudioOneShot(long id) => this.OneShots.Add(id);
-		public void PlayEnvironmentMusic(long id) => this.EnvironmentMusic = id;
+		public void SetSoundConfig(Dictionary<long, SoundInfo> config)
+		{
+		}
+
+		public void PlayUiAudioOneShot(long id)
+		{
+		}
+
+		public void PlayEnvironmentMusic(long id)
+		{
+		}
 
 		public void PlayMusic(long id, bool loop = true, float fadeTime = 0)
 		{
 			this.CurrentMusic = id;
-			this.Musics.Add(id);
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the host's services (no engine, no network here): ads, analytics, camera move, chariot cooldown; each records what it was asked.
+// Stand-in for the host's services (no engine, no network here): ads, analytics, camera move, chariot cooldown; the ads record what they were asked.
 using System;
 using System.Collections.Generic;
 
@@ -21,10 +21,13 @@ namespace ETModel
 
 	public static class DataRangersMgr
 	{
-		public static readonly List<string> Events = new List<string>();
+		public static void SetButtonClickEventTrack(string button)
+		{
+		}
 
-		public static void SetButtonClickEventTrack(string button) => Events.Add("click " + button);
-		public static void SetShopEventTrack(string goods, int count) => Events.Add($"shop {goods} {count}");
+		public static void SetShopEventTrack(string goods, int count)
+		{
+		}
 	}
 
 	public class CameraControl

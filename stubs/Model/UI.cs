@@ -93,16 +93,16 @@ namespace ETModel
 
 	public class UIMaskScrollModel : MonoBehaviour
 	{
-		public int SetCount;
-
-		public void Set() => this.SetCount++;
+		public void Set()
+		{
+		}
 	}
 
 	public class UICenterOnChild : MonoBehaviour
 	{
-		public bool TwoItems;
-
-		public void InitUI(bool twoItems) => this.TwoItems = twoItems;
+		public void InitUI(bool twoItems)
+		{
+		}
 	}
 
 	// Plain stand-in of a scale tween: the end scale is set at once.
@@ -113,29 +113,26 @@ namespace ETModel
 
 	public class UIImageEffectToggle : MonoBehaviour
 	{
-		public bool IsOn;
-
-		public void ToggleEffect(bool on) => this.IsOn = on;
+		public void ToggleEffect(bool on)
+		{
+		}
 	}
 
 	public class ModelEffectToggle : MonoBehaviour
 	{
-		public Renderer[] Renderers;
-		public bool IsOn;
+		public void Init(Renderer[] renderers)
+		{
+		}
 
-		public void Init(Renderer[] renderers) => this.Renderers = renderers;
-		public void ToggleEffect(bool on) => this.IsOn = on;
+		public void ToggleEffect(bool on)
+		{
+		}
 	}
 
 	public class UICDTimerDisplay : MonoBehaviour
 	{
-		public int RemainTime;
-		public Action OnEnd;
-
 		public void InitTime(int seconds, Action onEnd)
 		{
-			this.RemainTime = seconds;
-			this.OnEnd = onEnd;
 		}
 	}
 
@@ -169,12 +166,10 @@ namespace ETModel
 	public static class UITipView
 	{
 		public static string LastTip;
-		public static readonly List<string> Tips = new List<string>();
 
 		public static void ShowTips(string tip, bool fade = false, float time = 2f)
 		{
 			LastTip = tip;
-			Tips.Add(tip);
 		}
 	}
 
@@ -188,7 +183,6 @@ namespace ETModel
 	public class UIMgrComponent
 	{
 		public readonly Queue<Action> AutoResolves = new Queue<Action>();
-		public int MaskChecks;
 
 		public bool OnTryShowAutoResolve()
 		{
@@ -200,6 +194,8 @@ namespace ETModel
 			return true;
 		}
 
-		public void CheckIsMaskAllUI() => this.MaskChecks++;
+		public void CheckIsMaskAllUI()
+		{
+		}
 	}
 }

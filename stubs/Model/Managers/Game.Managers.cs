@@ -135,13 +135,11 @@ namespace ETModel
 	public class GuideMgr
 	{
 		public GuideData CurGuide;
-		public readonly List<int> Shown = new List<int>();
 
 		public GuideData GetCurGuide() => this.CurGuide;
 
 		public void ShowGuideId(int id)
 		{
-			this.Shown.Add(id);
 			GuideConfig config = Rows.Get<GuideConfig>(id);
 			if (config != null)
 			{
