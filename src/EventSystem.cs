@@ -6,14 +6,13 @@ namespace ETHotfix
 {
 	/// <summary>
 	/// Finds the classes marked [ObjectSystem] (or the host's [ETModel.ObjectSystem]) and runs their
-	/// Awake, Update, LateUpdate and Load systems on the live components of the handled type.
+	/// Awake, Update and LateUpdate systems on the live components of the handled type.
 	/// </summary>
 	public sealed class EventSystem
 	{
 		private readonly Dictionary<Type, List<object>> awakeSystems = new Dictionary<Type, List<object>>();
 		private readonly Dictionary<Type, IUpdateSystem> updateSystems = new Dictionary<Type, IUpdateSystem>();
 		private readonly Dictionary<Type, ILateUpdateSystem> lateUpdateSystems = new Dictionary<Type, ILateUpdateSystem>();
-		private readonly Dictionary<Type, ILoadSystem> loadSystems = new Dictionary<Type, ILoadSystem>();
 		private readonly List<Component> components = new List<Component>();
 
 		public EventSystem()
@@ -41,10 +40,6 @@ namespace ETHotfix
 				if (system is ILateUpdateSystem lateUpdateSystem)
 				{
 					this.lateUpdateSystems[lateUpdateSystem.Type()] = lateUpdateSystem;
-				}
-				if (system is ILoadSystem loadSystem)
-				{
-					this.loadSystems[loadSystem.Type()] = loadSystem;
 				}
 			}
 		}
@@ -92,17 +87,6 @@ namespace ETHotfix
 			foreach (object system in this.GetAwakeSystems(component))
 			{
 				(system as IAwake<A, B>)?.Run(component, a, b);
-			}
-		}
-
-		public void Load()
-		{
-			foreach (Component component in this.components.ToArray())
-			{
-				if (!component.IsDisposed && this.loadSystems.TryGetValue(component.GetType(), out ILoadSystem system))
-				{
-					system.Run(component);
-				}
 			}
 		}
 

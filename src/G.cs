@@ -13,16 +13,12 @@ namespace ETHotfix
 
         public static string R(this string key)
         {
-            if (key == null)
-            {
-                return null;
-            }
             if (_rows == null)
             {
                 _rows = new Dictionary<string, Languageconfig>();
                 foreach (IConfig config in ConfigUtility.GetAll<Languageconfig>())
                 {
-                    if (config is Languageconfig row && row.LocID != null)
+                    if (config is Languageconfig row)
                     {
                         _rows[row.LocID] = row;
                     }

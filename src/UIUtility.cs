@@ -26,12 +26,8 @@ namespace ETHotfix
         /// </summary>
         public static void SetSprite(this Image image, EImagePath path, string name, bool setNativeSize = false)
         {
-            if (image == null || string.IsNullOrEmpty(name))
-            {
-                return;
-            }
             string key = $"{path}/{name}";
-            if (!_sprites.TryGetValue(key, out Sprite sprite) || sprite == null)
+            if (!_sprites.TryGetValue(key, out Sprite sprite))
             {
                 sprite = new Sprite { name = name };
                 _sprites[key] = sprite;

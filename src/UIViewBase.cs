@@ -12,13 +12,10 @@ namespace ETHotfix
 	{
 		private bool disposing;
 
-		public UIInfo UIInfo { get; private set; }
-
 		public bool IsShow { get; private set; }
 
 		public void Awake(UIInfo uiInfo, GameObject gameObject)
 		{
-			this.UIInfo = uiInfo;
 			this.GameObject = gameObject;
 			this.OnLoadingFinish();
 		}
