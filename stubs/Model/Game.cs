@@ -156,8 +156,8 @@ namespace ETModel
 
 	public class BuffManager
 	{
-		public readonly List<int> Buffs = new List<int>();
-
-		public void AddBuff(int buffId, object a, object b, object c) => this.Buffs.Add(buffId);
+		public void AddBuff(int buffId, object a, object b, object c)
+		{
+		}
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for the host's UI layer (no engine here): view info and enums, ReferenceCollector, UI components, tips that record their text.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -182,17 +181,8 @@ namespace ETModel
 
 	public class UIMgrComponent
 	{
-		public readonly Queue<Action> AutoResolves = new Queue<Action>();
-
-		public bool OnTryShowAutoResolve()
-		{
-			if (this.AutoResolves.Count == 0)
-			{
-				return false;
-			}
-			this.AutoResolves.Dequeue()();
-			return true;
-		}
+		// Nothing here queues an auto-resolve popup, so none is ever waiting to show.
+		public bool OnTryShowAutoResolve() => false;
 
 		public void CheckIsMaskAllUI()
 		{
