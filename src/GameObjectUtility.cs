@@ -22,9 +22,10 @@ namespace ETHotfix
                 UnityEngine.Object.Destroy(item.gameObject);
             }
 
-            // Detaches every child, so childCount reads zero at once instead of only after the
-            // deferred destroys.
-            obj.transform.DetachChildren();
+            // With no name to spare, detaches every child, so childCount reads zero at once instead
+            // of only after the deferred destroys.
+            if (string.IsNullOrEmpty(dontDestroyName))
+                obj.transform.DetachChildren();
         }
         /// <summary>
         /// 重置子物体transform的缩放、位置、朝向为默认。

@@ -165,9 +165,9 @@ namespace ETHotfix
             GameObjectUtility.SetActiveSafe(ChooseBox.gameObject, bo);
             if (bo)
             {
-                // Restarting first resets any fade still running on the box before a new loop is
+                // Killing first stops any fade still running on the box before a new loop is
                 // added.
-                ChooseBox.DORestart();
+                ChooseBox.DOKill();
                 // Fades to half alpha over 0.65 s and yoyos back; a loop count of -1 repeats until
                 // stopped.
                 ChooseBox.DOFade(_fadEndValue, _fadeDuration).SetEase(Ease.Flash).SetLoops(_loops, LoopType.Yoyo);
@@ -276,7 +276,6 @@ namespace ETHotfix
                 var missionId = _missionId;
                 Debug.Log($"OnAdButtonClicked:{missionId}");
 
-                ETModel.Game.SceneMgr.SwtichMission(missionId);
                 OnEnterMission(missionId);
             };
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DG.Tweening;
 using ETModel;
 using UnityEngine;
@@ -46,6 +47,10 @@ namespace ETHotfix
         private string[] progress = new[] { "3/3", "2/3", "1/3" };
 
         private bool[] finished = new[] { true, false, false };
+
+        private readonly List<GameObject> _evaluateItems = new List<GameObject>();
+
+        private readonly List<GameObject> _sectionItems = new List<GameObject>();
 
         /// <summary>
         /// Every show redraws from the fixed sample arrays and numbers below.
@@ -195,11 +200,13 @@ namespace ETHotfix
         //评价奖励
         private void ShowEvaluateAward(int type)
         {
+            // The clones of an earlier show are destroyed first, so each show lists type items.
+            _evaluateItems.ForEach(GameObject.Destroy);
+            _evaluateItems.Clear();
             for (int i = 0; i < type; i++)
             {
-                // Each call clones the template again without removing earlier clones, so repeated
-                // shows add more items.
                 GameObject obj = GameObject.Instantiate(_bind.Item2Dollar, _bind.Item2Dollar.transform.parent, false);
+                _evaluateItems.Add(obj);
                 obj.SetActive(true);
                 obj.GetComponent<ReferenceCollector>()
                     .Get<GameObject>("Item2Count1").GetComponent<Text>().text = "X11";
@@ -209,11 +216,14 @@ namespace ETHotfix
         //章奖励（即章的一次性星级奖励，不是每关都有
         private void ShowSectionAward(int type)
         {
+            _sectionItems.ForEach(GameObject.Destroy);
+            _sectionItems.Clear();
             for (int i = 0; i < type; i++)
             {
                 // The section items reuse the child key used by the evaluation items, so both
                 // templates must carry it.
                 GameObject obj = GameObject.Instantiate(_bind.Item3Dollar, _bind.Item3Dollar.transform.parent, false);
+                _sectionItems.Add(obj);
                 obj.SetActive(true);
                 obj.GetComponent<ReferenceCollector>()
                     .Get<GameObject>("Item2Count1").GetComponent<Text>().text = "X11";

@@ -258,8 +258,8 @@ namespace ETHotfix
 
         /// <summary>
         /// Loading is asynchronous and the cache is filled only inside the callback, so two
-        /// OnShowView calls before it runs both load, and the second Dictionary.Add throws on the
-        /// duplicate key.
+        /// OnShowView calls before it runs both load; the later callback shows the view the first
+        /// one cached.
         /// </summary>
         private void LoadView<T>(UIInfo uiInfo, Action<T> notify) where T : ETHotfix.UIViewBase
         {
@@ -271,6 +271,12 @@ namespace ETHotfix
 
             this._resourcesComponent.GetAsset(uiInfo.ViewPath, (UnityEngine.Object Object) =>
             {
+                if (uiInfo.LoadType == UILoadType.Single && this._viewDic.ContainsKey(uiInfo))
+                {
+                    this.OnShowView<T>(notify);
+                    return;
+                }
+
                 // The instance is parented to its layer root; an unknown layer gives a null
                 // parent, which puts the object at the scene root.
                 GameObject _gameObject = UnityEngine.Object.Instantiate(Object, this.GetUiRootByUILayer(uiInfo.Layer)) as GameObject;
@@ -341,7 +347,7 @@ namespace ETHotfix
             if(_uiView == null)
                 return null;
             GameObject _target = _uiView.GameObject.transform.Find(ETModel.Game.GuideMgr.GetCurGuide().Config.FrameSlot)
-                .gameObject;
+                ?.gameObject;
             if(!_target)
                 return null;
 
@@ -351,12 +357,14 @@ namespace ETHotfix
         
 
         /// <summary>
-        /// An unregistered name leaves uiInfo null, so reading LoadType throws
-        /// NullReferenceException. Non-Single views return the first live component of that type.
+        /// An unregistered name returns null. Non-Single views return the first live component of
+        /// that type.
         /// </summary>
         public UIViewBase TryGetView(string fullName)
         {
             UIInfo uiInfo = GetUIInfo(fullName);
+            if (uiInfo == null)
+                return null;
             if(uiInfo.LoadType == UILoadType.Single)
             {
                 if (_viewDic.ContainsKey(uiInfo))

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ETModel;
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,6 +39,9 @@ namespace ETHotfix
         false,
         };
 
+        private readonly List<GameObject> _evaluateItems = new List<GameObject>();
+
+        private readonly List<GameObject> _sectionItems = new List<GameObject>();
 
         /// <summary>
         /// The bind is created only once, but Init and the AddListener calls run on every load.
@@ -265,11 +269,14 @@ namespace ETHotfix
         /// </summary>
         private void ShowEvaluateAward(int type)
         {
-            // Each call adds this many copies after the template; earlier copies are never
-            // removed, so each show adds to them.
+            // Each call adds this many copies after the template; the copies of an earlier show
+            // are destroyed first.
+            _evaluateItems.ForEach(GameObject.Destroy);
+            _evaluateItems.Clear();
             for (int i = 0; i < type; i++)
             {
                 var obj = GameObject.Instantiate(_bind.Item2Dollar, _bind.Item2Dollar.transform.parent, false);
+                _evaluateItems.Add(obj);
                 obj.SetActive(true);
                 obj.GetComponent<ReferenceCollector>().Get<GameObject>("Item2Count1").GetComponent<Text>().text = "X11";
             }
@@ -281,9 +288,12 @@ namespace ETHotfix
         /// </summary>
         private void ShowSectionAward(int type)
         {
+            _sectionItems.ForEach(GameObject.Destroy);
+            _sectionItems.Clear();
             for (int i = 0; i < type; i++)
             {
                 var obj = GameObject.Instantiate(_bind.Item3Dollar, _bind.Item3Dollar.transform.parent, false);
+                _sectionItems.Add(obj);
                 obj.SetActive(true);
                 obj.GetComponent<ReferenceCollector>().Get<GameObject>("Item2Count1").GetComponent<Text>().text = "X11";
             }

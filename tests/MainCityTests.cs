@@ -20,6 +20,10 @@ namespace Tests
 
 		private static string Text(ReferenceCollector rc, string key) => Key(rc, key).GetComponent<UnityEngine.UI.Text>().text;
 
+		private static (int, int) Rewards(UIViewBase view) =>
+			(Ui.Find(view, "Item2Dollar").transform.parent.GetComponentsInChildren<ReferenceCollector>(true).Count(r => r.name == "Item2Dollar"),
+			Ui.Find(view, "Item3Dollar").transform.parent.GetComponentsInChildren<ReferenceCollector>(true).Count(r => r.name == "Item3Dollar"));
+
 
 		[Fact]
 		public void MainInterfaceShowsTilesLevelListsAndSwitchesMission()
@@ -295,6 +299,9 @@ namespace Tests
 			mgr.OnShowView<UIExitTaskView>();
 			Ui.Press(Ui.View<UIExitTaskView>(), "YesBtn");
 			Assert.Equal("第二章 拯救研究所", Ui.Text(Ui.View<UIFailerView>(), "SectionText"));
+			// Shown again, each view lists its eight evaluation and twelve section rewards once.
+			mgr.OnShowView<UIFailerView>();
+			Assert.Equal((1 + 8, 1 + 12), Rewards(Ui.View<UIFailerView>()));
 
 			mgr.OnShowView<UIVictoryView>();
 			var win = Ui.View<UIVictoryView>();
@@ -305,6 +312,8 @@ namespace Tests
 			Assert.Equal("X11", Ui.Text(win, "Item1Count1"));
 			Assert.Equal(1 + 8, Ui.Find(win, "Item2Dollar").transform.parent.GetComponentsInChildren<ReferenceCollector>(true).Count(r => r.name == "Item2Dollar"));
 			Assert.Equal(0.3f, Ui.Find(win, "ExpImage2").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
+			mgr.OnShowView<UIVictoryView>();
+			Assert.Equal((1 + 8, 1 + 12), Rewards(win));
 
 			mgr.OnShowView<UIStartView>();
 			Assert.Equal(1, G.Sound.CurrentMusic);
@@ -321,6 +330,10 @@ namespace Tests
 			G.GuideMgr.ShowGuideId(1);
 
 			Assert.Same(Ui.Find(Main, "StartButton").transform, G.Hotfix.GuideSlotViewData());
+
+			// A slot that the view lacks gives none.
+			G.GuideMgr.CurGuide = new GuideData { Config = new GuideConfig { FrameUIPath = "ETHotfix.UIMainInterfaceView", FrameSlot = "NoSlot" } };
+			Assert.Null(G.Hotfix.GuideSlotViewData());
 		}
 	}
 }
