@@ -398,6 +398,7 @@ namespace ETHotfix
 
         private void OnBgButtonClicked()
         {
+            HideRewardsItems();
             GameObjectUtility.DestroyAllChild(_bind.Gun.gameObject);
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView<UIAccountUpgradeView>(this);
         }
@@ -442,7 +443,7 @@ namespace ETHotfix
                 UIUnlockItemBind uiRewardItemBind = new UIUnlockItemBind(item.GetComponent<ReferenceCollector>());
 
                  // _accountUnlockModuleConfig and _chapterModuleData are overwritten per entry, so
-                 // every Goto button acts on the last module in the list.
+                 // each Goto button sets them back to its own module before acting.
                  _accountUnlockModuleConfig = ConfigUtility.TryGet<AccountUnlockModuleConfig>(_config.UnlockModules[i]) as AccountUnlockModuleConfig;
 
                  if (_accountUnlockModuleConfig != null)
@@ -458,9 +459,21 @@ namespace ETHotfix
                          _chapterModuleData = JsonHelper.FromJson<ChapterModuleData>(_accountUnlockModuleConfig.ModuleParam);
                      }
                      
+                     AccountUnlockModuleConfig module = _accountUnlockModuleConfig;
+                     ChapterModuleData chapter = _chapterModuleData;
                      uiRewardItemBind.GotoBtn.onClick.RemoveAllListeners();
-                     ActionHelper.Add(uiRewardItemBind.GotoBtn.onClick, OnGotoButtonClicked);
+                     ActionHelper.Add(uiRewardItemBind.GotoBtn.onClick, () =>
+                     {
+                         _accountUnlockModuleConfig = module;
+                         _chapterModuleData = chapter;
+                         OnGotoButtonClicked();
+                     });
                  }
+            }
+
+            for (int i = _config.UnlockModules.Length; i < _bind.UnloackAreaTrans.childCount; i++)
+            {
+                GameObjectUtility.SetActiveSafe(_bind.UnloackAreaTrans.GetChild(i).gameObject, false);
             }
             
             UIMainInterfaceView.Refresh();

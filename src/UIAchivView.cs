@@ -85,7 +85,7 @@ namespace ETHotfix
             AchivIcon.AppendInterval(1.5f);
             AchivIcon.Append
             (
-            this._bind.AchiIcon.transform.DOScale(Vector3.one, 0.1f).SetEase(Ease.Linear)
+            this._bind.AchiIcon.transform.DOScale(Vector3.zero, 0.1f).SetEase(Ease.Linear)
             );
         }
 

@@ -60,6 +60,7 @@ namespace ETHotfix
             GameObjectUtility.SetActiveSafe(_bind.DetailButton.gameObject, false);
             GameObjectUtility.SetActiveSafe(_bind.add2, true);
             GameObjectUtility.SetActiveSafe(_bind.add3, true);
+            GameObjectUtility.SetActiveSafe(_bind.Item1, true);
             GameObjectUtility.SetActiveSafe(_bind.Item2, true);
             GameObjectUtility.SetActiveSafe(_bind.Item3, true);
             _bind.Name.text = G.R(this._config.Name);
@@ -157,8 +158,13 @@ namespace ETHotfix
             if (this._isHaveGun) num--;
             if (index >= num)
             {
+                // A gun alone leaves no cell.
+                if (index == 0)
+                {
+                    GameObjectUtility.SetActiveSafe(_bind.Item1, false);
+                }
                 //只有一个道具就隐藏
-                if (index == 1)
+                else if (index == 1)
                 {
                     GameObjectUtility.SetActiveSafe(_bind.add2, false);
                     GameObjectUtility.SetActiveSafe(_bind.add3, false);

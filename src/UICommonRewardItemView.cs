@@ -161,7 +161,7 @@ namespace ETHotfix
             _bind.Title.gameObject.SetActiveSafe(value);
             _bind.SlotName.gameObject.SetActiveSafe(value);
             _bind.ItemDesc.gameObject.SetActiveSafe(value);
-            _bind.Bg.enabled = true;
+            _bind.Bg.isEnable = true;
         }
         
         private void InitItemData(int itemId, int itemCount, int rewardIndex)

@@ -40,9 +40,10 @@ namespace ETHotfix
             // Read before InitLanItems so each item is built knowing which language is currently
             // selected.
             _index = (int)GameSetttingMgr.Language;
-            // Clearing before building keeps the list the same length as _lanArray if loading
-            // finishes again; index i must match the item at position i.
+            // Clearing the list and the old rows before building keeps both the same length as
+            // _lanArray if loading finishes again; index i must match the item at position i.
             _lanItemList.Clear();
+            GameObjectUtility.DestroyAllChild(_bind.Content.gameObject);
             InitLanItems();
         }
 
@@ -53,6 +54,10 @@ namespace ETHotfix
             // the items were built.
             _index = (int)GameSetttingMgr.Language;
             InitLanText(_lanArray[_index]);
+            for (int i = 0; i < _lanItemList.Count; i++)
+            {
+                GameObjectUtility.SetActiveSafe(_lanItemList[i].Mask, i == _index);
+            }
             Init();
         }
 

@@ -33,8 +33,11 @@ namespace ETHotfix
 
             _signinCallBack = signinCallBack;
 
-            // Listeners are added without being cleared first, so calling InitItem more than once
-            // on the same object stacks the handlers.
+            // Listeners are cleared before being added, so calling InitItem more than once on the
+            // same object does not stack the handlers.
+            _bind.SignInBtn.onClick.RemoveAllListeners();
+            _bind.RewardedBtn.onClick.RemoveAllListeners();
+            _bind.NoSignInBtn.onClick.RemoveAllListeners();
             _bind.SignInBtn.onClick.Add(OnSignIn);
             _bind.RewardedBtn.onClick.Add(OnRewarded);
             _bind.NoSignInBtn.onClick.Add(OnNoSignin);

@@ -210,7 +210,7 @@ namespace ETHotfix
             GameObjectUtility.SetActiveSafe(_bind.SlotName.gameObject, value);
             GameObjectUtility.SetActiveSafe(_bind.ItemDesc.gameObject, value);
             GameObjectUtility.SetActiveSafe(_bind.TryAgainObj, value);
-            _bind.Bg.enabled = value;
+            _bind.Bg.isEnable = value;
         }
 
         private void InitItemData(int itemId, int itemCount, int rewardIndex)

@@ -275,7 +275,7 @@ namespace ETHotfix
         private void OnGoldButtonClicked()
         {
             //金币是否足够
-            if ((int)ETModel.Game.ItemManager.GoldBar < _storeConfig.Cost)
+            if (ETModel.Game.ItemManager.GoldBar < (ulong)_storeConfig.Cost)
             {
                 UITipView.ShowTips("黄金不足".R());
             }

@@ -62,7 +62,13 @@ namespace Tests
 			Ui.Press(popup, "GoButton");
 			Assert.True(Ui.View<UITeammatesView>().IsShow);
 
-			ETModel.Game.AccountMgr.AddExp(700);
+			ETModel.Game.AccountMgr.AddExp(300);
+			GameObject[] unlocks = Ui.Children(Ui.Latest<UIAccountUpgradeView>(), "UnlocksArea");
+			Assert.Equal(new[] { "要塞", "沙漠" }, unlocks.Select(c => Ui.Text(c, "Name")));
+			Ui.Press(unlocks[0], "GotoBtn");
+			Assert.Equal(301, ETModel.Game.MissionMgr.CurMissionId);
+
+			ETModel.Game.AccountMgr.AddExp(400);
 			popup = Ui.Latest<UIAccountUpgradeView>();
 			Assert.Equal(new[] { "5", "轻型冲锋枪" }, new[] { Ui.Text(popup, "LvText"), Ui.Text(popup, "GunNameText") });
 			Assert.Equal(1, Ui.Find(popup, "Gun").transform.childCount);

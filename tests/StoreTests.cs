@@ -27,6 +27,9 @@ namespace Tests
 			Example.Host.Tick(60);
 		}
 
+		// A tap on the popup's background reaches its close handler.
+		private static bool BgTappable(UIViewBase popup) => Ui.Find(popup, "Bg").GetComponent<Button>().interactable;
+
 		private static string[] Cells(GameObject parent) => Ui.Children(parent).Select(c => Ui.Text(c, "ItemText")).ToArray();
 
 		// What the player holds of each item: gun parts by their gun type, gun bodies by copies owned.
@@ -77,7 +80,7 @@ namespace Tests
 			Wait();
 			Assert.False(effect.IsShow);
 			UIStoreRewardItemView reward = Ui.Latest<UIStoreRewardItemView>();
-			Assert.True(reward.IsShow && Ui.On(reward, "TryAgain"));
+			Assert.True(reward.IsShow && Ui.On(reward, "TryAgain") && BgTappable(reward));
 			Assert.Equal(Gained(held), (Ui.Text(reward, "Title"), Ui.Text(reward, "SlotName")));
 			Assert.Equal(new[] { "4", "50", "40" }, new[] { "StoreCount", "SrcCost", "DiscountCost" }.Select(k => Ui.Text(reward, k)));
 
@@ -131,6 +134,8 @@ namespace Tests
 			Assert.True(popup.IsShow);
 			Assert.Equal("钞票", Ui.Text(popup, "Title"));
 			Assert.Equal(new[] { "300" }, Cells(Ui.Find(popup, "Rewards")));
+			Example.Host.Tick(20);
+			Assert.True(BgTappable(popup));
 
 			Ui.Press(Ui.Find(store, "BillItem3"), "GoldButton");
 			Assert.Equal((18UL, 1500UL), (Items.GoldBar, Items.Money));
