@@ -24,9 +24,9 @@ namespace ETHotfix
             // called before then leaves the later object alive.
             ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset(fashionBootsConfig.Path, (model) =>
             {
-                // Passing true keeps the world transform when parenting, so the position is reset
-                // to the slot origin right after.
-                var obj = UnityEngine.Object.Instantiate(model, GetCommonSlot(this.Parent, this.CommonSlot), true)as GameObject;
+                // Passing false keeps the prefab's local transform under the slot, so the boots turn
+                // and scale with it; the position is reset to the slot origin right after.
+                var obj = UnityEngine.Object.Instantiate(model, GetCommonSlot(this.Parent, this.CommonSlot), false)as GameObject;
                 obj.transform.localPosition = Vector3.zero;
                 GameObjectUtility.SetLayer(obj.transform, layer);
                 fashion = obj;

@@ -23,11 +23,11 @@ namespace ETHotfix
 
             ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset(fashionOtherConfig.Path, (model) =>
             {
-                // The object is parented to the slot chosen at construction, None meaning the
-                // model root, before the configured slot name is read.
-                var obj = UnityEngine.Object.Instantiate(model, GetCommonSlot(this.Parent, this.CommonSlot),true) as GameObject;
                 //拿到配置表上 名字 转换为类型
                 this.CommonSlot = GetCommonSlotType(fashionOtherConfig.SlotName);
+                // The object is parented to the configured slot, keeping its local transform so it
+                // turns and scales with that slot.
+                var obj = UnityEngine.Object.Instantiate(model, GetCommonSlot(this.Parent, this.CommonSlot),false) as GameObject;
                 obj.transform.localPosition = Vector3.zero;
                 GameObjectUtility.SetLayer(obj.transform, layer);
                 fashion = obj;

@@ -100,9 +100,8 @@ namespace ETHotfix
 					return;
 				}
 
-				// Uses fixedDeltaTime rather than deltaTime, so spin length is tied to the fixed
-				// step and not to the frame rate.
-				_timer -= Time.fixedDeltaTime;
+				// Uses deltaTime, so spin length is the same at any frame rate.
+				_timer -= Time.deltaTime;
 
 				if (_timer >= 2.5f)
 				{
@@ -125,9 +124,6 @@ namespace ETHotfix
 						AnimationEndData(_totalTime);
 						ShowProperty();
 						_isFinish = true;
-                        // Clearing the flag here stops Update for good, so only one spin is ever
-                        // revealed, even when _totalTime is above 1.
-                        _satrtAnimation = false;
                     }
 
                     // Snaps the items to their final rows on every stopped frame, covering any

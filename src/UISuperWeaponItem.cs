@@ -134,6 +134,11 @@ namespace ETHotfix
         private void OnIconBgClicked()
         {
             Debug.Log("OnIconBgClicked" + Index);
+            // The placeholder item has no config, so it fills no slot.
+            if (_config == null)
+            {
+                return;
+            }
             int index = EmptyBoxIndex();
             if (index != -1)
             {
@@ -153,8 +158,8 @@ namespace ETHotfix
                     box = _boxItemList[index].GetChild(0).gameObject;
                 }
                 box.SetActiveSafe(true);
-                // A fresh UISuperWeaponBoxItem is built on every click, so a reused box gets its
-                // close listener added once more each time.
+                // A fresh UISuperWeaponBoxItem is built on every click; it replaces the reused
+                // box's listeners.
                 UISuperWeaponBoxItem item = new UISuperWeaponBoxItem(box.GetComponent<ReferenceCollector>(),_config);
                 item.InitData();
             }
@@ -224,9 +229,9 @@ namespace ETHotfix
             //创建盒子
             BoxItem = referenceCollector.Get<GameObject>("BoxItem");
             obj = GameObject.Instantiate(BoxItem);
-            // Without worldPositionStays set to false, the copy keeps its world position when
-            // reparented.
-            obj.transform.SetParent(referenceCollector.transform);
+            // worldPositionStays is false, so the copy keeps its local position and scale under
+            // the item.
+            obj.transform.SetParent(referenceCollector.transform, false);
             objTans = obj.transform;
         }
 

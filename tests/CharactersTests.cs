@@ -51,6 +51,10 @@ namespace Tests
 			CommonSlotBind model = Ui.Find(view, "Model").transform.GetChild(0).GetComponent<CommonSlotBind>();
 			Assert.Equal("Cap", model.bodyTop.transform.GetChild(0).name);
 			Assert.Equal("Gun1", model.MainGunR.transform.GetChild(0).name);
+			// Boots and a bag, when an outfit has them, sit on their slots and turn and scale with the model.
+			UICharacterModelMgr.GetInstance().CreatFashionModel(new FashionData(1, 1) { FashionBootsId = 1, FashionOtherId = 1 }, model.gameObject, 15);
+			Transform boots = model.bodyFoot.transform.GetChild(0), bag = model.bodyBack.transform.GetChild(0);
+			Assert.Equal(("Bag", Quaternion.identity, Vector3.one, Vector3.one), (bag.name, boots.localRotation, boots.localScale, bag.localScale));
 			Assert.Equal(new[] { "1", "100", "10", "5%", "5", "1", "5%" }, Texts(view, "LvText", "HpText", "AttackText", "CritText", "DefenseText", "HealText", "PhysiqueText"));
 			Assert.Equal(new[] { "100", "制式步枪", "30", "10", "5", "30" }, Texts(view, "UpgradeCostText", "GunName", "GunAttackText", "RangeText", "FireRateText", "ClipCountText"));
 			Assert.Equal(new[] { "item_101", "gun_1" }, new[] { "ProUpgradeImage", "GunImage" }.Select(k => Sprite(view.GameObject, k)));
@@ -93,8 +97,11 @@ namespace Tests
 			Assert.True(up.IsShow);
 			Assert.Equal(new[] { "1", "2", "100", "5%" }, Texts(up, "LvLeftText", "LvRightText", "HpText", "PhysiqueText"));
 			Assert.False(Ui.On(up, "AniEndShow"));
-			Example.Host.Tick(200);
+			Example.Host.Tick(230);
 			Assert.True(Ui.On(up, "AniEndShow"));
+			Assert.Equal(Hero.GetPropertyName((EAttributeType)Hero.LevelDataType[1]), Texts(up, "ObtainText")[0]);
+			// Level 2 draws two bonuses: the second spin reveals the other one.
+			Example.Host.Tick(340);
 			Assert.Equal(Hero.GetPropertyName((EAttributeType)Hero.LevelDataType[0]), Texts(up, "ObtainText")[0]);
 
 			Ui.Press(up, "GoButton");
@@ -273,6 +280,7 @@ namespace Tests
 
 			Ui.Press(items[1], "IconBg");
 			Ui.Press(items[0], "IconBg");
+			Ui.Press(items[3], "IconBg");
 			Transform[] slots = Enumerable.Range(0, 3).Select(i => Ui.Find(view, "BoxItem" + i).transform).ToArray();
 			Assert.Equal(new[] { 1, 1, 0 }, slots.Select(t => t.childCount));
 			GameObject box = slots[0].GetChild(0).gameObject;
