@@ -45,6 +45,9 @@ namespace ETHotfix
             BoxItem1 = _rc.Get<GameObject>("BoxItem1").transform;
             BoxItem2 = _rc.Get<GameObject>("BoxItem2").transform;
             CloseButton = _rc.Get<GameObject>("CloseButton").GetComponent<UIButton>();
+            // A reused box is bound again, so the old item's listeners are cleared first.
+            ExplainButton.onClick.RemoveAllListeners();
+            CloseButton.onClick.RemoveAllListeners();
             ExplainButton.onClick.Add(OnExplainButtonClicked);
             CloseButton.onClick.Add(OnCloseButtonClicked);
         }

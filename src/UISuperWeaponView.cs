@@ -48,10 +48,11 @@ namespace ETHotfix
         }
 
         /// <summary>
-        /// This runs on every show, so the close handler is added once per show.
+        /// This runs on every show, so the close handler is cleared before it is added again.
         /// </summary>
         private void Init()
         {
+            _bind.CloseButton.onClick.RemoveAllListeners();
             ActionHelper.Add(_bind.CloseButton.onClick, OnCloseButtonClicked);
         }
 

@@ -42,9 +42,8 @@ namespace ETHotfix
             NoBtn.onClick.Add(OnNoBtn);
 
             TeamerData teamerData = ETModel.Game.TeamerMgr.GetTeamerDataByTid(_teamerLevelConfig.TeamerID);
-            // Seconds left of recovery; it can be zero or negative when recovery has already
-            // ended.
-            float time = teamerData.RecoverTime - ETModel.TimeHelper.UnbiasedTimeNowSeconds();
+            // Seconds left of recovery; it is held at zero when recovery has already ended.
+            float time = Mathf.Max(0, teamerData.RecoverTime - ETModel.TimeHelper.UnbiasedTimeNowSeconds());
             CommonConfig commonConfig = ConfigUtility.TryGet<CommonConfig>(1) as CommonConfig;
             // Cost rounds up, for example 12.5 seconds at a rate of 2 gives 25, and 12.6 seconds
             // gives 26.

@@ -185,8 +185,7 @@ namespace ETHotfix
         
         /// <summary>
         /// Level data is shown before the max-level check, and ShowUpgradeMaxState can hide the
-        /// upgrade button. The last line then sets the button again from IsDescOnly, so that line
-        /// wins.
+        /// upgrade button. The last line then hides it as well when IsDescOnly is set.
         /// </summary>
         private void Init()
         {
@@ -199,7 +198,7 @@ namespace ETHotfix
             InitTeamSkillItemData();
             ShowEffect(false);
             DescMoneyUpdateGameEvent(null);
-            GameObjectUtility.SetActiveSafe(_bind.ProUpgradeButton.gameObject, !IsDescOnly);
+            GameObjectUtility.SetActiveSafe(_bind.ProUpgradeButton.gameObject, !IsDescOnly && _bind.ProUpgradeButton.gameObject.activeSelf);
         }
 
         private void InitCharacterParent()

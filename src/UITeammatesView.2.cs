@@ -298,13 +298,18 @@ namespace ETHotfix
         private void OnSelectTeamer(int index, UICharacterModelMgr.ModeParameter modeParameter)
         {
             // Any model already in the slot is disposed before the new one loads. The stale entry
-            // stays in the dictionary until the callback replaces it.
+            // stays in the dictionary until the callback replaces it, disposing it first in case
+            // it is a model that finished loading after this select.
             if (_teammateCacheDic.TryGetValue(index, out var cache))
             {
                 cache.Dispose();
             }
             UICharacterModelMgr.GetInstance().CreatCharaterModel(modeParameter, (uicharacter) =>
             {
+                if (_teammateCacheDic.TryGetValue(index, out var loaded))
+                {
+                    loaded.Dispose();
+                }
                 _teammateCacheDic[index] = uicharacter;
             });
         }

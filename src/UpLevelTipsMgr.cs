@@ -114,10 +114,11 @@ namespace ETHotfix
                 item = list[i];
 
                 // Only the first _showCount (5) tips of a teamer are visible; later ones stay
-                // hidden and still until earlier ones expire.
+                // hidden and still, their clock held, until earlier ones expire.
                 GameObjectUtility.SetActiveSafe(item.ItemObj, i < _showCount);
                 if (i >= _showCount)
                 {
+                    item.BeginTime = Time.time;
                 }
                 else
                 {
