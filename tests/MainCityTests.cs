@@ -310,7 +310,7 @@ namespace Tests
 			Assert.Equal("任务二    2/3", Ui.Text(win, "TaskText2"));
 			Assert.True(Ui.On(win, "ImageShow1") && Ui.On(win, "ImageHide2"));
 			Assert.Equal("X11", Ui.Text(win, "Item1Count1"));
-			Assert.Equal(1 + 8, Ui.Find(win, "Item2Dollar").transform.parent.GetComponentsInChildren<ReferenceCollector>(true).Count(r => r.name == "Item2Dollar"));
+			Assert.Equal(1 + 8, Rewards(win).Item1);
 			Assert.Equal(0.3f, Ui.Find(win, "ExpImage2").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
 			mgr.OnShowView<UIVictoryView>();
 			Assert.Equal((1 + 8, 1 + 12), Rewards(win));
