@@ -1,5 +1,4 @@
 //自动生成代码 不要修改
-using System;
 
 namespace ETHotfix
 {

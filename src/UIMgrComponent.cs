@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 using ETModel;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace ETHotfix
 {
