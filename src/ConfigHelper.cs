@@ -13,8 +13,7 @@ namespace ETHotfix
             try
             {
                 UnityEngine.TextAsset v = (UnityEngine.TextAsset)ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset("config.unity3d", key);
-                string textAsset = v.text;
-                return textAsset;
+                return v.text;
             }
             catch (Exception e)
             {

@@ -212,8 +212,7 @@ namespace ETHotfix
         /// </summary>
         public void OnCloseView<T>(T view, Action<T> notify = null) where T : ETHotfix.UIViewBase
         {
-            UIViewBase viewBase = view as UIViewBase;
-            if (viewBase != null) viewBase.CloseView();
+            if (view != null) view.CloseView();
         }
 
         /// <summary>
@@ -579,8 +578,7 @@ namespace ETHotfix
                 Layer = layer,
                 LoadType = loadType
             };
-            string fullName = typeof(T).FullName;
-            if (fullName != null) this._registeredUi[fullName] = uiInfo;
+            if (name != null) this._registeredUi[name] = uiInfo;
         }
         /// <summary>
         /// 跳转到指定章节的站点

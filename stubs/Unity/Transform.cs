@@ -62,7 +62,7 @@ namespace UnityEngine
         }
         public void SetAsFirstSibling()
         {
-            IList s = parentTransform != null ? parentTransform.children : (IList)GameObject.roots;
+            IList s = parentTransform != null ? parentTransform.children : GameObject.roots;
             object self = parentTransform != null ? this : gameObject;
             s.Remove(self);
             s.Insert(0, self);
