@@ -10,7 +10,7 @@ namespace ETHotfix
         /// A null effectDeploy returns null. If the material has no case here, or its list is null
         /// or empty, Default is returned.
         /// </summary>
-        public static string[] GetMeterialEffect(EntityMaterial material, HitEffectConfig effectDeploy)
+        public static string[] GetMaterialEffect(EntityMaterial material, HitEffectConfig effectDeploy)
         {
             if (effectDeploy == null) return null;
             string[] effectNames = null;

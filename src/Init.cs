@@ -61,11 +61,11 @@ namespace ETHotfix
 		{
 			ETModel.Game.Hotfix.ShowViewData = HotfixUIType =>
 			{
-				Game.Scene.GetComponent<UIMgrComponent>().ModleShowView(HotfixUIType);
+				Game.Scene.GetComponent<UIMgrComponent>().ModelShowView(HotfixUIType);
 			};
 			ETModel.Game.Hotfix.ShowHotfixView = (HotfixUIType, param) =>
 			{
-				Game.Scene.GetComponent<UIMgrComponent>().ModleShowView(HotfixUIType, param);
+				Game.Scene.GetComponent<UIMgrComponent>().ModelShowView(HotfixUIType, param);
 			};
 			ETModel.Game.Hotfix.GuideSlotViewData = () => Game.Scene.GetComponent<UIMgrComponent>().GuideFindSlot();
 			ETModel.Game.Hotfix.AdCallBack = () =>

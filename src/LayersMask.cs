@@ -12,7 +12,7 @@ public static class LayersMask
 
     public const int TransparentFx = 2;
 
-    public const int IgoreRaycast = 4;
+    public const int IgnoreRaycast = 4;
 
     public const int Water = 16;
 

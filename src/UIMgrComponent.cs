@@ -90,7 +90,7 @@ namespace ETHotfix
         /// Entry point for callers that only know the HotfixUIType enum; types not listed here are
         /// silently ignored.
         /// </summary>
-        public void ModleShowView(ETModel.HotfixUIType uiType)
+        public void ModelShowView(ETModel.HotfixUIType uiType)
         {
             if (uiType == HotfixUIType.UIAccountUpgradeView)
             {
@@ -128,7 +128,7 @@ namespace ETHotfix
         /// Every element of param must be a boxed int; any other type throws InvalidCastException
         /// on the unboxing cast.
         /// </summary>
-        public void ModleShowView(ETModel.HotfixUIType uiType, object[] param)
+        public void ModelShowView(ETModel.HotfixUIType uiType, object[] param)
         {
             // The single-argument views read only param[0], so an empty array throws
             // IndexOutOfRangeException.
