@@ -32,9 +32,9 @@ namespace ETModel
 		public readonly Dictionary<int, TeamerData> Teamers = new Dictionary<int, TeamerData>();
 		public readonly TeamerData[] Slots = new TeamerData[SlotCount];
 		public readonly List<TeamerBattleData> BattleDatas = new List<TeamerBattleData>();
-		public bool Createed = true;
+		public bool Created = true;
 
-		public bool GetCreateed() => this.Createed;
+		public bool GetCreateed() => this.Created;
 		public TeamerBattleData[] GetBattleDatas() => this.BattleDatas.ToArray();
 		public int[] GetTeamerTids() => Rows.All<TeamerLevelConfig>().Select(c => c.TeamerID).Distinct().ToArray();
 		public TeamerData GetTeamerDataByTid(int tid) => this.Teamers.TryGetValue(tid, out TeamerData d) ? d : null;
