@@ -72,7 +72,7 @@ namespace ETHotfix
                _flowLightMat = _bind.SignInButton.image.material;
                
                ActionHelper.Add(_bind.StartButton.onClick, OnStartButtonClicked);
-               ActionHelper.Add(_bind.TestButton.onClick, OnTesttButtonClicked);
+               ActionHelper.Add(_bind.TestButton.onClick, OnTestButtonClicked);
                ActionHelper.Add(_bind.CloseButton.onClick, OnCloseButtonClicked);
                ActionHelper.Add(_bind.AchievementButton.onClick, OnAchievementButtonClicked);
                ActionHelper.Add(_bind.SignInButton.onClick, OnSignInButtonClicked);
@@ -91,7 +91,7 @@ namespace ETHotfix
 
                UpdateRedPoint();
 
-               UpdateSeletedMapItem(ETModel.Game.ChapterUnlockMgr.CurSelectedChapter);
+               UpdateSelectedMapItem(ETModel.Game.ChapterUnlockMgr.CurSelectedChapter);
                // The level list stays hidden on show even though the chapter reselected just above
                // may have opened it.
                GameObjectUtility.SetActiveSafe(_bind.LevelContent,false);
@@ -112,7 +112,7 @@ namespace ETHotfix
             {
                 ETModel.Game.RedPointMgr.UpdateRedPointState();
 
-                ToggleAchievemtButtonAnimation(ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.Achievement));
+                ToggleAchievementButtonAnimation(ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.Achievement));
 
                 if (ETModel.Game.RedPointMgr.CheckRedPoint(ERedPointType.SignIn))
                 {
@@ -177,7 +177,7 @@ namespace ETHotfix
                 DataRangersMgr.SetButtonClickEventTrack(UIButtonEventType.kaishi.ToString());
             }
 
-            private void OnTesttButtonClicked()
+            private void OnTestButtonClicked()
             {
                 if (ETModel.Game.MissionMgr.CurMissionId == 0)
                     return;
@@ -188,18 +188,18 @@ namespace ETHotfix
             {
                  // Items are created in config order, so a chapter's list index is used as its
                  // chapter id elsewhere; the configs must be numbered from 0 with no gaps.
-                 IConfig[] configDict = ConfigUtility.GetAll<ChapterConfig>();
+                 IConfig[] configs = ConfigUtility.GetAll<ChapterConfig>();
 
                 // 缓存星星数
                 int curStarCount = ETModel.Game.ChallengeDataMgr.GetStarCount();
-                for (int i = 0; i < configDict.Length; i++)
+                for (int i = 0; i < configs.Length; i++)
                 {
-                    ChapterConfig config = configDict[i] as ChapterConfig;
+                    ChapterConfig config = configs[i] as ChapterConfig;
                     GameObject item = UnityEngine.Object.Instantiate(_bind.Item,_bind.Content,false);
 
                     GameObjectUtility.SetActiveSafe(item,true);
                     ReferenceCollector rc = item.GetComponent<ReferenceCollector>();
-                    ChapterSelectItem chapterSelectItem = new ChapterSelectItem(rc,config,curStarCount, _selectLevelList, UpdateSeletedMapItem);
+                    ChapterSelectItem chapterSelectItem = new ChapterSelectItem(rc,config,curStarCount, _selectLevelList, UpdateSelectedMapItem);
                     _chapterList.Add(chapterSelectItem);
 
                     _itemSectionTransList.Add(item.transform);
@@ -208,7 +208,7 @@ namespace ETHotfix
                 _isSlipping = true;
             }
             
-            private void UpdateSeletedMapItem(int chapterId)
+            private void UpdateSelectedMapItem(int chapterId)
             {
                 // 刷新章节数据
                 ChapterConfig config = GetChapterConfig(chapterId);
@@ -241,7 +241,7 @@ namespace ETHotfix
                     for (int i = 0; i < _chapterList.Count; i++)
                     {
                         ChapterSelectItem item = _chapterList[i];
-                        item.SetChooseBox(chapterId == i ? true : false);
+                        item.SetChooseBox(chapterId == i);
                     }
 
                     //移动位置
@@ -308,15 +308,15 @@ namespace ETHotfix
             }
 
             /// <summary>
-            /// When isOn is false, the timer starts from remaindTime and calls RefreshCDMap when it
+            /// When isOn is false, the timer starts from remainTime and calls RefreshCDMap when it
             /// ends; the CD button always shows the opposite of the start button.
             /// </summary>
-            private void ToggleStartButton(bool isOn,int remaindTime = 0)
+            private void ToggleStartButton(bool isOn,int remainTime = 0)
             {
                 // 车辆冷却中
                 if (!isOn)
                 {
-                    _bind.UICDTimerDisplay.InitTime(remaindTime,RefreshCDMap);
+                    _bind.UICDTimerDisplay.InitTime(remainTime,RefreshCDMap);
                 }
                 else
                 {
@@ -400,12 +400,12 @@ namespace ETHotfix
                 }
             }
             
-            public void LocatToMission(int missionId)
+            public void LocateToMission(int missionId)
             {
                 ETModel.Game.SceneMgr.SwtichMission(missionId);
             }
 
-            private void ToggleAchievemtButtonAnimation(bool isOn)
+            private void ToggleAchievementButtonAnimation(bool isOn)
             {
                 GameObjectUtility.SetActiveSafe(_bind.LightingPoint.gameObject,isOn);
                 GameObjectUtility.SetActiveSafe(_bind.RotateBg.gameObject,isOn);
