@@ -21,7 +21,7 @@ namespace ETHotfix
 		private int _starsSum;
 		private bool _isChange;
 		private ChapterSelectItemBind _bind;
-		private Action<int> _mapStateaAtion;
+		private Action<int> _mapStateAction;
 
 		public bool IsAccountLvLimit =>
 			_chapterConfig.UnlockNeedLevel > ETModel.Game.AccountMgr.GetLevel();
@@ -40,18 +40,18 @@ namespace ETHotfix
 
 		/// <summary>
 		/// The order is fixed: SetData must set _chapterConfig before Init binds the UI, and the
-		/// bind must exist before InitData and InitMissinItems read it.
+		/// bind must exist before InitData and InitMissionItems read it.
 		/// </summary>
 		public ChapterSelectItem(ReferenceCollector referenceCollector, ChapterConfig config, int starsSum,
 			List<LevelSelectItem> selectLevelList, Action<int> action)
 		{
 			_selectLevelList = selectLevelList;
 			_rc = referenceCollector;
-			_mapStateaAtion = action;
+			_mapStateAction = action;
 			SetData(config, starsSum);
 			Init();
 			InitData();
-			InitMissinItems();
+			InitMissionItems();
 		}
 
 		private void Init()
@@ -178,7 +178,7 @@ namespace ETHotfix
 
 			// The callback runs before this tile's box is turned on, which lets the owner clear
 			// the other tiles first.
-			_mapStateaAtion?.Invoke(ChapterId);
+			_mapStateAction?.Invoke(ChapterId);
 
 			_bind.ChooseBox.gameObject.SetActiveSafe(true);
 			UpdateMissionItems();
@@ -201,7 +201,7 @@ namespace ETHotfix
 		/// <summary>
 		/// 初始化站点item
 		/// </summary>
-		private void InitMissinItems()
+		private void InitMissionItems()
 		{
 			// Existing items are reused by index and extra ones are instantiated, so the shared
 			// list only ever grows.
@@ -228,7 +228,7 @@ namespace ETHotfix
 		
 		private void UpdateMissionItems()
 		{
-			// This assumes InitMissinItems already grew the list to at least MissionIds.Length, or
+			// This assumes InitMissionItems already grew the list to at least MissionIds.Length, or
 			// the index throws.
 			for (int i = 0; i < this._chapterConfig.MissionIds.Length; i++)
 			{
@@ -240,8 +240,8 @@ namespace ETHotfix
 			// Items left over from a longer chapter are hidden rather than destroyed.
 			if (_chapterConfig.MissionIds.Length < _selectLevelList.Count)
 			{
-				int _count = _chapterConfig.MissionIds.Length;
-				for (int i = _count; i < _selectLevelList.Count; i++)
+				int count = _chapterConfig.MissionIds.Length;
+				for (int i = count; i < _selectLevelList.Count; i++)
 				{
 					_selectLevelList[i].SetItemObjActive(false);
 				}
@@ -302,14 +302,14 @@ namespace ETHotfix
 				if (IsAccountLvLimit)
 				{
 					_bind.Condition.text = G.R("解锁等级") + string.Format(" {0}",_chapterConfig.UnlockNeedLevel);
-					ToggelCondition(false);
+					ToggleCondition(false);
 				}
 				else
 				{
 					_bind.Condition.text = G.R("解锁条件");
 					_bind.CurStarText.text = this._starsSum.ToString();
 					_bind.SumStarText.text = this._chapterConfig.StarCount.ToString();
-					ToggelCondition(true);
+					ToggleCondition(true);
 				}
 			}
 			_bind.Mask.SetActiveSafe(!isUnlock);
@@ -320,7 +320,7 @@ namespace ETHotfix
 			_bind.ConditionObj.SetActiveSafe(_chapterConfig.IsOpen == 1);
 		}
 		
-		private void ToggelCondition(bool toggle)
+		private void ToggleCondition(bool toggle)
 		{
 			_bind.CurStarText.gameObject.SetActive(toggle);
 			_bind.SumStarText.gameObject.SetActive(toggle);
@@ -334,11 +334,11 @@ namespace ETHotfix
 			{
 				// The remaining time is read only when the mask turns on; the timer calls EndCD
 				// when it runs out.
-				var temp = IsInCD;
-				_bind.CDLock.SetActiveSafe(temp);
-				if (temp)
+				var isInCD = IsInCD;
+				_bind.CDLock.SetActiveSafe(isInCD);
+				if (isInCD)
 				{
-					_bind._uiCDTimerDisplay.InitTime((int) ChariotLevelMgr.GetRemaindTime, EndCD);
+					_bind.UICDTimerDisplay.InitTime((int) ChariotLevelMgr.GetRemaindTime, EndCD);
 				}
 			}
 			else

@@ -23,7 +23,7 @@ namespace ETHotfix
         //CD
         public GameObject CDLock;
         public UIText Timer;
-        public UICDTimerDisplay _uiCDTimerDisplay;
+        public UICDTimerDisplay UICDTimerDisplay;
         
         public UIButton LockButton;
         public UIButton ADButton;
@@ -56,7 +56,7 @@ namespace ETHotfix
 		    this.CDLock = _rc.Get<GameObject>("CDLock");
 		    this.CDButton = this.CDLock.GetComponent<UIButton>();
 		    this.Timer = _rc.Get<GameObject>("Timer").GetComponent<UIText>();
-		    _uiCDTimerDisplay = CDLock.GetComponent<UICDTimerDisplay>();
+		    this.UICDTimerDisplay = CDLock.GetComponent<UICDTimerDisplay>();
 
 		    this.LockButton = _rc.Get<GameObject>("LockButton").GetComponent<UIButton>();
 		    this.ADButton = _rc.Get<GameObject>("ADButton").GetComponent<UIButton>();
