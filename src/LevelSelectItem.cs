@@ -34,7 +34,7 @@ namespace ETHotfix
         public UIText ProgressText;
         public UIButton MaskAdButton;
         public UIImage ChooseBox;
-        private readonly float _fadEndValue = 0.5f;
+        private readonly float _fadeEndValue = 0.5f;
         private readonly float _fadeDuration = 0.65f;
         private readonly int _loops = -1;
 
@@ -42,7 +42,7 @@ namespace ETHotfix
 
         public Transform LvContent;
         public const float _moveY = 213f;
-        private readonly float _moveDuaration = 0f;
+        private readonly float _moveDuration = 0f;
         public UIButton MaskButton;
         public GameObject Boss;
         public UIText UnLockText;
@@ -149,7 +149,7 @@ namespace ETHotfix
 
             InitLockState();
             // The boss marker shows only when IsBossMission is exactly 1.
-            GameObjectUtility.SetActiveSafe(Boss, _missionConfig.IsBossMission == 1 ? true : false);
+            GameObjectUtility.SetActiveSafe(Boss, _missionConfig.IsBossMission == 1);
         }
 
         private void ClearTaskDes()
@@ -170,7 +170,7 @@ namespace ETHotfix
                 ChooseBox.DOKill();
                 // Fades to half alpha over 0.65 s and yoyos back; a loop count of -1 repeats until
                 // stopped.
-                ChooseBox.DOFade(_fadEndValue, _fadeDuration).SetEase(Ease.Flash).SetLoops(_loops, LoopType.Yoyo);
+                ChooseBox.DOFade(_fadeEndValue, _fadeDuration).SetEase(Ease.Flash).SetLoops(_loops, LoopType.Yoyo);
             }
         }
 
@@ -214,14 +214,14 @@ namespace ETHotfix
         /// <summary>
         /// 定位到关卡这个位置
         /// </summary>
-        /// <param name="_index"></param>
-        public void LocateToThis(int _index)
+        /// <param name="index"></param>
+        public void LocateToThis(int index)
         {
             //关卡位置
             LvContent.DORestart();
             // The content moves 213 units per index, e.g. index 3 gives y = 639; the duration is
             // zero, so the move lands at once.
-            LvContent.DOLocalMoveY(_index * _moveY, _moveDuaration);
+            LvContent.DOLocalMoveY(index * _moveY, _moveDuration);
         }
 
         /// <summary>
@@ -350,8 +350,8 @@ namespace ETHotfix
         public GameObject GunBg;
         public UIImage GunImage;
 
-        private const int _teameIconW = 71;
-        private const int _teameIconH = 91;
+        private const int _teammateIconW = 71;
+        private const int _teammateIconH = 91;
 
         public void Init(ReferenceCollector referenceCollector)
         {
@@ -382,7 +382,7 @@ namespace ETHotfix
             UIUtility.SetSprite(IconImage, EImagePath.BattleAtlas, itemConfig.icon);
             // Teammate portraits are forced to 71 x 91 so they fit the row regardless of the
             // sprite's own size.
-            IconImage.RectTransform.sizeDelta = new Vector2(_teameIconW, _teameIconH);
+            IconImage.RectTransform.sizeDelta = new Vector2(_teammateIconW, _teammateIconH);
             // The first level config whose TeamerID matches the item's SubType; the lookups that
             // follow read it without a null check.
             TeamerLevelConfig teamerLevelConfig = GetTeamerLevelConfig(itemConfig);
@@ -476,8 +476,8 @@ namespace ETHotfix
             Debug.Log($"OnDetailsButtonClicked{Id}");
 
             // The row's Id is used directly as a character config id for the detail tip.
-            CharacterConfig grandTarget = ConfigUtility.TryGet<CharacterConfig>(Id) as CharacterConfig;
-            UITipView.ShowTips(grandTarget.Desc.R(), false);
+            CharacterConfig characterConfig = ConfigUtility.TryGet<CharacterConfig>(Id) as CharacterConfig;
+            UITipView.ShowTips(characterConfig.Desc.R(), false);
         }
 
         /// <summary>
@@ -489,10 +489,10 @@ namespace ETHotfix
             IConfig[] teamerLevelConfigs = ConfigUtility.GetAll<TeamerLevelConfig>();
             for (int i = 0; i < teamerLevelConfigs.Length; i++)
             {
-                TeamerLevelConfig temeLevelCfg = teamerLevelConfigs[i] as TeamerLevelConfig;
-                if (temeLevelCfg.TeamerID == itemConfig.SubType)
+                TeamerLevelConfig teamerLevelConfig = teamerLevelConfigs[i] as TeamerLevelConfig;
+                if (teamerLevelConfig.TeamerID == itemConfig.SubType)
                 {
-                    return temeLevelCfg;
+                    return teamerLevelConfig;
                 }
             }
             return null;
@@ -531,8 +531,8 @@ namespace ETHotfix
         {
             Debug.Log($"OnDetailsButtonClicked{Index}");
 
-            CharacterConfig grandTarget = ConfigUtility.TryGet<CharacterConfig>(Index) as CharacterConfig;
-            UITipView.ShowTips(grandTarget.Desc.R(), false);
+            CharacterConfig characterConfig = ConfigUtility.TryGet<CharacterConfig>(Index) as CharacterConfig;
+            UITipView.ShowTips(characterConfig.Desc.R(), false);
         }
     }
 
