@@ -17,8 +17,8 @@ namespace ETHotfix
     public class UICultureJumpView : UIViewBase
     {
 
-        private UIButton _bgBtton;
-        private UIButton _upgradeCharaterButton;
+        private UIButton _bgButton;
+        private UIButton _upgradeCharacterButton;
         private UIButton _upgradeTeammatesButton;
         private UIButton _goStoreButton;
         private UIButton _upgradeWeaponButton;
@@ -38,8 +38,8 @@ namespace ETHotfix
         {
             base.OnLoadingFinish();
             ReferenceCollector rc = GameObject.GetComponent<ReferenceCollector>();
-            _bgBtton = rc.Get<GameObject>("Bg").GetComponent<UIButton>();
-            _upgradeCharaterButton = rc.Get<GameObject>("UpgradeCharaterButton").GetComponent<UIButton>();
+            _bgButton = rc.Get<GameObject>("Bg").GetComponent<UIButton>();
+            _upgradeCharacterButton = rc.Get<GameObject>("UpgradeCharaterButton").GetComponent<UIButton>();
             _upgradeTeammatesButton = rc.Get<GameObject>("UpgradeTeammatesButton").GetComponent<UIButton>();
             _goStoreButton = rc.Get<GameObject>("GoStoreButton").GetComponent<UIButton>();
             _upgradeWeaponButton = rc.Get<GameObject>("UpgradeWeaponButton").GetComponent<UIButton>();
@@ -49,8 +49,8 @@ namespace ETHotfix
             _tryGunModelRoot = rc.Get<GameObject>("GunModel");
             _gunName = rc.Get<GameObject>("GunName").GetComponent<UIText>();
 
-            _bgBtton.onClick.Add(OnBgBttonClicked);
-            _upgradeCharaterButton.onClick.Add(OnUpgradeCharaterClicked);
+            _bgButton.onClick.Add(OnBgButtonClicked);
+            _upgradeCharacterButton.onClick.Add(OnUpgradeCharacterClicked);
             _upgradeTeammatesButton.onClick.Add(OnUpgradeTeammatesClicked);
             _goStoreButton.onClick.Add(OnGoStoreClicked);
             _upgradeWeaponButton.onClick.Add(OnUpgradeWeaponClicked);
@@ -111,14 +111,14 @@ namespace ETHotfix
             base.OnClose();
         }
 
-        private void OnBgBttonClicked()
+        private void OnBgButtonClicked()
         {
             // Closing by the background drops the chosen trial gun config.
             Game.AdTryGunMgr.ClearTryGunConfig();
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView(this);
         }
 
-        private void OnUpgradeCharaterClicked()
+        private void OnUpgradeCharacterClicked()
         {
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView(this);
             Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UICharactersView>((view)=>view.Init(false,false));

@@ -56,7 +56,7 @@ namespace ETHotfix
             _comeSoonObj = rc.Get<GameObject>("ComeSoon");
             //点击事件处理示例
             CloseBtn.onClick.RemoveAllListeners();
-            CloseBtn.onClick.Add(OnBgBttonClicked);
+            CloseBtn.onClick.Add(OnBgButtonClicked);
             GotoBtton.onClick.RemoveAllListeners();
             GotoBtton.onClick.Add(OnGotoButtonClicked);
         }
@@ -83,7 +83,7 @@ namespace ETHotfix
             GameObjectUtility.SetActiveSafe(_comeSoonObj, config.IsOpen == 0);
         }
 
-        private void OnBgBttonClicked()
+        private void OnBgButtonClicked()
         {
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView<UIChapterCantUnlockView>(this);
         }
@@ -96,17 +96,17 @@ namespace ETHotfix
             int missionId = 0;
             // 10000 acts as a starting maximum, so the first mission with fewer done challenges
             // wins.
-            int passId = 10000;
+            int minDoneCount = 10000;
             ChallengeData challenge = null; 
             for (int i = 0; i < config.MissionIds.Length; i++)
             {
                 challenge = ETModel.Game.ChallengeDataMgr.GetMissionChallengeData(config.MissionIds[i]);
                 // Strict greater-than keeps the earliest mission on ties; with no missions,
                 // missionId stays 0.
-                if(passId > challenge.DoneChallengeIds.Count)
+                if(minDoneCount > challenge.DoneChallengeIds.Count)
                 {
                     missionId = config.MissionIds[i];
-                    passId = challenge.DoneChallengeIds.Count;
+                    minDoneCount = challenge.DoneChallengeIds.Count;
                 }
             }
             

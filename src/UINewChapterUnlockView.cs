@@ -17,7 +17,7 @@ namespace ETHotfix
     [HideInHierarchy]
     public class UINewChapterUnlockView : UIViewBase
     {
-         private UIButton BgBtton;
+         private UIButton BgButton;
         private UIButton GotoBtn;
         private UIText TitleText;
         private UIText ChapterNameText;
@@ -44,7 +44,7 @@ namespace ETHotfix
             base.OnLoadingFinish();
             ReferenceCollector rc = GameObject.GetComponent<ReferenceCollector>();
 
-            BgBtton = rc.Get<GameObject>("Bg").GetComponent<UIButton>();
+            BgButton = rc.Get<GameObject>("Bg").GetComponent<UIButton>();
             GotoBtn = rc.Get<GameObject>("GotoBtn").GetComponent<UIButton>();
             TitleText = rc.Get<GameObject>("TitleText").GetComponent<UIText>();
             ChapterNameText = rc.Get<GameObject>("ChapterNameText").GetComponent<UIText>();
@@ -52,8 +52,8 @@ namespace ETHotfix
             
             // Old listeners are removed first so that reloading the popup does not stack duplicate
             // click handlers.
-            BgBtton.onClick.RemoveAllListeners();
-            ActionHelper.Add(BgBtton.onClick,OnBgBttonClicked);
+            BgButton.onClick.RemoveAllListeners();
+            ActionHelper.Add(BgButton.onClick,OnBgButtonClicked);
             GotoBtn.onClick.RemoveAllListeners();
             ActionHelper.Add(GotoBtn.onClick,OnGotoButtonClicked);
         }
@@ -73,7 +73,7 @@ namespace ETHotfix
             UIUtility.SetSprite(ChapterImage,EImagePath.ImagePath,chapterImage);
         }
         
-        private void OnBgBttonClicked()
+        private void OnBgButtonClicked()
         {
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView<UINewChapterUnlockView>(this);
         }
