@@ -1,4 +1,3 @@
-using ETHotfix;
 using ETModel;
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,8 +37,8 @@ namespace ETHotfix
             ActionHelper.Add(referenceCollector.Get<GameObject>("AddGoldBtn").GetComponent<UIButton>().onClick, OnAddGoldBtn);
             ActionHelper.Add(referenceCollector.Get<GameObject>("AddMoneyBtn").GetComponent<UIButton>().onClick, OnAddMoneyBtn);
             ActionHelper.Add(referenceCollector.Get<GameObject>("CloseBtn").GetComponent<UIButton>().onClick, Close);
-            ActionHelper.Add(referenceCollector.Get<GameObject>("InvincbleBtn").GetComponent<UIButton>().onClick, OnAddInvincbleBuffBtn);
-            ActionHelper.Add(referenceCollector.Get<GameObject>("delectBtn").GetComponent<UIButton>().onClick, OnDelectAllBtn);
+            ActionHelper.Add(referenceCollector.Get<GameObject>("InvincbleBtn").GetComponent<UIButton>().onClick, OnAddInvincibleBuffBtn);
+            ActionHelper.Add(referenceCollector.Get<GameObject>("delectBtn").GetComponent<UIButton>().onClick, OnDeleteAllBtn);
             
         }
 
@@ -202,13 +201,13 @@ namespace ETHotfix
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView<UIGMView>(this);
         }
 
-        private void OnAddInvincbleBuffBtn()
+        private void OnAddInvincibleBuffBtn()
         {
             // Buff 30 is applied to the master player and every teamer in battle data.
             AddBuffToAll(30);
         }
 
-        private void OnDelectAllBtn()
+        private void OnDeleteAllBtn()
         {
             // Clears every local storage key, not only GM data.
             LocalStorage.DeleteKeyAll();

@@ -7,9 +7,9 @@ namespace ETHotfix
     [ObjectSystem]
     public class UIOperationChoiceViewAwakeSystem : AwakeSystem<UIOperationChoiceView, UIInfo,GameObject>
     {
-        public override void Awake(UIOperationChoiceView self, UIInfo a,GameObject b)
+        public override void Awake(UIOperationChoiceView self, UIInfo info,GameObject gameObject)
         {
-            self.Awake(a, b);
+            self.Awake(info, gameObject);
         }
     }
     /// <summary>
@@ -20,12 +20,12 @@ namespace ETHotfix
     public class UIOperationChoiceView : UIViewBase
     {
        private UIButton  _handBtn;
-        private UIButton _AutoBtn;
+        private UIButton _autoBtn;
         private void Init()
         {
             ReferenceCollector rc = GameObject.GetComponent<ReferenceCollector>();
             _handBtn = rc.Get<GameObject>("HandBtn").GetComponent<UIButton>();
-            _AutoBtn = rc.Get<GameObject>("AutomaticBtn").GetComponent<UIButton>();
+            _autoBtn = rc.Get<GameObject>("AutomaticBtn").GetComponent<UIButton>();
         }
 
         protected override void OnLoadingFinish()
@@ -34,7 +34,7 @@ namespace ETHotfix
             base.OnLoadingFinish();
             this.Init();
             ActionHelper.Add(_handBtn.onClick, OnHandBtn);
-            ActionHelper.Add(_AutoBtn.onClick, OnAutioBtn);
+            ActionHelper.Add(_autoBtn.onClick, OnAutoBtn);
             // The first-battle flag is cleared as soon as this view loads, before the player has
             // made a choice.
             if (Game.IsFirstBattle)
@@ -52,7 +52,7 @@ namespace ETHotfix
             OnClose();
         }
 
-        private void OnAutioBtn()
+        private void OnAutoBtn()
         {
             Game.IsAutoShoot = true;
 
