@@ -58,7 +58,7 @@ namespace ETHotfix
         private void Init()
         {
             ShowSection("第二章 拯救研究所");
-            ShowStart(1);
+            ShowStarRating(1);
             ShowLv(1);
             ShowTask(name, progress, finished);
             ShowSettlementAward(11);
@@ -72,7 +72,7 @@ namespace ETHotfix
             _bind.SectionText.text = name;
         }
 
-        private void ShowStart(int num)
+        private void ShowStarRating(int num)
         {
             // Counts outside 0 to 3 leave the stars as they were; 0 falls to the default branch
             // and hides all stars.
@@ -82,10 +82,10 @@ namespace ETHotfix
             {
                 switch (num)
                 {
-                    case 1: { ShowStarts(1); break; }
-                    case 2: { ShowStarts(2); break; }
-                    case 3: { ShowStarts(3); break; }
-                    default: { ShowStarts(0); break; }
+                    case 1: { ShowStars(1); break; }
+                    case 2: { ShowStars(2); break; }
+                    case 3: { ShowStars(3); break; }
+                    default: { ShowStars(0); break; }
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace ETHotfix
         /// 显示星星
         /// </summary>
         /// <param name="num"></param>
-        private void ShowStarts(int num)
+        private void ShowStars(int num)
         {
             // StartHide must be at least as long as StartShow, since both are indexed by the same
             // i.

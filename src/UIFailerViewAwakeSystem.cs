@@ -1,7 +1,5 @@
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Video;
 
 namespace ETHotfix
 {

@@ -77,7 +77,7 @@ namespace ETHotfix
         private void Init()
         {
             this.ShowSection("第一章 开始的旅程");
-            this.ShowStart(1);
+            this.ShowStarRating(1);
             this.ShowLv(1);
             this.ShowTask(name, progress, finished);
             this.ShowSettlementAward(11);
@@ -99,7 +99,7 @@ namespace ETHotfix
         /// 显示评星
         /// </summary>
         /// <param name="num"></param>
-        private void ShowStart(int num)
+        private void ShowStarRating(int num)
         {
             // A value outside 0..3 leaves the stars unchanged; 0 reaches the default branch and
             // hides every star.
@@ -112,22 +112,22 @@ namespace ETHotfix
                 switch (num)
                 {
                     case 1:
-                        ShowStarts(1);
+                        ShowStars(1);
                         break;
                     case 2:
-                        ShowStarts(2);
+                        ShowStars(2);
                         break;
                     case 3:
-                        ShowStarts(3);
+                        ShowStars(3);
                         break;
                     default:
-                        ShowStarts(0);
+                        ShowStars(0);
                         break;
                 }
             }
 
         }
-        private void ShowStarts(int num)
+        private void ShowStars(int num)
         {
             // StartHide must be at least as long as StartShow, because both are indexed by the
             // same i.
@@ -164,8 +164,8 @@ namespace ETHotfix
             // fill 0.3.
             int maxExp = 100;         
 
-            float oldP = (float)oldExp / (float)maxExp;
-            float newP = (float)addExp / (float)maxExp;
+            float oldP = (float)oldExp / maxExp;
+            float newP = (float)addExp / maxExp;
 
             //第一条经验条 满格-进度条 两张图重叠   第二条 根据新增经验，动增   文字在中间
             _bind.ExpImage1.fillAmount = oldP;
