@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using ETModel;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 namespace ETHotfix
 {

@@ -1,6 +1,4 @@
-using System;
 using ETModel;
-using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
