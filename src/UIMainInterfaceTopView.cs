@@ -264,7 +264,7 @@ namespace ETHotfix
 
         private void OnCharactersViewClicked()
         {
-            PlayButtonAni(0);
+            PlayButtonAni(ButtonType.Character);
 
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseAllView();
             Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UICharactersView>((view)=>view.Init(false,false));
@@ -274,7 +274,7 @@ namespace ETHotfix
 
         private void OnTeammatesViewClicked()
         {
-            PlayButtonAni(1);
+            PlayButtonAni(ButtonType.Teammates);
 
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseAllView();
             Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UITeammatesView>();
@@ -306,7 +306,7 @@ namespace ETHotfix
 
         private void OnStoreViewClicked()
         {
-            PlayButtonAni(4);
+            PlayButtonAni(ButtonType.Store);
 
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseAllView();
             Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UIStoreView>();
