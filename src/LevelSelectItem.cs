@@ -44,7 +44,7 @@ namespace ETHotfix
         private readonly float _moveDuration = 0f;
         public UIButton MaskButton;
         public GameObject Boss;
-        public UIText UnLockText;
+        public UIText UnlockText;
         public GameObject PassIcon;
         private GameObject _itemObj;
 
@@ -92,7 +92,7 @@ namespace ETHotfix
             LevelContent = _rc.Get<GameObject>("LevelContent").transform;
             LvContent = _rc.Get<GameObject>("LvContent").transform;
             Boss = _rc.Get<GameObject>("Boss");
-            UnLockText = _rc.Get<GameObject>("UnlockText").GetComponent<UIText>();
+            UnlockText = _rc.Get<GameObject>("UnlockText").GetComponent<UIText>();
 
             PassIcon = _rc.Get<GameObject>("PassIcon");
 

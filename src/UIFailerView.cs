@@ -198,12 +198,12 @@ namespace ETHotfix
         }
 
         //评价奖励
-        private void ShowEvaluateAward(int type)
+        private void ShowEvaluateAward(int count)
         {
-            // The clones of an earlier show are destroyed first, so each show lists type items.
+            // The clones of an earlier show are destroyed first, so each show lists count items.
             _evaluateItems.ForEach(GameObject.Destroy);
             _evaluateItems.Clear();
-            for (int i = 0; i < type; i++)
+            for (int i = 0; i < count; i++)
             {
                 GameObject obj = GameObject.Instantiate(_bind.Item2Dollar, _bind.Item2Dollar.transform.parent, false);
                 _evaluateItems.Add(obj);
@@ -214,11 +214,11 @@ namespace ETHotfix
         }
 
         //章奖励（即章的一次性星级奖励，不是每关都有
-        private void ShowSectionAward(int type)
+        private void ShowSectionAward(int count)
         {
             _sectionItems.ForEach(GameObject.Destroy);
             _sectionItems.Clear();
-            for (int i = 0; i < type; i++)
+            for (int i = 0; i < count; i++)
             {
                 // The section items reuse the child key used by the evaluation items, so both
                 // templates must carry it.

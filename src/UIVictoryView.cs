@@ -267,13 +267,13 @@ namespace ETHotfix
         /// <summary>
         /// 显示评价奖励
         /// </summary>
-        private void ShowEvaluateAward(int type)
+        private void ShowEvaluateAward(int count)
         {
             // Each call adds this many copies after the template; the copies of an earlier show
             // are destroyed first.
             _evaluateItems.ForEach(GameObject.Destroy);
             _evaluateItems.Clear();
-            for (int i = 0; i < type; i++)
+            for (int i = 0; i < count; i++)
             {
                 var obj = GameObject.Instantiate(_bind.Item2Dollar, _bind.Item2Dollar.transform.parent, false);
                 _evaluateItems.Add(obj);
@@ -286,11 +286,11 @@ namespace ETHotfix
         /// <summary>
         /// 显示章节奖励
         /// </summary>
-        private void ShowSectionAward(int type)
+        private void ShowSectionAward(int count)
         {
             _sectionItems.ForEach(GameObject.Destroy);
             _sectionItems.Clear();
-            for (int i = 0; i < type; i++)
+            for (int i = 0; i < count; i++)
             {
                 var obj = GameObject.Instantiate(_bind.Item3Dollar, _bind.Item3Dollar.transform.parent, false);
                 _sectionItems.Add(obj);
