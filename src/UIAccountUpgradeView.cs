@@ -1,8 +1,6 @@
-using System;
 using DG.Tweening;
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {

@@ -1,8 +1,6 @@
 using ETModel;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {

@@ -1,9 +1,7 @@
 using ETModel;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {

@@ -1,9 +1,7 @@
 namespace ETHotfix
 {
-    using System;
     using ETModel;
     using UnityEngine;
-    using UnityEngine.UI;
     using DG.Tweening;
     /// <summary>
     /// 解锁枪皮成就界面

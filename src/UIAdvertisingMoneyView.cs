@@ -1,7 +1,5 @@
-using DG.Tweening;
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {

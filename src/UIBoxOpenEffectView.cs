@@ -1,4 +1,3 @@
-using System;
 using ETModel;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 namespace ETHotfix
 {
     using UnityEngine;
-    using UnityEngine.UI;
     using ETModel;
 
     /// <summary>

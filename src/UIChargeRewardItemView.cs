@@ -1,7 +1,5 @@
 using ETModel;
-using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {

@@ -1,7 +1,5 @@
-using System.Security.AccessControl;
 using ETModel;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace ETHotfix

@@ -1,7 +1,5 @@
-using System;
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
 using System.Collections.Generic;
 
 namespace ETHotfix

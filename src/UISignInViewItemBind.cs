@@ -1,7 +1,5 @@
-using ETHotfix;
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {

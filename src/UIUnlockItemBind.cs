@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using ETModel;
-using DG.Tweening;
 using UnityEngine.EventSystems;
 
 namespace ETHotfix
