@@ -46,7 +46,7 @@ namespace ETHotfix
         private float _intervalTime = 2.3f;
 
         private bool _isStart;
-        private bool _isFinsh;
+        private bool _isFinish;
         private float _time;
 
         private int[] _items;
@@ -66,12 +66,12 @@ namespace ETHotfix
 
         public void Update()
         {
-            // _isFinsh makes sure the close and the sound fire only once per show.
-            if (!_isFinsh)
+            // _isFinish makes sure the close and the sound fire only once per show.
+            if (!_isFinish)
             {
                 if (Time.time > _time )
                 {
-                    _isFinsh = true;
+                    _isFinish = true;
                     ETModel.Game.Sound.PlayUiAudioOneShot(1011);
                     OnCloseButtonClicked();
                 }
@@ -97,7 +97,7 @@ namespace ETHotfix
             }
             _items = items;
             _isStart = true;
-            _isFinsh = false;
+            _isFinish = false;
             // Deadline in game time, e.g. opened at 10.0 s it closes after 12.3 s.
             _time = _intervalTime + Time.time;
         }

@@ -80,7 +80,7 @@ namespace ETHotfix
             // still passed on to the model parameter.
             int creatureId = GetCreatureConfig(id);
             Transform parent = _bind.Model.transform;
-            Vector3 globalPos = GetCharaterPosition(creatureId);
+            Vector3 globalPos = GetCharacterPosition(creatureId);
             Vector3 globalRot = new Vector3(0, 180f, 0);
             // The model sits under a UI transform, so it needs a large scale, here 250, to show at
             // a visible size; layer 5 is Unity's built-in UI layer.
@@ -108,7 +108,7 @@ namespace ETHotfix
             return -1;
         }
 
-        private Vector3 GetCharaterPosition(int tid)
+        private Vector3 GetCharacterPosition(int tid)
         {
             return new Vector3(0, -145f, -120);
         }

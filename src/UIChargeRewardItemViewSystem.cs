@@ -13,7 +13,7 @@ namespace ETHotfix
     }
 
     [ObjectSystem]
-    public class UUIChargeRewardItemViewUpdateSystem : UpdateSystem<UIChargeRewardItemView>
+    public class UIChargeRewardItemViewUpdateSystem : UpdateSystem<UIChargeRewardItemView>
     {
         /// <summary>
         /// Left empty; this item view runs nothing per frame.
