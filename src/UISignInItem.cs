@@ -55,8 +55,8 @@ namespace ETHotfix
 
             // A day counts as pending (effect toggled on) when it is in the future, or when it is
             // today and CheckSignin returns false.
-            bool isBehideToday = _curTid < _configTid;
-            isBehideToday |= _configTid == _curTid && !Game.SignInMgr.CheckSignin();
+            bool isBehindToday = _curTid < _configTid;
+            isBehindToday |= _configTid == _curTid && !Game.SignInMgr.CheckSignin();
 
             // The claim button shows only for today's cell and only while CheckSignin returns
             // true.
@@ -96,7 +96,7 @@ namespace ETHotfix
 
                      _bind.ModelEffectToggle.Init(model.GetComponentsInChildren<Renderer>());
 
-                     _bind.ModelEffectToggle.ToggleEffect(isBehideToday);
+                     _bind.ModelEffectToggle.ToggleEffect(isBehindToday);
                 });
             }
             else
@@ -108,8 +108,8 @@ namespace ETHotfix
             // The count badge is hidden for a single item.
             GameObjectUtility.SetActiveSafe(_bind.CountObj, config.Counts[0] > 1);
 
-            this._bind.TitleEffectToggle.ToggleEffect(isBehideToday);
-            this._bind.IconEffectToggle.ToggleEffect(isBehideToday);
+            this._bind.TitleEffectToggle.ToggleEffect(isBehindToday);
+            this._bind.IconEffectToggle.ToggleEffect(isBehindToday);
         }
 
 

@@ -25,7 +25,7 @@ namespace ETHotfix
         /// <summary>
         /// Filled from every SigninConfig. Add throws on a duplicate Id.
         /// </summary>
-        private Dictionary<int, SigninConfig> _siginConfigDic;
+        private Dictionary<int, SigninConfig> _signinConfigDic;
         private List<UISignInItem> _itemList;
 
         public Action UpdateRedPoint;
@@ -34,12 +34,12 @@ namespace ETHotfix
         {
             base.OnLoadingFinish();
 
-            _siginConfigDic = new Dictionary<int, SigninConfig>();
+            _signinConfigDic = new Dictionary<int, SigninConfig>();
             var configs = ConfigUtility.GetAll<SigninConfig>();
             for (int i = 0; i < configs.Length; i++)
             {
                 var config = configs[i] as SigninConfig;
-                _siginConfigDic.Add((int)config.Id, config);
+                _signinConfigDic.Add((int)config.Id, config);
             }
 
             var reference = this.GameObject.GetComponent<ReferenceCollector>();
