@@ -31,7 +31,7 @@ namespace ETHotfix
         /// <summary>
         /// 品目剩余限购数量 key
         /// </summary>
-        private string _itemRaminTime = "ItemRaminTime";
+        private string _itemRemainTime = "ItemRaminTime";
         /// <summary>
         /// 是否已经第一次刷新
         /// </summary>
@@ -95,7 +95,7 @@ namespace ETHotfix
                 // will return false for that item.
                 if (storeConfig.RemainTime < 0)
                     continue;
-                LocalStorage.SaveInt(_itemRaminTime + storeConfig.Id, storeConfig.RemainTime);
+                LocalStorage.SaveInt(_itemRemainTime + storeConfig.Id, storeConfig.RemainTime);
 
             }
         }
@@ -104,20 +104,20 @@ namespace ETHotfix
         /// </summary>
         public void SetItemRemainTime(int id)
         {
-            if (LocalStorage.Contains(_itemRaminTime + id))
+            if (LocalStorage.Contains(_itemRemainTime + id))
             {
-                int RemainTime = LocalStorage.GetInt(_itemRaminTime + id);
+                int RemainTime = LocalStorage.GetInt(_itemRemainTime + id);
                 // The count decreases by one and never drops below 0.
                 if (RemainTime > 0)
                     RemainTime -= 1;
                 else
                     RemainTime = 0;
 
-                LocalStorage.SaveInt(_itemRaminTime + id, RemainTime);
+                LocalStorage.SaveInt(_itemRemainTime + id, RemainTime);
             }
             else
             {
-                Debug.Log("不存在该存储key" + _itemRaminTime + id);
+                Debug.Log("不存在该存储key" + _itemRemainTime + id);
             }
         }
         /// <summary>
@@ -128,11 +128,11 @@ namespace ETHotfix
             // With no stored key, the config value is saved and returned; a missing config throws
             // here.
             _storeConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
-            if (LocalStorage.Contains(_itemRaminTime + id))
-                return LocalStorage.GetInt(_itemRaminTime + id);
+            if (LocalStorage.Contains(_itemRemainTime + id))
+                return LocalStorage.GetInt(_itemRemainTime + id);
             else
             {
-                LocalStorage.Save(_itemRaminTime + id, _storeConfig.RemainTime);
+                LocalStorage.Save(_itemRemainTime + id, _storeConfig.RemainTime);
                 return _storeConfig.RemainTime;
             }
         }
@@ -141,9 +141,9 @@ namespace ETHotfix
         /// </summary>
         public bool RemainTimeIsEnough(int id)
         {
-            if (LocalStorage.Contains(_itemRaminTime + id))
+            if (LocalStorage.Contains(_itemRemainTime + id))
             {
-                int RemainTime = LocalStorage.GetInt(_itemRaminTime + id);
+                int RemainTime = LocalStorage.GetInt(_itemRemainTime + id);
                 return RemainTime > 0;
             }
             else
@@ -267,13 +267,13 @@ namespace ETHotfix
         {
             // The first-open key is written before the drop roll, so only the very first opening
             // of this id passes true.
-            bool FirstAccount = LocalStorage.Contains(FirstKey+id);
+            bool openedBefore = LocalStorage.Contains(FirstKey+id);
             StoreConfig _storeConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
-            if (!FirstAccount)
+            if (!openedBefore)
             {
                 LocalStorage.SaveInt(FirstKey+id, 1);
             }
-            var result = ETModel.Game.BoxDropMgr.GetBoxDropById(_storeConfig.BoxdropId, !FirstAccount);
+            var result = ETModel.Game.BoxDropMgr.GetBoxDropById(_storeConfig.BoxdropId, !openedBefore);
 
             UIBoxOpenEffectView.Show(boxType, result, id);
             string itemName;
@@ -403,8 +403,7 @@ namespace ETHotfix
         /// <returns></returns>
         public int GetMinuteMoney(float minuteCount)
         {
-            int tmpDollar = Mathf.FloorToInt(ETModel.Game.AccountMgr.GetConfig().PerMinuteMoney * minuteCount);
-            return tmpDollar;
+            return Mathf.FloorToInt(ETModel.Game.AccountMgr.GetConfig().PerMinuteMoney * minuteCount);
         }
 
         /// <summary>
