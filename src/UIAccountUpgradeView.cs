@@ -278,12 +278,12 @@ namespace ETHotfix
         {
             if (_config.LevelRewardIDs.Length == 1)
             {
-                ItemConfig itempConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]) as ItemConfig;
+                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]) as ItemConfig;
                 var configs = ConfigUtility.GetAll<TeamerLevelConfig>();
                 for (int i = 0; i < configs.Length; i++)
                 {
                     TeamerLevelConfig item = configs[i] as TeamerLevelConfig;
-                    if (item.TeamerID == itempConfig.SubType)
+                    if (item.TeamerID == itemConfig.SubType)
                     {
                         modePos = new Vector3(_config.UnlockOffset[0], _config.UnlockOffset[1], _config.UnlockOffset[2]);
                         return item.CreatureID;
@@ -303,8 +303,8 @@ namespace ETHotfix
 
         private void ShowTeammateName()
         {
-            ItemConfig itempConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]) as ItemConfig;
-            _bind.TeammateNameText.text = G.R(itempConfig.Name);
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]) as ItemConfig;
+            _bind.TeammateNameText.text = G.R(itemConfig.Name);
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace ETHotfix
                 }
 
                 GameObjectUtility.SetActiveSafe(item, true);
-                UIUnlockItemBind uiRewardItemBind = new UIUnlockItemBind(item.GetComponent<ReferenceCollector>());
+                UIUnlockItemBind uiUnlockItemBind = new UIUnlockItemBind(item.GetComponent<ReferenceCollector>());
 
                  // _accountUnlockModuleConfig and _chapterModuleData are overwritten per entry, so
                  // each Goto button sets them back to its own module before acting.
@@ -446,8 +446,8 @@ namespace ETHotfix
 
                  if (_accountUnlockModuleConfig != null)
                  {
-                     UIUtility.SetSprite(uiRewardItemBind.ItemImage, EImagePath.Item, _accountUnlockModuleConfig.IconPath,true);
-                     uiRewardItemBind.Name.text = G.R(_accountUnlockModuleConfig.Name);
+                     UIUtility.SetSprite(uiUnlockItemBind.ItemImage, EImagePath.Item, _accountUnlockModuleConfig.IconPath,true);
+                     uiUnlockItemBind.Name.text = G.R(_accountUnlockModuleConfig.Name);
                     
                      if (_accountUnlockModuleConfig.ModuleTye == 1)
                      {
@@ -459,8 +459,8 @@ namespace ETHotfix
                      
                      AccountUnlockModuleConfig module = _accountUnlockModuleConfig;
                      ChapterModuleData chapter = _chapterModuleData;
-                     uiRewardItemBind.GotoBtn.onClick.RemoveAllListeners();
-                     ActionHelper.Add(uiRewardItemBind.GotoBtn.onClick, () =>
+                     uiUnlockItemBind.GotoBtn.onClick.RemoveAllListeners();
+                     ActionHelper.Add(uiUnlockItemBind.GotoBtn.onClick, () =>
                      {
                          _accountUnlockModuleConfig = module;
                          _chapterModuleData = chapter;
