@@ -91,7 +91,7 @@ namespace ETHotfix
             GameObject ins;
             if (itemConfig.Type == (int) ItemType.GunBody)
             {
-                GunBodyConfig bodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;;
+                GunBodyConfig bodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
                 // The model loads asynchronously, so the view may be gone by the time the callback
                 // runs.
                 ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
@@ -128,8 +128,8 @@ namespace ETHotfix
                     ins = UnityEngine.Object.Instantiate(_bind.Item, _bind.Rewards.transform) as GameObject;
                 }
                 
-                UIRewardItemBind hashButton =  new UIRewardItemBind(ins.GetComponent<ReferenceCollector>());
-                hashButton.SetItem(itemId, itemCount);
+                UIRewardItemBind rewardItemBind =  new UIRewardItemBind(ins.GetComponent<ReferenceCollector>());
+                rewardItemBind.SetItem(itemId, itemCount);
                 GameObjectUtility.SetActiveSafe(ins,true);
             }
 
