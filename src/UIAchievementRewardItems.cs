@@ -19,7 +19,7 @@ namespace ETHotfix
         private ReferenceCollector _rc;
         private AchievementConfig _config;
         private UIImageEffectToggle _bgEffectToggle;
-        private UIImageEffectToggle _IconEffectToggle;
+        private UIImageEffectToggle _iconEffectToggle;
         
         public UIAchievementRewardItems(ReferenceCollector referenceCollector, AchievementConfig config)
         {
@@ -37,7 +37,7 @@ namespace ETHotfix
             Hook = _rc.Get<GameObject>("Hook");
             Item = _rc.Get<GameObject>("Item").transform;
             _bgEffectToggle = _rc.Get<GameObject>("Bg").GetComponent<UIImageEffectToggle>();
-            _IconEffectToggle = IconImage.GetComponent<UIImageEffectToggle>();
+            _iconEffectToggle = IconImage.GetComponent<UIImageEffectToggle>();
             
             // Clearing first keeps a reused button from firing an earlier row's handler along with
             // this one.
@@ -77,7 +77,7 @@ namespace ETHotfix
             // The effects are switched on when the reward is not claimable, so passing true turns
             // both off.
             _bgEffectToggle.ToggleEffect(!canGet);
-            _IconEffectToggle.ToggleEffect(!canGet);
+            _iconEffectToggle.ToggleEffect(!canGet);
         }
     }
 }

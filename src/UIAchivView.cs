@@ -9,9 +9,9 @@ namespace ETHotfix
     [ObjectSystem]
     public class UIAchivViewAwakeSystem : AwakeSystem<UIAchivView, UIInfo, GameObject>
     {
-        public override void Awake(UIAchivView self, UIInfo a, GameObject b)
+        public override void Awake(UIAchivView self, UIInfo info, GameObject gameObject)
         {
-            self.Awake(a, b);
+            self.Awake(info, gameObject);
         }
     }
 
