@@ -15,8 +15,8 @@ namespace ETHotfix
         private UIStoreViewBind _bind;
         private StoreConfig _storeConfig;
         private Dictionary<int, UIStoreViewItem> _itemDic;
-        private List<UIChargeGoldView> _chargeGoldDic;
-        private List<UIChargeDailyView> _dailyDic;
+        private List<UIChargeGoldView> _chargeGoldViews;
+        private List<UIChargeDailyView> _dailyViews;
 
         /// <summary>
         /// Runs once after the prefab loads, so the close handler is added here rather than on
@@ -32,8 +32,8 @@ namespace ETHotfix
             ActionHelper.Add(_bind.CloseButton.onClick, OnCloseButtonClicked);
             
             _itemDic = new Dictionary<int, UIStoreViewItem>();
-            _chargeGoldDic = new List<UIChargeGoldView>();
-            _dailyDic = new List<UIChargeDailyView>();
+            _chargeGoldViews = new List<UIChargeGoldView>();
+            _dailyViews = new List<UIChargeDailyView>();
         }
         
         private void OnCloseButtonClicked()
@@ -87,11 +87,11 @@ namespace ETHotfix
         /// </summary>
         private void InitChargeGold()
         {
-            if (_chargeGoldDic.Count > 0)
+            if (_chargeGoldViews.Count > 0)
             {
-                for (int i = 0; i < _chargeGoldDic.Count; i++)
+                for (int i = 0; i < _chargeGoldViews.Count; i++)
                 {
-                    _chargeGoldDic[i].Init();
+                    _chargeGoldViews[i].Init();
                 }
                 return;
             }
@@ -102,7 +102,7 @@ namespace ETHotfix
                 GameObject go = _bind.ChargeGold.transform.GetChild(i).gameObject;
                 GameObjectUtility.SetActiveSafe(go, true);
                 UIChargeGoldView gold = new UIChargeGoldView(goldList[i], go, this);
-                _chargeGoldDic.Add(gold);
+                _chargeGoldViews.Add(gold);
             }
         }
 
@@ -129,7 +129,7 @@ namespace ETHotfix
                 _bind.Content.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(650,2050);
                 return;
             }
-            _dailyDic.Clear();
+            _dailyViews.Clear();
             // GetChild(0) is read each pass because moving a child renumbers the rest, so
             // childCount only serves as the loop counter.
             for (int i = _bind.DailyContent.transform.childCount-1; i >= 0; i--)
@@ -143,7 +143,7 @@ namespace ETHotfix
                 GameObjectUtility.SetActiveSafe(go, true);
                 go.transform.parent = _bind.DailyContent.transform;
                 UIChargeDailyView daily = new UIChargeDailyView(dailyList[i], go, _bind.DailyPanel, this);
-                _dailyDic.Add(daily);
+                _dailyViews.Add(daily);
             }
 
             // With exactly two entries, both are added a second time, which gives four slots.
@@ -154,13 +154,13 @@ namespace ETHotfix
                 go.SetActive(true);
                 go.transform.parent = _bind.DailyContent.transform;
                 UIChargeDailyView daily = new UIChargeDailyView(dailyList[0], go, _bind.DailyPanel, this);
-                _dailyDic.Add(daily);
+                _dailyViews.Add(daily);
                 
                 GameObject go1 = _bind.DailyHide.transform.GetChild(0).gameObject;
                 go1.SetActive(true);
                 go1.transform.parent = _bind.DailyContent.transform;
                 UIChargeDailyView daily1 = new UIChargeDailyView(dailyList[1], go1, _bind.DailyPanel, this);
-                _dailyDic.Add(daily1);
+                _dailyViews.Add(daily1);
                 
             }
             _bind.DailyPanel.GetComponent<UICenterOnChild>().InitUI(dailyList.Count == 2);
@@ -236,9 +236,9 @@ namespace ETHotfix
                 _bind.ItemsList[i].Update();
             }
 
-            for (int i = 0; i < _dailyDic.Count; i++)
+            for (int i = 0; i < _dailyViews.Count; i++)
             {
-                _dailyDic[i].Update();
+                _dailyViews[i].Update();
             }
         }
         #endregion
