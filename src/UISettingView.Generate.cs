@@ -254,20 +254,20 @@ namespace ETHotfix
         }
         /// <summary>
         /// Saves the setting and shows only the indicator whose index equals the enum value, so
-        /// QualityButtonS must follow the EnumQuality order.
+        /// QualityButtons must follow the EnumQuality order.
         /// </summary>
         private void SetQualityButtonState(GameSetttingMgr.EnumQuality num)
         {
             GameSetttingMgr.QualitySetting = num;
-            for (int i = 0; i < _bind.QualityButtonS.Length; i++)
+            for (int i = 0; i < _bind.QualityButtons.Length; i++)
             {
                 if (i == (int) num)
                 {
-                    GameObjectUtility.SetActiveSafe(_bind.QualityButtonS[i], true);
+                    GameObjectUtility.SetActiveSafe(_bind.QualityButtons[i], true);
                 }
                 else
                 {
-                    GameObjectUtility.SetActiveSafe(_bind.QualityButtonS[i], false);
+                    GameObjectUtility.SetActiveSafe(_bind.QualityButtons[i], false);
                 }
             }
         }

@@ -5,7 +5,7 @@ namespace ETHotfix
 {
     /// <summary>
     /// SettingView.prefab
-    /// QualityObjs and QualityButtonS are read from "QualityObj1".."QualityObj3" and
+    /// QualityObjs and QualityButtons are read from "QualityObj1".."QualityObj3" and
     /// "QualityButton1".."QualityButton3", in the order Low, Centre, High.
     /// </summary>
     public class UISettingViewBind
@@ -21,7 +21,7 @@ namespace ETHotfix
         public UIButton CentreOpenButton;    //ET.UIButton
         public UIButton HighOpenButton;    //ET.UIButton
         public GameObject[] QualityObjs = new GameObject[3];
-        public GameObject[] QualityButtonS = new GameObject[3];
+        public GameObject[] QualityButtons = new GameObject[3];
         public GameObject Item;    //UnityEngine.GameObject
         public GameObject Bottom;    //UnityEngine.GameObject
         public GameObject BottomDrop;    //UnityEngine.GameObject
@@ -44,7 +44,7 @@ namespace ETHotfix
             for (int i = 0; i < 3; i++)
             {
                 this.QualityObjs[i] = referenceCollector.Get<GameObject>("QualityObj" + (i + 1));
-                this.QualityButtonS[i] = referenceCollector.Get<GameObject>("QualityButton" + (i + 1));
+                this.QualityButtons[i] = referenceCollector.Get<GameObject>("QualityButton" + (i + 1));
             }
             this.Item = referenceCollector.Get<GameObject>("Item");
             this.Bottom = referenceCollector.Get<GameObject>("Bottom");
