@@ -77,42 +77,42 @@ namespace ETHotfix
         /// </summary>
         private void ShowBonuses()
         {
-            float _const = 100f;
+            float basePercent = 100f;
             float goldAdd = Game.AccountMgr.GetAddNData().MoneyAddN * 100;          
-            if (!goldAdd.Equals(_const))
+            if (!goldAdd.Equals(basePercent))
             {
                 _bind.GoldText.text = $"{goldAdd:G7}%";
                 _bind.GoldText.color = Color.green;
             }
             float critAdd = Game.AccountMgr.GetAddNData().CritAddN * 100;           
-            if (!critAdd.Equals(_const))
+            if (!critAdd.Equals(basePercent))
             {
                 _bind.CritText.text = $"{critAdd:G7}%";
                 _bind.CritText.color = Color.green;
             }
 
             float expAdd = Game.AccountMgr.GetAddNData().ExpAddN * 100;            
-            if (!expAdd.Equals(_const))
+            if (!expAdd.Equals(basePercent))
             {
                 _bind.ExpText.text = $"{expAdd:G7}%";
                 _bind.ExpText.color = Color.green;
             }
 
             float attackAdd = Game.AccountMgr.GetAddNData().AttackAddN * 100;            
-            if (!attackAdd.Equals(_const))
+            if (!attackAdd.Equals(basePercent))
             {
                 _bind.AttackText.text = $"{attackAdd:G7}%";
                 _bind.AttackText.color = Color.green;
             }
 
             float hpAdd = Game.AccountMgr.GetAddNData().HpAddN * 100;            
-            if (!hpAdd.Equals(_const))
+            if (!hpAdd.Equals(basePercent))
             {
                 _bind.HpText.text = $"{hpAdd:G7}%";
                 _bind.HpText.color = Color.green;
             }
             float defendAdd = Game.AccountMgr.GetAddNData().DefendAddN * 100;            
-            if (!defendAdd.Equals(_const))
+            if (!defendAdd.Equals(basePercent))
             {
                 _bind.ASText.text = $"{defendAdd:G7}%";
                 _bind.ASText.color = Color.green;
