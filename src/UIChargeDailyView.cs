@@ -273,8 +273,7 @@ namespace ETHotfix
             {
                 if (itemConfig.Type == (int)EItemType.Teamer)
                 {
-                    TeamerLevelConfig teamerLevelConfig;
-                    TeamerLevelConfig config = teamerLevelConfig = Game.TeamerMgr.GetTeamerConfig(itemConfig.SubType, 1);
+                    TeamerLevelConfig config = Game.TeamerMgr.GetTeamerConfig(itemConfig.SubType, 1);
 
                     // No view is opened when no level 1 config exists for that teamer.
                     if (config != null)

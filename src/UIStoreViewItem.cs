@@ -162,8 +162,7 @@ namespace ETHotfix
 
         private void UpdateUpgradeCostTextColor()
         {
-            ulong goldBar = 0;
-            goldBar = ETModel.Game.ItemManager.GoldBar;
+            ulong goldBar = ETModel.Game.ItemManager.GoldBar;
 
             // Cost turns to the warning colour when gold is below the price, for example 40 gold
             // against a cost of 50.
