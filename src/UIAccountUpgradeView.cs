@@ -83,7 +83,7 @@ namespace ETHotfix
                         GameObjectUtility.SetActiveSafe(_cha.GameObject,true);
                         _cha.TransForm.localScale=new Vector3(200, 200, 200);
                     }
-                    GameObjectUtility.SetLayer(_bind.Model,5);
+                    GameObjectUtility.SetLayer(_bind.Model,(int)LayerEnum.UI);
                     _isSetFinish = false;
                 }              
             }
@@ -212,7 +212,7 @@ namespace ETHotfix
                         obj.transform.localPosition = new Vector3(gunBodyConfig.Position[0], gunBodyConfig.Position[1], gunBodyConfig.Position[2]);
                         obj.transform.localScale = Vector3.one;
                         obj.transform.localRotation = Quaternion.identity;
-                        GameObjectUtility.SetLayer(obj.transform, 5);
+                        GameObjectUtility.SetLayer(obj.transform, (int)LayerEnum.UI);
                         _bind.GunNameText.text = G.R(itemConfig.Name);
                     });
                 }
@@ -266,7 +266,7 @@ namespace ETHotfix
             Transform parent = _bind.Model;
             Vector3 modeEulerAngles = new Vector3(0f, 180f, 0f);
             Vector3 modeScale = new Vector3(250, 250, 250);
-            int modeLayer = 5;
+            int modeLayer = (int)LayerEnum.UI;
             modeParameter = new UICharacterModelMgr.ModeParameter(CreatureID, parent, modePos, modeEulerAngles, modeScale, modeLayer);
         }
 

@@ -111,7 +111,7 @@ namespace ETHotfix
                         ins.transform.localPosition = new Vector3(bodyConfig.Position[0], bodyConfig.Position[1], bodyConfig.Position[2]);
                         ins.transform.localScale = Vector3.one;
                         ins.transform.localRotation = Quaternion.identity;
-                        GameObjectUtility.SetLayer(ins.transform, 5);
+                        GameObjectUtility.SetLayer(ins.transform, (int)LayerEnum.UI);
                     }
                 );
             }

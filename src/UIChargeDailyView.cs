@@ -127,7 +127,7 @@ namespace ETHotfix
                model.transform.localScale = Vector3.one;
                model.transform.localRotation = Quaternion.identity;
                // Layer 5 is Unity's built-in UI layer, which lets the UI camera render the model.
-               GameObjectUtility.SetLayer(model.transform, 5);
+               GameObjectUtility.SetLayer(model.transform, (int)LayerEnum.UI);
                // After a model is added, the parent's UIMaskScrollModel is set again.
                this._parentObj.GetComponent<UIMaskScrollModel>().Set();
            });

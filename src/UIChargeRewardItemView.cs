@@ -85,7 +85,7 @@ namespace ETHotfix
             // The model sits under a UI transform, so it needs a large scale, here 250, to show at
             // a visible size; layer 5 is Unity's built-in UI layer.
             Vector3 scale = new Vector3(250, 250, 250);
-            int layer = 5;
+            int layer = (int)LayerEnum.UI;
 
             modeParameter = new UICharacterModelMgr.ModeParameter(creatureId, parent, globalPos, globalRot, scale, layer);
         }

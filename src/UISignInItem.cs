@@ -92,7 +92,7 @@ namespace ETHotfix
                     model.transform.localPosition = new Vector3(config.Offset[0], config.Offset[1], config.Offset[2]);
                     model.transform.localScale = new Vector3(config.Scale[0], config.Scale[1], config.Scale[2]);
                     model.transform.localRotation = Quaternion.Euler(config.Rotation[0], config.Rotation[1], config.Rotation[2]); 
-                    GameObjectUtility.SetLayer(model.transform, 5);
+                    GameObjectUtility.SetLayer(model.transform, (int)LayerEnum.UI);
 
                      _bind.ModelEffectToggle.Init(model.GetComponentsInChildren<Renderer>());
 

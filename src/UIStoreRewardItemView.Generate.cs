@@ -243,7 +243,7 @@ namespace ETHotfix
                     rewardObject.transform.localRotation = Quaternion.identity;
                     // Layer 5 is Unity's built-in UI layer, so the model is drawn by the UI
                     // camera.
-                    GameObjectUtility.SetLayer(rewardObject.transform, 5);
+                    GameObjectUtility.SetLayer(rewardObject.transform, (int)LayerEnum.UI);
                     _updateTransform = _bind.Slot.transform;
                     OnBeginScale();
                 });
