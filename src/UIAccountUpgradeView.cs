@@ -192,7 +192,7 @@ namespace ETHotfix
                 GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
                 // Only item type 7 gets a gun model; other types are skipped silently. The gun
                 // body config is still looked up for them.
-                if (itemConfig.Type == 7)
+                if (itemConfig.Type == (int)EItemType.GunBody)
                 {
                     ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model,(itemObj)=>
                     {
@@ -372,24 +372,24 @@ namespace ETHotfix
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView<UIAccountUpgradeView>(this);
             UIMainInterfaceTopView uiMainInterfaceTopView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
 
-            if (_config.RewardType == 1)
+            if (_config.RewardType == (int)UpgradeType.Model)
             {
                 Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UITeammatesView>();
                 if (uiMainInterfaceTopView !=null)
                 {
-                    uiMainInterfaceTopView.PlayButtonAni(1);
+                    uiMainInterfaceTopView.PlayButtonAni(ButtonType.Teammates);
                 }
                 return;
             }
 
-            if (_config.RewardType == 3)
+            if (_config.RewardType == (int)UpgradeType.Gun)
             {
                 ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]) as ItemConfig;
                 GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(itemConfig.SubType) as GunBattleConfig;
                 Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UIWeaponsLibraryView>(view => view.InitGunItems((ShowGunType)gunBattleConfig.ShowGunType, (int)gunBattleConfig.Id));
                 if (uiMainInterfaceTopView !=null)
                 {
-                    uiMainInterfaceTopView.PlayButtonAni(0);
+                    uiMainInterfaceTopView.PlayButtonAni(ButtonType.Character);
                 }
             }
         }
@@ -449,7 +449,7 @@ namespace ETHotfix
                      UIUtility.SetSprite(uiUnlockItemBind.ItemImage, EImagePath.Item, _accountUnlockModuleConfig.IconPath,true);
                      uiUnlockItemBind.Name.text = G.R(_accountUnlockModuleConfig.Name);
                     
-                     if (_accountUnlockModuleConfig.ModuleTye == 1)
+                     if (_accountUnlockModuleConfig.ModuleTye == (int)UnlockModuleType.Chapter)
                      {
                          _chapterModuleData=new ChapterModuleData();
                          // ModuleParam is JSON for ChapterModuleData, for example {"chapterId":3};

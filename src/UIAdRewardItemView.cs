@@ -161,7 +161,7 @@ namespace ETHotfix
                 var topView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
                 if (topView != null)
                 {
-                    topView.PlayButtonAni(0);
+                    topView.PlayButtonAni(ButtonType.Character);
                 }
             }
         }

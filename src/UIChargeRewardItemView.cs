@@ -217,7 +217,7 @@ namespace ETHotfix
                 UIMainInterfaceTopView mainView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
                 if (mainView != null)
                 {
-                    mainView.PlayButtonAni(0);
+                    mainView.PlayButtonAni(ButtonType.Character);
                 }
             }
         }

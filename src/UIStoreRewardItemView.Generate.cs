@@ -223,7 +223,7 @@ namespace ETHotfix
 
             // Type 7 items show a 3D model loaded asynchronously; every other type uses a reward
             // entry in the Rewards container.
-            if (itemConfig.Type == 7)
+            if (itemConfig.Type == (int)EItemType.GunBody)
             {
                 var gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
                 ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, itemObj =>
