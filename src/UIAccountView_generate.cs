@@ -175,12 +175,12 @@ namespace ETHotfix
                 // Assumes configs are ordered by level and that index curLevel holds the next
                 // level's config.
                 _upgradeConfig = accountUpgradeConfigs[configIndex] as AccountUpgradeConfig;
-                if (_upgradeConfig.RewardType == 1)
+                if (_upgradeConfig.RewardType == (int)UIAccountUpgradeView.UpgradeType.Model)
                 {
                     ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_upgradeConfig.LevelRewardIDs[0]) as ItemConfig;
                     _itemList[i].InitTeammateData((int)_upgradeConfig.Id, itemConfig);
                 }
-                else if (_upgradeConfig.RewardType == 2)
+                else if (_upgradeConfig.RewardType == (int)UIAccountUpgradeView.UpgradeType.Rewards)
                 {
                     for (int index1 = 0; index1 < _upgradeConfig.LevelRewardIDs.Length; index1++)
                     {
@@ -201,7 +201,7 @@ namespace ETHotfix
                     GameObjectUtility.SetActiveSafe(_itemList[i].BgImage.gameObject, true);
                     _itemList[i].InitOthersData((int)_upgradeConfig.Id);
                 }
-                else if (_upgradeConfig.RewardType == 3)
+                else if (_upgradeConfig.RewardType == (int)UIAccountUpgradeView.UpgradeType.Gun)
                 {
                     _itemList[i].InitGunData(_upgradeConfig);
                 }
