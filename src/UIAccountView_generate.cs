@@ -1,8 +1,6 @@
 using ETModel;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {
@@ -79,42 +77,42 @@ namespace ETHotfix
         /// </summary>
         private void ShowBonuses()
         {
-            float _const = 100f;
+            float basePercent = 100f;
             float goldAdd = Game.AccountMgr.GetAddNData().MoneyAddN * 100;          
-            if (!goldAdd.Equals(_const))
+            if (!goldAdd.Equals(basePercent))
             {
                 _bind.GoldText.text = $"{goldAdd:G7}%";
                 _bind.GoldText.color = Color.green;
             }
             float critAdd = Game.AccountMgr.GetAddNData().CritAddN * 100;           
-            if (!critAdd.Equals(_const))
+            if (!critAdd.Equals(basePercent))
             {
                 _bind.CritText.text = $"{critAdd:G7}%";
                 _bind.CritText.color = Color.green;
             }
 
             float expAdd = Game.AccountMgr.GetAddNData().ExpAddN * 100;            
-            if (!expAdd.Equals(_const))
+            if (!expAdd.Equals(basePercent))
             {
                 _bind.ExpText.text = $"{expAdd:G7}%";
                 _bind.ExpText.color = Color.green;
             }
 
             float attackAdd = Game.AccountMgr.GetAddNData().AttackAddN * 100;            
-            if (!attackAdd.Equals(_const))
+            if (!attackAdd.Equals(basePercent))
             {
                 _bind.AttackText.text = $"{attackAdd:G7}%";
                 _bind.AttackText.color = Color.green;
             }
 
             float hpAdd = Game.AccountMgr.GetAddNData().HpAddN * 100;            
-            if (!hpAdd.Equals(_const))
+            if (!hpAdd.Equals(basePercent))
             {
                 _bind.HpText.text = $"{hpAdd:G7}%";
                 _bind.HpText.color = Color.green;
             }
             float defendAdd = Game.AccountMgr.GetAddNData().DefendAddN * 100;            
-            if (!defendAdd.Equals(_const))
+            if (!defendAdd.Equals(basePercent))
             {
                 _bind.ASText.text = $"{defendAdd:G7}%";
                 _bind.ASText.color = Color.green;
@@ -177,12 +175,12 @@ namespace ETHotfix
                 // Assumes configs are ordered by level and that index curLevel holds the next
                 // level's config.
                 _upgradeConfig = accountUpgradeConfigs[configIndex] as AccountUpgradeConfig;
-                if (_upgradeConfig.RewardType == 1)
+                if (_upgradeConfig.RewardType == (int)UIAccountUpgradeView.UpgradeType.Model)
                 {
                     ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_upgradeConfig.LevelRewardIDs[0]) as ItemConfig;
                     _itemList[i].InitTeammateData((int)_upgradeConfig.Id, itemConfig);
                 }
-                else if (_upgradeConfig.RewardType == 2)
+                else if (_upgradeConfig.RewardType == (int)UIAccountUpgradeView.UpgradeType.Rewards)
                 {
                     for (int index1 = 0; index1 < _upgradeConfig.LevelRewardIDs.Length; index1++)
                     {
@@ -203,7 +201,7 @@ namespace ETHotfix
                     GameObjectUtility.SetActiveSafe(_itemList[i].BgImage.gameObject, true);
                     _itemList[i].InitOthersData((int)_upgradeConfig.Id);
                 }
-                else if (_upgradeConfig.RewardType == 3)
+                else if (_upgradeConfig.RewardType == (int)UIAccountUpgradeView.UpgradeType.Gun)
                 {
                     _itemList[i].InitGunData(_upgradeConfig);
                 }

@@ -1,7 +1,5 @@
-using System;
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
 using DG.Tweening;
 
 namespace ETHotfix
@@ -93,7 +91,7 @@ namespace ETHotfix
             GameObject ins;
             if (itemConfig.Type == (int) ItemType.GunBody)
             {
-                GunBodyConfig bodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;;
+                GunBodyConfig bodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
                 // The model loads asynchronously, so the view may be gone by the time the callback
                 // runs.
                 ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
@@ -113,7 +111,7 @@ namespace ETHotfix
                         ins.transform.localPosition = new Vector3(bodyConfig.Position[0], bodyConfig.Position[1], bodyConfig.Position[2]);
                         ins.transform.localScale = Vector3.one;
                         ins.transform.localRotation = Quaternion.identity;
-                        GameObjectUtility.SetLayer(ins.transform, 5);
+                        GameObjectUtility.SetLayer(ins.transform, (int)LayerEnum.UI);
                     }
                 );
             }
@@ -130,8 +128,8 @@ namespace ETHotfix
                     ins = UnityEngine.Object.Instantiate(_bind.Item, _bind.Rewards.transform) as GameObject;
                 }
                 
-                UIRewardItemBind hashButton =  new UIRewardItemBind(ins.GetComponent<ReferenceCollector>());
-                hashButton.SetItem(itemId, itemCount);
+                UIRewardItemBind rewardItemBind =  new UIRewardItemBind(ins.GetComponent<ReferenceCollector>());
+                rewardItemBind.SetItem(itemId, itemCount);
                 GameObjectUtility.SetActiveSafe(ins,true);
             }
 
@@ -163,7 +161,7 @@ namespace ETHotfix
                 var topView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
                 if (topView != null)
                 {
-                    topView.PlayButtonAni(0);
+                    topView.PlayButtonAni(ButtonType.Character);
                 }
             }
         }

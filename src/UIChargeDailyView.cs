@@ -1,7 +1,6 @@
 namespace ETHotfix
 {
     using UnityEngine;
-    using UnityEngine.UI;
     using ETModel;
 
     /// <summary>
@@ -128,7 +127,7 @@ namespace ETHotfix
                model.transform.localScale = Vector3.one;
                model.transform.localRotation = Quaternion.identity;
                // Layer 5 is Unity's built-in UI layer, which lets the UI camera render the model.
-               GameObjectUtility.SetLayer(model.transform, 5);
+               GameObjectUtility.SetLayer(model.transform, (int)LayerEnum.UI);
                // After a model is added, the parent's UIMaskScrollModel is set again.
                this._parentObj.GetComponent<UIMaskScrollModel>().Set();
            });
@@ -274,8 +273,7 @@ namespace ETHotfix
             {
                 if (itemConfig.Type == (int)EItemType.Teamer)
                 {
-                    TeamerLevelConfig teamerLevelConfig;
-                    TeamerLevelConfig config = teamerLevelConfig = Game.TeamerMgr.GetTeamerConfig(itemConfig.SubType, 1);
+                    TeamerLevelConfig config = Game.TeamerMgr.GetTeamerConfig(itemConfig.SubType, 1);
 
                     // No view is opened when no level 1 config exists for that teamer.
                     if (config != null)

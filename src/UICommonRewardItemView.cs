@@ -1,7 +1,5 @@
-using System;
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {
@@ -244,7 +242,7 @@ namespace ETHotfix
                 UIMainInterfaceTopView mainView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
                 if (mainView != null)
                 {
-                    mainView.PlayButtonAni(0);
+                    mainView.PlayButtonAni(ButtonType.Character);
                 }
             }
         }

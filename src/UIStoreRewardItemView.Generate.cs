@@ -1,7 +1,5 @@
-using System;
 using ETModel;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ETHotfix
 {
@@ -225,7 +223,7 @@ namespace ETHotfix
 
             // Type 7 items show a 3D model loaded asynchronously; every other type uses a reward
             // entry in the Rewards container.
-            if (itemConfig.Type == 7)
+            if (itemConfig.Type == (int)EItemType.GunBody)
             {
                 var gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
                 ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, itemObj =>
@@ -245,7 +243,7 @@ namespace ETHotfix
                     rewardObject.transform.localRotation = Quaternion.identity;
                     // Layer 5 is Unity's built-in UI layer, so the model is drawn by the UI
                     // camera.
-                    GameObjectUtility.SetLayer(rewardObject.transform, 5);
+                    GameObjectUtility.SetLayer(rewardObject.transform, (int)LayerEnum.UI);
                     _updateTransform = _bind.Slot.transform;
                     OnBeginScale();
                 });
