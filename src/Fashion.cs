@@ -144,8 +144,8 @@ namespace ETHotfix
             }
             return slotObject.transform;
         }
-        public abstract void CreatFashion(int layer = 5);
+        public abstract void CreateFashion(int layer = 5);
 
-        public abstract void Destory();
+        public abstract void Destroy();
     }
 }

@@ -11,16 +11,16 @@ namespace ETHotfix
         {
         }
 
-        public override void CreatFashion(int layer)
+        public override void CreateFashion(int layer)
         {
-            // A missing boots config means nothing is created and fashion stays null, so Destory
+            // A missing boots config means nothing is created and fashion stays null, so Destroy
             // does nothing.
-            var fashionBootsConfig = ConfigUtility.TryGet<FashionBootsConfig>(FashionData.FashionBootsId) as FashionBootsConfig;
+            var fashionBootsConfig = ConfigUtility.TryGet<FashionBootsConfig>(FashionData.FashionBootsId);
             if (fashionBootsConfig == null)
             {
                 return;
             }
-            // The asset loads through a callback, so fashion is set only after it runs; Destory
+            // The asset loads through a callback, so fashion is set only after it runs; Destroy
             // called before then leaves the later object alive.
             ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset(fashionBootsConfig.Path, (model) =>
             {
@@ -33,7 +33,7 @@ namespace ETHotfix
             });
         }
 
-        public override void Destory()
+        public override void Destroy()
         {
             if (fashion != null)
             {

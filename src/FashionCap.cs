@@ -11,7 +11,7 @@ namespace ETHotfix
 
         public FashionCap(FashionData fashionData, GameObject parent, CommonSlot commonSlot = CommonSlot.None) : base(fashionData, parent, commonSlot){ }
 
-        public override void CreatFashion(int layer)
+        public override void CreateFashion(int layer)
         {
             // A missing cap config is logged and skipped, and the other parts are still created.
             var fashionCapConfig = Game.Scene.GetComponent<ConfigComponent>().Get(typeof(FashionCapConfig), FashionData.FashionCapId) as FashionCapConfig;
@@ -35,7 +35,7 @@ namespace ETHotfix
             });
         }
 
-        public override void Destory()
+        public override void Destroy()
         {
             if (fashion != null)
             {

@@ -42,7 +42,7 @@ namespace ETHotfix
             if (fashions.Count == 0) return;
             foreach (var item in fashions)
             {
-                item.CreatFashion(layer);
+                item.CreateFashion(layer);
             }
         }
 
@@ -50,7 +50,7 @@ namespace ETHotfix
         /// <summary>
         /// 销毁时装
         /// </summary>
-        public void DestoryFashion()
+        public void DestroyFashion()
         {
             if (fashions.Count == 0) return;
             foreach (var item in fashions)

@@ -11,7 +11,7 @@ namespace ETHotfix
 
         public FashionOther(FashionData fashionData, GameObject parent, CommonSlot commonSlot = CommonSlot.None) : base(fashionData, parent, commonSlot) { }
 
-        public override void CreatFashion(int layer)
+        public override void CreateFashion(int layer)
         {
             // A missing extra config is logged and nothing is attached.
             var fashionOtherConfig = Game.Scene.GetComponent<ConfigComponent>().Get(typeof(FashionOtherConfig), FashionData.FashionOtherId) as FashionOtherConfig;
@@ -34,7 +34,7 @@ namespace ETHotfix
             });
         }
 
-        public override void Destory()
+        public override void Destroy()
         {
             if (fashion != null)
             {

@@ -39,7 +39,7 @@ namespace ETHotfix
                 GameObjectUtility.SetActiveSafe(ItemObj, true);
             }
 
-            public void Destory()
+            public void Destroy()
             {
                 UnityEngine.Object.Destroy(ItemObj);
                 ItemObj = null;
@@ -96,7 +96,7 @@ namespace ETHotfix
                 var list = item.Value;
                 for (int i = 0; i < list.Count; i++)
                 {
-                    list[i].Destory();
+                    list[i].Destroy();
                     list[i] = null;
                 }
                 list.Clear();
@@ -107,7 +107,7 @@ namespace ETHotfix
         {
             // Expired items are collected first and removed after the loop, because removing
             // during the index loop would skip the next item.
-            var destoryList = new List<TipsItem>();
+            var destroyList = new List<TipsItem>();
             TipsItem item = null;
             for (int i = 0; i < list.Count; i++)
             {
@@ -127,7 +127,7 @@ namespace ETHotfix
                     if (Time.time - item.BeginTime >= _overTime)
                     {
                         //超过时间
-                        destoryList.Add(item);
+                        destroyList.Add(item);
                         continue;
                     }
 
@@ -135,12 +135,12 @@ namespace ETHotfix
                     UpdateAlpha(item);
                 }
             }
-            for (int i = 0; i < destoryList.Count; i++)
+            for (int i = 0; i < destroyList.Count; i++)
             {
-                list.Remove(destoryList[i]);
-                destoryList[i].Destory();
+                list.Remove(destroyList[i]);
+                destroyList[i].Destroy();
             }
-            destoryList.Clear();
+            destroyList.Clear();
         }
 
 
