@@ -299,7 +299,7 @@ namespace ETHotfix
         private void LoadModel()
         {
             InitCharacterParent();
-            UICharacterModelMgr.GetInstance().CreatCharaterModel(modeParameter);
+            UICharacterModelMgr.GetInstance().CreateCharacterModel(modeParameter);
            
         }
 

@@ -40,33 +40,33 @@ namespace ETHotfix
 
         private UIcharacter _uIcharacter;
 
-        public void CreatCharaterModel(ModeParameter modeParameter, System.Action<UIcharacter> backCall = null)
+        public void CreateCharacterModel(ModeParameter modeParameter, System.Action<UIcharacter> backCall = null)
         {
 
             // Resolves creature to character to default outfit, stopping without a callback if
             // either config is missing.
-            var creatConfig = ConfigUtility.TryGet<CreatureConfig>(modeParameter.TableId) as CreatureConfig;
-            if (creatConfig == null) return;
-            var creatureConfig = ConfigUtility.TryGet<CharacterConfig>(creatConfig.CharacterID) as CharacterConfig;
+            var creatureConfig = ConfigUtility.TryGet<CreatureConfig>(modeParameter.TableId);
             if (creatureConfig == null) return;
+            var characterConfig = ConfigUtility.TryGet<CharacterConfig>(creatureConfig.CharacterID);
+            if (characterConfig == null) return;
             var fashionData = new ETModel.FashionData(
-                                        creatureConfig.DefaultFashionId,
-                                        creatureConfig.DefaultFashionCapId
+                                        characterConfig.DefaultFashionId,
+                                        characterConfig.DefaultFashionCapId
                                         );
-            CreatCharacterModel(fashionData, modeParameter, creatConfig, backCall);
+            CreateCharacterModel(fashionData, modeParameter, creatureConfig, backCall);
         }
 
         
 
-        public void CreatCharacterModel(ETModel.FashionData fashionData, ModeParameter modeParameter, CreatureConfig creatureConfig, System.Action<UIcharacter> backCall)
+        public void CreateCharacterModel(ETModel.FashionData fashionData, ModeParameter modeParameter, CreatureConfig creatureConfig, System.Action<UIcharacter> backCall)
         {
-            var fashionConfig = ConfigUtility.TryGet<FashionConfig>(fashionData.FashionId) as FashionConfig;
+            var fashionConfig = ConfigUtility.TryGet<FashionConfig>(fashionData.FashionId);
 
             // The model loads asynchronously; backCall runs only after the whole setup, never if
             // loading fails.
             ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset(fashionConfig.Path, (model) =>
             {
-                GameObject characterObj = UnityEngine.Object.Instantiate(model, modeParameter.CharcterParent, true) as GameObject;
+                GameObject characterObj = UnityEngine.Object.Instantiate(model, modeParameter.CharacterParent, true) as GameObject;
                 characterObj.SetActive(true);
                 characterObj.transform.localPosition = modeParameter.ModePos;
                 characterObj.transform.localScale = modeParameter.ModeScale;
@@ -81,19 +81,18 @@ namespace ETHotfix
 
                 // The outfit is added before the layer is set, but the parts load later and set
                 // their own layer.
-                CreatFashionModel(fashionData, characterObj, modeParameter.Layer);
-                UIcharacter uiCharacter = null;
-                uiCharacter = ComponentFactory.CreateWithId<UIcharacter, GameObject>(characterObj.GetInstanceID(), characterObj);
+                CreateFashionModel(fashionData, characterObj, modeParameter.Layer);
+                UIcharacter uiCharacter = ComponentFactory.CreateWithId<UIcharacter, GameObject>(characterObj.GetInstanceID(), characterObj);
 
                 // Creature id 1 is the player's model and equips the trial gun if one exists,
                 // otherwise its own gun.
                 if (creatureConfig.Id == 1)
                 {
-                    CreatSelfEquipMode(uiCharacter, modeParameter.Layer, creatureConfig);
+                    CreateSelfEquipMode(uiCharacter, modeParameter.Layer, creatureConfig);
                 }
                 else
                 {
-                    CreatEquipMode(uiCharacter, modeParameter.Layer, creatureConfig);
+                    CreateEquipMode(uiCharacter, modeParameter.Layer, creatureConfig);
                 }
                 characterObj.name = creatureConfig.CharacterID.ToString();
                 GameObjectUtility.SetLayer(characterObj.transform, modeParameter.Layer);
@@ -111,7 +110,7 @@ namespace ETHotfix
         /// </summary>
         /// <param name="gameObject"></param>
         /// <param name="layer"></param>
-        public void CreatFashionModel(ETModel.FashionData fashionData, GameObject gameObject, int layer)
+        public void CreateFashionModel(ETModel.FashionData fashionData, GameObject gameObject, int layer)
         {
             _fashionMgr.InitFashion(fashionData, gameObject);
             _fashionMgr.CreateFashion(layer);
@@ -125,7 +124,7 @@ namespace ETHotfix
         /// </summary>
         /// <param name="uIcharacter"></param>
         /// <param name="layer"></param>
-        public void CreatSelfEquipMode(UIcharacter uIcharacter, int layer = 15, CreatureConfig creatureConfig = null)
+        public void CreateSelfEquipMode(UIcharacter uIcharacter, int layer = 15, CreatureConfig creatureConfig = null)
         {
             _uISelfcharacter = uIcharacter;
             // The trial gun config takes priority over the player's own gun id.
@@ -137,7 +136,7 @@ namespace ETHotfix
         /// </summary>
         /// <param name="uIcharacter"></param>
         /// <param name="layer"></param>
-        public void CreatEquipMode(UIcharacter uIcharacter, int layer = 15, CreatureConfig creatureConfig=null)
+        public void CreateEquipMode(UIcharacter uIcharacter, int layer = 15, CreatureConfig creatureConfig=null)
         {
             // creatureConfig is required even though it defaults to null; passing null throws.
             uIcharacter.EquipGun(creatureConfig.MainWeaponID, layer);
@@ -146,7 +145,7 @@ namespace ETHotfix
 
         public void RecycleSelfUIGun()
         {
-            if (_uISelfcharacter != null) _uISelfcharacter.GunMgr();
+            if (_uISelfcharacter != null) _uISelfcharacter.HideGuns();
         }
 
 
@@ -159,16 +158,16 @@ namespace ETHotfix
         public class ModeParameter
         {
             public int TableId;
-            public Transform CharcterParent;
+            public Transform CharacterParent;
             public Vector3 ModePos;
             public Vector3 ModeRot;
             public Vector3 ModeScale;
             public int Layer;
 
-            public ModeParameter(int tableId, Transform charcterPar, Vector3 modePos, Vector3 modeRot, Vector3 modeScale, int layer)
+            public ModeParameter(int tableId, Transform characterParent, Vector3 modePos, Vector3 modeRot, Vector3 modeScale, int layer)
             {
                 this.TableId = tableId;
-                this.CharcterParent = charcterPar;
+                this.CharacterParent = characterParent;
                 this.ModePos = modePos;
                 this.ModeRot = modeRot;
                 this.ModeScale = modeScale;

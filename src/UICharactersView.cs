@@ -188,7 +188,7 @@ namespace ETHotfix
 			{
 				InitCharacterParent();
 
-				UICharacterModelMgr.GetInstance().CreatCharaterModel(modeParameter, (uicharacter) =>
+				UICharacterModelMgr.GetInstance().CreateCharacterModel(modeParameter, (uicharacter) =>
 				{
 					_cacheSelf = uicharacter;
 				});
@@ -201,7 +201,7 @@ namespace ETHotfix
 				// earlier first load.
 				CreatureConfig cre = ConfigUtility.TryGet<CreatureConfig>(modeParameter.TableId) as CreatureConfig;
 
-				UICharacterModelMgr.GetInstance().CreatSelfEquipMode(_cacheSelf, 5, cre);
+				UICharacterModelMgr.GetInstance().CreateSelfEquipMode(_cacheSelf, 5, cre);
 
 				this._bind.Model.GetChild(0).gameObject.SetActiveSafe(true);
 			}

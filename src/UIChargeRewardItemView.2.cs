@@ -142,7 +142,7 @@ namespace ETHotfix
             if (config.Type == (int)GlobalConfig.ItemType.Teamer)
             {
                 InitCharacterParent((int)config.Id);
-                UICharacterModelMgr.GetInstance().CreatCharaterModel(modeParameter, null);
+                UICharacterModelMgr.GetInstance().CreateCharacterModel(modeParameter, null);
             }
             else if (config.Type == (int)GlobalConfig.ItemType.WeaponParts)
             {

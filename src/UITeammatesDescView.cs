@@ -224,7 +224,7 @@ namespace ETHotfix
         private void LoadModel()
         {
             InitCharacterParent();
-            UICharacterModelMgr.GetInstance().CreatCharaterModel(modeParameter, uicharacter =>
+            UICharacterModelMgr.GetInstance().CreateCharacterModel(modeParameter, uicharacter =>
             {
                 if (_closed)
                 {

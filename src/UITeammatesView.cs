@@ -233,7 +233,7 @@ namespace ETHotfix
             if (_bind.TmTrans2.childCount <= 0)
             {
                 var selfModeParameter = InitCharacterParent(Game.CreatureData.TableId, _bind.TmTrans2, new Vector3(-15, -155, -200), new Vector3(1, 180, 0), new Vector3(150, 150, 150), 5);
-                UICharacterModelMgr.GetInstance().CreatCharaterModel(selfModeParameter, (uicharacter) =>
+                UICharacterModelMgr.GetInstance().CreateCharacterModel(selfModeParameter, (uicharacter) =>
                 {
                     // The model loads asynchronously, so _selfCache stays null until this callback
                     // runs.
@@ -247,7 +247,7 @@ namespace ETHotfix
                 // equipment end up visible.
                 HideAllGuns();
                 CreatureConfig config = ConfigUtility.TryGet<CreatureConfig>(Game.CreatureData.TableId) as CreatureConfig;
-                UICharacterModelMgr.GetInstance().CreatSelfEquipMode(_selfCache, 5, config);
+                UICharacterModelMgr.GetInstance().CreateSelfEquipMode(_selfCache, 5, config);
                 GameObjectUtility.SetActiveSafe(_bind.TmTrans2.GetChild(0).gameObject, true);
             }
         }
@@ -304,7 +304,7 @@ namespace ETHotfix
             {
                 cache.Dispose();
             }
-            UICharacterModelMgr.GetInstance().CreatCharaterModel(modeParameter, (uicharacter) =>
+            UICharacterModelMgr.GetInstance().CreateCharacterModel(modeParameter, (uicharacter) =>
             {
                 if (_teammateCacheDic.TryGetValue(index, out var loaded))
                 {

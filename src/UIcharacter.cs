@@ -84,13 +84,13 @@ namespace ETHotfix
 
         public void EquipGun(int gunId, int layer = 15)
         {
-            GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(gunId) as GunBattleConfig;
+            GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(gunId);
 
             // Set before the gun is loaded, so the animation style switches at once.
             GunActionType = (ThirdPersonParam.EShootGunType)gunBattleConfig.GunType;
             // Hide every cached gun, then show or create the requested one, so at most one gun
             // from the cache is active.
-            GunMgr();
+            HideGuns();
             if (_guns.ContainsKey(gunId))
             {
                 _guns[gunId].GameObject.SetActive(true);
@@ -120,7 +120,7 @@ namespace ETHotfix
             gun.TransForm.localScale = Vector3.one;
         }
 
-        public void GunMgr()
+        public void HideGuns()
         {
             using (var iter = _guns.GetEnumerator())
             {
@@ -137,7 +137,7 @@ namespace ETHotfix
             // The starting animation style comes from the equipped main gun.
             IsFromPool = false;
             _animator = this.GameObject.GetComponent<Animator>();
-            GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(Game.CreatureData.EquipData.MainGunId) as GunBattleConfig;
+            GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(Game.CreatureData.EquipData.MainGunId);
             GunActionType = (ThirdPersonParam.EShootGunType)gunBattleConfig.GunType;
             // Fixed MoveSpeed of 1 for the menu character.
             _animator.SetFloat("MoveSpeed", 1);

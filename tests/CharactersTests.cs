@@ -52,7 +52,7 @@ namespace Tests
 			Assert.Equal("Cap", model.bodyTop.transform.GetChild(0).name);
 			Assert.Equal("Gun1", model.MainGunR.transform.GetChild(0).name);
 			// Boots and a bag, when an outfit has them, sit on their slots and turn and scale with the model.
-			UICharacterModelMgr.GetInstance().CreatFashionModel(new FashionData(1, 1) { FashionBootsId = 1, FashionOtherId = 1 }, model.gameObject, 15);
+			UICharacterModelMgr.GetInstance().CreateFashionModel(new FashionData(1, 1) { FashionBootsId = 1, FashionOtherId = 1 }, model.gameObject, 15);
 			Transform boots = model.bodyFoot.transform.GetChild(0), bag = model.bodyBack.transform.GetChild(0);
 			Assert.Equal(("Bag", Quaternion.identity, Vector3.one, Vector3.one), (bag.name, boots.localRotation, boots.localScale, bag.localScale));
 			Assert.Equal(new[] { "1", "100", "10", "5%", "5", "1", "5%" }, Texts(view, "LvText", "HpText", "AttackText", "CritText", "DefenseText", "HealText", "PhysiqueText"));
