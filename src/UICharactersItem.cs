@@ -78,7 +78,7 @@ namespace ETHotfix
             // A null config for the next level means the skill is at max level; non-null keeps the
             // upgrade button shown.
             TeamSkillConfig configNext = Game.TeamSkillMgr.GetLevelConfig(Id, Game.TeamSkillMgr.GetLevel(Id)+1);
-            MaxLevelStata(configNext != null);//  ==null满级
+            MaxLevelState(configNext != null);//  ==null满级
 
             // InitUpgrade must run before UnlockState, because the lock text reads
             // _teamSkillConfig, which InitUpgrade sets.
@@ -161,10 +161,8 @@ namespace ETHotfix
             {
                 UITipView.ShowTips(G.R("道具不足"),true,2f);
             }
-            // Reduces to configNext != null: the buttons stay visible while another level exists,
-            // otherwise Max shows.
-            int count = configNext != null ?1:0;
-            MaxLevelStata(count != 0);
+            // The buttons stay visible while another level exists, otherwise Max shows.
+            MaxLevelState(configNext != null);
             // Lets the owning view rebuild the other skill items after any upgrade attempt, even a
             // failed one.
             InitTeamSkillItem?.Invoke();
@@ -200,7 +198,7 @@ namespace ETHotfix
         /// 是否达到最高级
         /// </summary>
         /// <param name="bo"></param>
-        private void MaxLevelStata(bool bo)
+        private void MaxLevelState(bool bo)
         {
             ButtonContent.SetActiveSafe(bo);
             Max.SetActiveSafe(!bo);

@@ -26,7 +26,7 @@ namespace ETHotfix
 		private float _moveSpeed = 0.001f;
 
 		//动画是否开始
-		private bool _satrtAnimation = false;
+		private bool _startAnimation = false;
 
 		/// <summary>
 		/// All six rotations of 0..5 are listed below; SetAnimationEndPos picks the one whose
@@ -92,11 +92,11 @@ namespace ETHotfix
 		/// </summary>
 		public void Update()
 		{
-			if (_satrtAnimation == true)
+			if (_startAnimation == true)
 			{
 				if (_totalTime <= 0)
 				{
-					_satrtAnimation = false;
+					_startAnimation = false;
 					return;
 				}
 
@@ -198,7 +198,7 @@ namespace ETHotfix
 
 			ShowProperty();
 
-			this._satrtAnimation = true;
+			this._startAnimation = true;
 
 			_isFinish = false;
 		}
@@ -264,7 +264,7 @@ namespace ETHotfix
 		private void OnCloseButtonClicked()
 		{
 			// Closing is blocked while the slots are still spinning.
-			if (this._satrtAnimation == true)
+			if (this._startAnimation == true)
 			{
 				return;
 			}
@@ -288,13 +288,13 @@ namespace ETHotfix
 			if (creatureLevelConfig.TeamSkillId.Length == 0)
 			{
 				Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UICharactersView>(
-					(view) => (view as UICharactersView).RefreshData(true, true, true));
+					(view) => view.RefreshData(true, true, true));
 			}
 		}
 
 		private void OnAdButton()
 		{
-			if (this._satrtAnimation == true)
+			if (this._startAnimation == true)
 			{
 				return;
 			}
@@ -345,10 +345,10 @@ namespace ETHotfix
 		}
 
 		//动画结束
-		private void AnimationEndData(int totelTime)
+		private void AnimationEndData(int totalTime)
 		{
-			// Uses the last LevelDataType entry first, so with totelTime 3 it reads [2].
-			index = Game.CharacterDataMgr.LevelDataType[totelTime - 1];
+			// Uses the last LevelDataType entry first, so with totalTime 3 it reads [2].
+			index = Game.CharacterDataMgr.LevelDataType[totalTime - 1];
 
 			// index = 0无加值属性
 			if (index < 1 || index > 6)

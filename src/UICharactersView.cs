@@ -1,6 +1,4 @@
-using System.Xml.Schema;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using ETModel;
 
@@ -133,13 +131,13 @@ namespace ETHotfix
         }
 
 
-        public void Init(bool openEffct = false, bool isRedFont = false)
+        public void Init(bool openEffect = false, bool isRedFont = false)
 		{
 			_creLvIndex = 1;
 
-			LoadModel(openEffct);
+			LoadModel(openEffect);
 
-			InitCharaterData(isRedFont);
+			InitCharacterData(isRedFont);
 
 			ShowUpgradeMaxState();
 
@@ -180,7 +178,7 @@ namespace ETHotfix
 		}
 
 		//加载模型
-		private void LoadModel(bool openEffct = false)
+		private void LoadModel(bool openEffect = false)
 		{
 			// The model is built once; after that it is re-equipped and shown again, which relies
 			// on modeParameter and _cacheSelf set by the first load.
@@ -199,7 +197,7 @@ namespace ETHotfix
 
 				// modeParameter is set only by InitCharacterParent, so this branch depends on an
 				// earlier first load.
-				CreatureConfig cre = ConfigUtility.TryGet<CreatureConfig>(modeParameter.TableId) as CreatureConfig;
+				CreatureConfig cre = ConfigUtility.TryGet<CreatureConfig>(modeParameter.TableId);
 
 				UICharacterModelMgr.GetInstance().CreateSelfEquipMode(_cacheSelf, 5, cre);
 
@@ -208,7 +206,7 @@ namespace ETHotfix
 		}
 
         //初始化人物数据
-        private void InitCharaterData(bool isRedFont = false)
+        private void InitCharacterData(bool isRedFont = false)
 		{
 			if (isRedFont)
             {
@@ -247,7 +245,7 @@ namespace ETHotfix
 
 			this._bind.UpgradeCostText.text = Game.CharacterDataMgr.GetCurConfig().Count.ToString();
 
-			ItemConfig item = ConfigUtility.TryGet<ItemConfig>(Game.CharacterDataMgr.GetCurConfig().itemId) as ItemConfig;
+			ItemConfig item = ConfigUtility.TryGet<ItemConfig>(Game.CharacterDataMgr.GetCurConfig().itemId);
 
             UIUtility.SetSprite(_bind.ProUpgradeImage, EImagePath.Prefabs_UI_Atlas, item.icon, false);
 
@@ -310,7 +308,7 @@ namespace ETHotfix
 
 			int gunId = config.GunTid;
 
-			_gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(gunId) as GunBattleConfig;
+			_gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(gunId);
 
 			this._bind.GunName.text = G.R(_gunBattleConfig.Name);
 
@@ -400,7 +398,7 @@ namespace ETHotfix
 					Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UICharactersUpgradeView>();
 					RefreshData(false);
 
-					ItemConfig item = ConfigUtility.TryGet<ItemConfig>(nextConfig.itemId) as ItemConfig;
+					ItemConfig item = ConfigUtility.TryGet<ItemConfig>(nextConfig.itemId);
 					UIUtility.SetSprite(_bind.ProUpgradeImage, EImagePath.Prefabs_UI_Atlas, item.icon, false);
 
 					ShowUpgradeMaxState();
