@@ -44,7 +44,7 @@ namespace ETHotfix
             TeamerData teamerData = ETModel.Game.TeamerMgr.GetTeamerDataByTid(_teamerLevelConfig.TeamerID);
             // Seconds left of recovery; it is held at zero when recovery has already ended.
             float time = Mathf.Max(0, teamerData.RecoverTime - ETModel.TimeHelper.UnbiasedTimeNowSeconds());
-            CommonConfig commonConfig = ConfigUtility.TryGet<CommonConfig>(1) as CommonConfig;
+            CommonConfig commonConfig = ConfigUtility.TryGet<CommonConfig>(1);
             // Cost rounds up, for example 12.5 seconds at a rate of 2 gives 25, and 12.6 seconds
             // gives 26.
             int costGold = Mathf.CeilToInt(time * commonConfig.TeamerRecover);

@@ -48,7 +48,7 @@ namespace ETHotfix
         private UIcharacter _model;
         private UICharacterModelMgr.ModeParameter modeParameter;
         
-        private Transform _charcterParent;
+        private Transform _characterParent;
         private GameObject _sceneObj;
         private GameObject _cameraScene;
         private GameObject _cameraCharacter;
@@ -191,7 +191,7 @@ namespace ETHotfix
         {
             _creLvIndex = 1;
             LoadModel();
-            InitCharaterData();
+            InitCharacterData();
             
             ShowUpgradeMaxState();
             InitGunData();
@@ -286,23 +286,23 @@ namespace ETHotfix
             _bind.HealText.text = _cure;
         }
         
-        private void InitCharaterData(bool isRedFont = false)
+        private void InitCharacterData(bool isRedFont = false)
         {
             InitProperty(isRedFont);
             _bind.LvText.text = this._teamerLevelConfig.Level.ToString();
             _bind.UpgradeCostText.text = this._teamerLevelConfig.Count.ToString();
 
             // ItemConfig is looked up by itemId to show the upgrade cost icon.
-            ItemConfig config = (ItemConfig) ConfigUtility.TryGet<ItemConfig>(_teamerLevelConfig.itemId);
+            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_teamerLevelConfig.itemId);
             UIUtility.SetSprite(_bind.ProUpgradeImage, EImagePath.Card, config.icon, false);
         }
 
         private void InitGunData()
         {
             int creatureId = this._teamerLevelConfig.CreatureID;
-            CreatureConfig creatureConfig = (CreatureConfig) ConfigUtility.TryGet<CreatureConfig>(creatureId);
-            _gunBattleConfig = (GunBattleConfig) ConfigUtility.TryGet<GunBattleConfig>(creatureConfig.MainWeaponID);
-            _gunBodyConfig = (GunBodyConfig) ConfigUtility.TryGet<GunBodyConfig>(creatureConfig.MainWeaponID);
+            CreatureConfig creatureConfig = ConfigUtility.TryGet<CreatureConfig>(creatureId);
+            _gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(creatureConfig.MainWeaponID);
+            _gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(creatureConfig.MainWeaponID);
             
             _bind.GunName.text = G.R(_gunBattleConfig.Name);
             UIUtility.SetSprite(_bind.GunImage, EImagePath.Gun, _gunBattleConfig.Icon, true);
@@ -338,7 +338,7 @@ namespace ETHotfix
             {
                 var tsConfig = ETModel.Game.TeamerMgr.GetSkillLevelConfig(_teamerLevelConfig.TeamerSkillId, _teamerLevelConfig.Level);
                 SetTeamSkillItem(true);
-                TeamerSkillsConfig skillConfig =(TeamerSkillsConfig) ConfigUtility.TryGet<TeamerSkillsConfig>(_teamerLevelConfig.TeamerSkillId);
+                TeamerSkillsConfig skillConfig = ConfigUtility.TryGet<TeamerSkillsConfig>(_teamerLevelConfig.TeamerSkillId);
                 UIUtility.SetSprite(_bind.SkillIconImage, EImagePath.Card, skillConfig.Icon, true);
                 _bind.SkillLvText.text = _teamerLevelConfig.Level.ToString();
                 _bind.NameText.text = G.R(skillConfig.Name);
@@ -416,7 +416,7 @@ namespace ETHotfix
                 // level plus one.
                 var tmData = ETModel.Game.TeamerMgr.GetTeamerDataByTid(_teamerLevelConfig.TeamerID);
                 _teamerLevelConfig = ETModel.Game.TeamerMgr.GetTeamerConfig(_teamerLevelConfig.TeamerID, tmData.Level);
-                InitCharaterData(true);
+                InitCharacterData(true);
                 InitGunData();
                 InitTeamSkillItemData();
                 ShowEffect(true);

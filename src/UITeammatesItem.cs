@@ -63,7 +63,7 @@ namespace ETHotfix
 		TeamerData _teamerData;
 
 		private System.Action _hideModelAction;
-		private System.Func<int, Vector3> _getCharaterPositionAction;
+		private System.Func<int, Vector3> _getCharacterPositionAction;
 		private System.Action<int, UICharacterModelMgr.ModeParameter> _selectTeamerAction;
 		private System.Action<int> _unSelectAction;
 		public System.Action<Transform, int, string> ShowUpLevelTips;
@@ -82,7 +82,7 @@ namespace ETHotfix
 		public void RefreshData(TeamerLevelConfig config, TeamerData teamerData
 			, System.Action<int, UICharacterModelMgr.ModeParameter> selectTeamerAction
 			, System.Action<int> unSelectAction, System.Action hideModelAction
-			, System.Func<int, Vector3> getCharaterPositionAction)
+			, System.Func<int, Vector3> getCharacterPositionAction)
 		{
 			_teamerLevelConfig = config;
 			_teamerData = teamerData;
@@ -95,7 +95,7 @@ namespace ETHotfix
 			_selectTeamerAction = selectTeamerAction;
 			_unSelectAction = unSelectAction;
 			_hideModelAction = hideModelAction;
-			_getCharaterPositionAction = getCharaterPositionAction;
+			_getCharacterPositionAction = getCharacterPositionAction;
 			ShowUpgradeMaxState();
 		}
 
@@ -173,7 +173,7 @@ namespace ETHotfix
 		public void Unlock()
 		{
 			// Locked when there is no saved data; the mask shows and the upgrade button hides.
-			bool state = _teamerData == null ? true : false;
+			bool state = _teamerData == null;
 			Mask.SetActiveSafe(state);
 			
 			UnlockDesText.text = string.Format(G.R("{0}级解锁"), ETModel.Game.TeamerMgr.GetTeammateUnlock(_teamerLevelConfig.TeamerID).ToString());
@@ -265,7 +265,7 @@ namespace ETHotfix
 					// Slot 0 uses the TmTrans1 anchor and slot 1 the TmTrans3 anchor; _transformID
 					// records 1 or 3 to match.
 					InitCharacterParent(_teamerLevelConfig.CreatureID,TmTrans1,
-						_getCharaterPositionAction.Invoke(_teamerLevelConfig.TeamerID), 
+						_getCharacterPositionAction.Invoke(_teamerLevelConfig.TeamerID), 
 						new Vector3(5, 195f, 0), new Vector3(145, 145f, 145f), 5);
 					_selectTeamerAction.Invoke(0,modeParameter);
 					_transformID = 1;
@@ -284,7 +284,7 @@ namespace ETHotfix
 				if (resultCode >= 0)
 				{
 					InitCharacterParent(_teamerLevelConfig.CreatureID,TmTrans3,
-						_getCharaterPositionAction.Invoke(_teamerLevelConfig.TeamerID), 
+						_getCharacterPositionAction.Invoke(_teamerLevelConfig.TeamerID), 
 						new Vector3(1f, 150f, 0), new Vector3(145, 145f, 145f), 5);
 					_selectTeamerAction.Invoke(1,modeParameter);
 					_transformID = 3;
@@ -385,11 +385,11 @@ namespace ETHotfix
 		/// list if either level has no config. Crit is a fraction shown as a whole percentage,
 		/// rounded: a 0.02 gain shows as +2%.
 		/// </summary>
-		private List<string> GetUpgradeInfos(int teameId, int curLevel)
+		private List<string> GetUpgradeInfos(int teamerId, int curLevel)
 		{
 			List<string> tipsList = new List<string>();
-			TeamerLevelConfig curTeamLevelConfig = ETModel.Game.TeamerMgr.GetTeamerConfig(teameId, curLevel);
-			TeamerLevelConfig nextTeamLevelConfig = ETModel.Game.TeamerMgr.GetTeamerConfig(teameId, curLevel + 1);
+			TeamerLevelConfig curTeamLevelConfig = ETModel.Game.TeamerMgr.GetTeamerConfig(teamerId, curLevel);
+			TeamerLevelConfig nextTeamLevelConfig = ETModel.Game.TeamerMgr.GetTeamerConfig(teamerId, curLevel + 1);
 			if (curTeamLevelConfig == null || nextTeamLevelConfig == null)
 			{
 				return tipsList;
@@ -502,8 +502,8 @@ namespace ETHotfix
 		private void ShowUpgradeMaxState()
 		{
 			// The card is at max level when no config exists for the next level.
-			TeamerLevelConfig curLevelConfig = ETModel.Game.TeamerMgr.GetTeamerConfig(_teamerLevelConfig.TeamerID, _teamerLevelConfig.Level + 1);
-			IsMaxState(curLevelConfig == null);
+			TeamerLevelConfig nextLevelConfig = ETModel.Game.TeamerMgr.GetTeamerConfig(_teamerLevelConfig.TeamerID, _teamerLevelConfig.Level + 1);
+			IsMaxState(nextLevelConfig == null);
 		}
 		
 		private void IsMaxState(bool state)

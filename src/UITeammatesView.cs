@@ -25,7 +25,7 @@ namespace ETHotfix
         private Dictionary<int, UIcharacter> _teammateCacheDic;
         private UIcharacter _selfCache;
         /// <summary>
-        /// Model offset for most teammates; GetCharaterPosition switches tids 3, 5 and 9 to the
+        /// Model offset for most teammates; GetCharacterPosition switches tids 3, 5 and 9 to the
         /// special offset, which is 25 units further right on x.
         /// </summary>
         private Vector3 _commonPosition = new Vector3(-15, -145, -120);
@@ -35,7 +35,7 @@ namespace ETHotfix
         /// One entry per teamer tid, in the same order as GetTeamerTids, so RefreshData can index
         /// it with the same i.
         /// </summary>
-        private List<UITeammatesItem> _teammatesItemLsit;
+        private List<UITeammatesItem> _teammatesItemList;
 
         protected override void OnLoadingFinish()
         {
@@ -87,9 +87,9 @@ namespace ETHotfix
             if (_isStartTime)
             {
                 var nowTime = TimeHelper.UnbiasedTimeNowSeconds();
-                for (int i = 0; i < _teammatesItemLsit.Count; i++)
+                for (int i = 0; i < _teammatesItemList.Count; i++)
                 {
-                    _teammatesItemLsit[i].InjuredState(nowTime);
+                    _teammatesItemList[i].InjuredState(nowTime);
                 }
                 _uplevelTips?.UpdateUpLevelTips();
             }
@@ -123,7 +123,7 @@ namespace ETHotfix
             // only for the extra tids. Children past the tid count stay as they are.
             GameObject go = null;
             var tids = Game.TeamerMgr.GetTeamerTids();
-            _teammatesItemLsit = new List<UITeammatesItem>();
+            _teammatesItemList = new List<UITeammatesItem>();
             for (int i = 0; i < tids.Length; i++)
             {
                 if (i < _bind.Content.childCount)
@@ -136,7 +136,7 @@ namespace ETHotfix
                 }
                 GameObjectUtility.SetActiveSafe(go, true);
                 var uiitem = new UITeammatesItem(go.GetComponent<ReferenceCollector>());
-                _teammatesItemLsit.Add(uiitem);
+                _teammatesItemList.Add(uiitem);
                 // Names run from 1, so the first card is "Teammates1".
                 go.gameObject.name = string.Format("Teammates{0}", i + 1);
                 uiitem.ShowUpLevelTips = ShowUplevelTips;
@@ -166,7 +166,7 @@ namespace ETHotfix
                 {
                     levelConfig = Game.TeamerMgr.GetTeamerConfig(tids[i], 1);
                 }
-                _teammatesItemLsit[i].RefreshData(levelConfig, data, OnSelectTeamer, OnUnSelectTeamer, HideModel, GetCharaterPosition);
+                _teammatesItemList[i].RefreshData(levelConfig, data, OnSelectTeamer, OnUnSelectTeamer, HideModel, GetCharacterPosition);
             }
             HideAllShadow();
             // Setting this here starts the per-frame injury countdown and the tip animation in
@@ -246,7 +246,7 @@ namespace ETHotfix
                 // Guns are hidden before re-equipping, so that only the weapons from the current
                 // equipment end up visible.
                 HideAllGuns();
-                CreatureConfig config = ConfigUtility.TryGet<CreatureConfig>(Game.CreatureData.TableId) as CreatureConfig;
+                CreatureConfig config = ConfigUtility.TryGet<CreatureConfig>(Game.CreatureData.TableId);
                 UICharacterModelMgr.GetInstance().CreateSelfEquipMode(_selfCache, 5, config);
                 GameObjectUtility.SetActiveSafe(_bind.TmTrans2.GetChild(0).gameObject, true);
             }
@@ -270,7 +270,7 @@ namespace ETHotfix
                         //加载出场小队1的模型
                         if (teamerData.SelectIndex != -1)
                         {
-                            var modeParameter = InitCharacterParent(levelConfig.CreatureID, _bind.TmTrans1, GetCharaterPosition(teamerData.Tid), new Vector3(5f, 195f, 0f), new Vector3(145, 145, 145), 5);
+                            var modeParameter = InitCharacterParent(levelConfig.CreatureID, _bind.TmTrans1, GetCharacterPosition(teamerData.Tid), new Vector3(5f, 195f, 0f), new Vector3(145, 145, 145), 5);
                             OnSelectTeamer(0, modeParameter);
                         }
                         // The shadow turns on whenever the slot is filled, even if no model was
@@ -282,7 +282,7 @@ namespace ETHotfix
                         //加载出战小队3的模型
                         if (teamerData.SelectIndex != -1)
                         {
-                            var modeParameter = InitCharacterParent(levelConfig.CreatureID, _bind.TmTrans3, GetCharaterPosition(teamerData.Tid), new Vector3(1f, 150f, 0), new Vector3(145, 145, 145), 5);
+                            var modeParameter = InitCharacterParent(levelConfig.CreatureID, _bind.TmTrans3, GetCharacterPosition(teamerData.Tid), new Vector3(1f, 150f, 0), new Vector3(145, 145, 145), 5);
                             OnSelectTeamer(1, modeParameter);
                         }
                         GameObjectUtility.SetActiveSafe(_bind.Shadow3, true);
@@ -324,7 +324,7 @@ namespace ETHotfix
             }
         }
 
-        private Vector3 GetCharaterPosition(int tid)
+        private Vector3 GetCharacterPosition(int tid)
         {
             if (tid == 3 || tid == 5 || tid == 9)
             {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ETModel;
-using DG.Tweening;
 using UnityEngine.EventSystems;
 
 namespace ETHotfix
@@ -48,9 +47,7 @@ namespace ETHotfix
 			TmTrans3 = _rc.Get<GameObject>("TmTrans3").transform;
 			TmName3Text = _rc.Get<GameObject>("TmName3Text").GetComponent<UIText>();
 			Content = _rc.Get<GameObject>("Content").transform;
-			// Get already returns the GameObject, so the trailing .gameObject hands back the same
-			// object.
-			TeammateItem = _rc.Get<GameObject>("TeammateItem").gameObject;
+			TeammateItem = _rc.Get<GameObject>("TeammateItem");
 			CloseButton = _rc.Get<GameObject>("CloseButton").GetComponent<UIButton>();
 			TmClose1Button = _rc.Get<GameObject>("TmClose1Button").GetComponent<UIButton>();
 			TmClose2Button = _rc.Get<GameObject>("TmClose2Button").GetComponent<UIButton>();
