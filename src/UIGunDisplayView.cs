@@ -32,11 +32,11 @@ namespace ETHotfix
         /// The gun id must match a GunTid among the primary gun level configs. Otherwise
         /// GetGunLevelConfig returns null and InitGunData fails.
         /// </summary>
-        public static void Show(int GunId)
+        public static void Show(int gunId)
         {
             Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UIGunDisplayView>(view =>
             {
-                view.Init(GunId);
+                view.Init(gunId);
             });
         }
 
@@ -69,9 +69,9 @@ namespace ETHotfix
             GameObjectUtility.SetActiveSafe(GameObject, false);
         }
 
-        private void Init(int GunId)
+        private void Init(int gunId)
         {
-            this._gunId = GunId;
+            this._gunId = gunId;
             this.InitGunData();
         }
 
@@ -85,12 +85,12 @@ namespace ETHotfix
             //由于枪械由通用模型枪械库和枪械主题皮肤组成，所以要根据枪械级别灵活分配枪械主题
             var gunLevelConfig = GetGunLevelConfig();
             int gunTid = gunLevelConfig.GunTid;
-            var gunConfig = ConfigUtility.TryGet<GunBattleConfig>(gunTid) as GunBattleConfig;
+            var gunConfig = ConfigUtility.TryGet<GunBattleConfig>(gunTid);
             this._bind.GunName.text = G.R(gunConfig.Name);
             UIUtility.SetSprite(this._bind.GunImage, EImagePath.Atlas_GunIcon, gunConfig.Icon, true);
             // Only Attack[1] is shown, so the Attack array needs at least two entries.
             this._bind.GunAttackPro.value = gunLevelConfig.Attack[1] / this._length[0];   
-            this._bind.GunAttackText.text = gunLevelConfig.Attack[1].ToString();;
+            this._bind.GunAttackText.text = gunLevelConfig.Attack[1].ToString();
             this._bind.RangePro.value = gunLevelConfig.AtkDistance / this._length[1];
             this._bind.RangeText.text = gunLevelConfig.AtkDistance.ToString();
             this._bind.FireRatePro.value = gunLevelConfig.FireRate / this._length[2];

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace ETHotfix
 {
     [ObjectSystem]
-    public class UIGunReserveDialogViewAwakeSystem: AwakeSystem<UIGunResolveDialogView, UIInfo, GameObject>
+    public class UIGunResolveDialogViewAwakeSystem: AwakeSystem<UIGunResolveDialogView, UIInfo, GameObject>
     {
         public override void Awake(UIGunResolveDialogView self, UIInfo info, GameObject gameObject)
         {
@@ -57,7 +57,7 @@ namespace ETHotfix
         /// </summary>
         public void InitData(GunLevelConfig config, System.Action resolveAction)
         {
-            var gunCfg = ConfigUtility.TryGet<GunBattleConfig>(config.GunTid) as GunBattleConfig;
+            var gunCfg = ConfigUtility.TryGet<GunBattleConfig>(config.GunTid);
             // The gun's ShowGunType must be a valid key of UIUtility.GunType or the lookup fails.
             UIUtility.SetSprite(_partsTypeImage, EImagePath.GunAtlas, UIUtility.GunType[gunCfg.ShowGunType]);
             _countText.text = $"X {config.ResolveCount}";

@@ -1,6 +1,5 @@
 using ETModel;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace ETHotfix

@@ -31,9 +31,9 @@ namespace ETHotfix
         protected override void OnLoadingFinish()
         {
             base.OnLoadingFinish();
-            var go = GameObject.GetComponent<ReferenceCollector>();
+            var rc = GameObject.GetComponent<ReferenceCollector>();
             _bind = new UISkillsIntroduceViewBind();
-            _bind.Init(go);
+            _bind.Init(rc);
             _bind.Bg.onClick.RemoveAllListeners();
             _bind.Bg.onClick.Add( OnCloseButtonClicked);
            

@@ -36,7 +36,7 @@ namespace ETHotfix
         
         private int _watchAddSum;
         private GameObject obj;
-        private Transform objTans;
+        private Transform objTrans;
         private ReferenceCollector rc;
         /// <summary>
         /// With a null config, Index stays 0 and no icon is set until a config is supplied.
@@ -211,7 +211,7 @@ namespace ETHotfix
         private int _watchAddSum;
         private GameObject BoxItem;
         private GameObject obj;
-        private Transform objTans;
+        private Transform objTrans;
         public void Init(ReferenceCollector referenceCollector,SuperWeaponConfig config)
         {
             _config = config;
@@ -232,7 +232,7 @@ namespace ETHotfix
             // worldPositionStays is false, so the copy keeps its local position and scale under
             // the item.
             obj.transform.SetParent(referenceCollector.transform, false);
-            objTans = obj.transform;
+            objTrans = obj.transform;
         }
 
         public void InitData()

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ETModel;
-using DG.Tweening;
 using UnityEngine.EventSystems;
 
 namespace ETHotfix
@@ -50,7 +49,7 @@ namespace ETHotfix
 	    public System.Action UpdateListsAction;
 	    public System.Action<int> UpdateGunIdAction;
 
-	    private int _maxLevel;
+	    private int _levelUpResult;
 
 	    /// <summary>
 	    /// Display maxima for the four stat bars, in order attack, range, fire rate, clip count.
@@ -222,9 +221,9 @@ namespace ETHotfix
 
 	        // The result of the TryGet is used without a null check, so every card ID needs a
 	        // GunBodyConfig entry.
-	        GunBodyConfig config1 = ConfigUtility.TryGet<GunBodyConfig>(ID) as GunBodyConfig;
-            ResolveButtonState(config1.IsResolved == 1);
-            UnlockLvText.text = G.R(config1.Way);
+	        GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(ID);
+            ResolveButtonState(gunBodyConfig.IsResolved == 1);
+            UnlockLvText.text = G.R(gunBodyConfig.Way);
 
             _redPoint.SetActiveSafe(ETModel.Game.RedPointMgr.CheckRedPointLevelUpByItemId(ERedPointType.GunList, _gunLevelConfig.GunTid));
         }
@@ -235,7 +234,7 @@ namespace ETHotfix
 	    /// </summary>
 	    private void SetTitleBg(eGunQuality quality)
 	    {
-	        switch ((eGunQuality)quality)
+	        switch (quality)
 	        {
 	            case eGunQuality.White:
 	                TitleBg.gameObject.SetActiveSafe(false);
@@ -312,19 +311,19 @@ namespace ETHotfix
 	    private void OnUpgradeButtonClicked()
 	    {
 	        //0 -- 升级成功 -1 -- 满级 -2 -- 余额不足
-	        _maxLevel = ETModel.Game.GunCultivateMgr.OnGunLevelUp(_gunCultivateData.GunTid, (eGunQuality)_gunCultivateData.Quality);
+	        _levelUpResult = ETModel.Game.GunCultivateMgr.OnGunLevelUp(_gunCultivateData.GunTid, (eGunQuality)_gunCultivateData.Quality);
             // At max level, the upgrade area is swapped for the Max marker right away, without
             // rebuilding the lists.
-            if (_maxLevel == -1)
+            if (_levelUpResult == -1)
             {
                 UITipView.ShowTips(G.R("已经达到最高等级"));
                 UpgradeState(false);
             }
-            else if (_maxLevel == -2)
+            else if (_levelUpResult == -2)
             {
                 UITipView.ShowTips(G.R("物品不足"));
             }
-	        else if (_maxLevel == 0)
+	        else if (_levelUpResult == 0)
 	        {
 	            // Marks this gun as just upgraded before the lists rebuild, so its new card
 	            // highlights the changed stats.

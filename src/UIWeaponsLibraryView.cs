@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using ETModel;
-
-
-using DG.Tweening;
-
 
 namespace ETHotfix
 {
@@ -357,8 +352,7 @@ namespace ETHotfix
             // config order. The two conditions are complementary, so every gun appears exactly
             // once.
             IConfig[] configs = ConfigUtility.GetAll<GunBattleConfig>();
-            List<GunBattleConfig> _gunBattles = new List<GunBattleConfig>();
-            _gunBattles.Clear();
+            List<GunBattleConfig> gunBattles = new List<GunBattleConfig>();
 
             //ŽŽœšひ»ÊęŸÝßœŒŻ ²ął䞚”ŒŒţId
             for (int i = 0; i < configs.Length; i++)
@@ -368,7 +362,7 @@ namespace ETHotfix
 
                 if (gunLv != null)
                 {
-                    _gunBattles.Add(gunConfig);
+                    gunBattles.Add(gunConfig);
                 }
                
             }
@@ -380,11 +374,11 @@ namespace ETHotfix
 
                 if (gunLv == null)
                 {
-                    _gunBattles.Add(gunConfig);
+                    gunBattles.Add(gunConfig);
                 }
             }
 
-            return _gunBattles;
+            return gunBattles;
         }
 
         void HideContentItems()
@@ -570,12 +564,12 @@ namespace ETHotfix
         {
             // Linear search; the first entry whose GunTid matches is used, and null is returned
             // when none matches.
-            var _gunLevelConfigs = ETModel.Game.GunCultivateMgr.GetPrimaryGunLevelConfigs();
-            for (int i = 0; i < _gunLevelConfigs.Length; i++)
+            var gunLevelConfigs = ETModel.Game.GunCultivateMgr.GetPrimaryGunLevelConfigs();
+            for (int i = 0; i < gunLevelConfigs.Length; i++)
             {
-                if (_gunLevelConfigs[i].GunTid == gunId)
+                if (gunLevelConfigs[i].GunTid == gunId)
                 {
-                    return _gunLevelConfigs[i];
+                    return gunLevelConfigs[i];
                 }
             }
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ETModel;
-using DG.Tweening;
 using System.Collections.Generic;
-using UnityEngine.EventSystems;
 namespace ETHotfix
 {
 	/// <summary>

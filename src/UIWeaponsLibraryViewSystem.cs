@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ETModel;
-using DG.Tweening;
 
 
 namespace ETHotfix
