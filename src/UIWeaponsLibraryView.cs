@@ -17,7 +17,7 @@ namespace ETHotfix
     {
         private UIWeaponsLibraryViewBind _bind;
 
-        CreatureLevelConfig _creatureLevelConfig;                     //ČËŔŕµČĽ¶»ů´ˇ±íĹäÖĂ
+        CreatureLevelConfig _creatureLevelConfig;                     //人类等级基础表配置
         GunBattleConfig _gunBattleConfig;                           //Ç¹ĐÍŐ˝Ň»±íĹäÖĂ
         GunBodyConfig _gunBodyConfig;                               //Ç¹ÉíĹäÖĂ±í
 
@@ -164,7 +164,7 @@ namespace ETHotfix
 
             // Taken before the loop, so items created during this pass are appended past the reuse
             // range. index only advances when a child is reused.
-            int childCount = _bind.Content.childCount;      //»ńČˇµ±Ç°˛ăĽ¶ÍĽĆ¬×ÓŔ©ŐąÇřÓňµÄ×ÓÎďĚĺŔŕ±ę
+            int childCount = _bind.Content.childCount;      //获取当前层级图片子扩展区域的子物体类标
             int index = 0;  
 
             int tagY = 0;
@@ -172,24 +172,24 @@ namespace ETHotfix
 
             GameObjectUtility.SetActiveSafe(_bind.Tiptext.gameObject, false);
 
-            //ÉúłÉŁ¨ÓÉ´óµ˝Đˇ˛ˇ·ĹŁ©
+            //生成（由大到小病放）
             List<GunBattleConfig> gunBattleConfigs = Sort();
             for (int i = 0; i < gunBattleConfigs.Count; i++)
             {
-                var gunBattleConfig = gunBattleConfigs[i];      //ČËŔŕĹäÖĂ±íŔŕ
+                var gunBattleConfig = gunBattleConfigs[i];      //人类配置表类
 
-                var gunLV = GetGunCultivateData((int)gunBattleConfig.Id);  //ČËŔŕµČĽ¶ĐÂ°ćĹäÖĂ±íŔŕ
+                var gunLV = GetGunCultivateData((int)gunBattleConfig.Id);  //人类等级新版配置表类
                 var gunlvConfig = GetGunLevelConfig((int)gunBattleConfig.Id);
 
                 if (gunBattleConfig.ShowGunType == (int)type)
                 {
-                    if (index < childCount)            //ĹĐ¶Ď¸¸ÎďĚĺ˛ăĽ¶ĘÇ·ń´óÓÚ×ÓÎďĚĺ˛ăĽ¶
+                    if (index < childCount)            //判断父物体层级是否大于子物体层级
                     {
-                        gunItem = _bind.Content.GetChild(index).gameObject;        //»ńČˇµ±Ç°˛ăĽ¶µÄ×ÓÎďĚĺ
-                        index++;                                           //µ±Ç°˛ăĽ¶ĽÓŇ»
+                        gunItem = _bind.Content.GetChild(index).gameObject;        //获取当前层级的子物体
+                        index++;                                           //当前层级加一
 
                     }
-                    else                   //Í¬Ěä¸¸ÎďĚĺ˛ăĽ¶Ăć°ĺŔŕĐÍ±ČµĽÖÂ×ÓÎďĚĺ˛ăĽ¶ĐˇĘ±
+                    else                   //同啼父物体层级面板类型比导致子物体层级小时
                     {
                         // Create a new item when there are no spare children; passing false to
                         // SetParent keeps the prefab's local layout under Content.
@@ -236,7 +236,7 @@ namespace ETHotfix
         }
 
         /// <summary>
-        ///  ÓÖČý¶ÔÓ¦ŔŕĐÍŔďČŮĆ÷µÄ˛ĽľÖ
+        ///  又三对应类型里荣器的布局
         /// </summary>
         /// <param name="type"></param>
         public void InitGunItems(ShowGunType type, eGunQuality quality)
@@ -250,19 +250,19 @@ namespace ETHotfix
             GameObject gunItem = null;
             UIWeaponsLibraryItem itemView;
 
-            int childCount = _bind.Content.childCount;      //»ńČˇµ±Ç°˛ăĽ¶ÍĽĆ¬×ÓŔ©ŐąÇřÓňµÄ×ÓÎďĚĺŔŕ±ę
+            int childCount = _bind.Content.childCount;      //获取当前层级图片子扩展区域的子物体类标
             int index = 0;
             int tag = 0;
 
             GameObjectUtility.SetActiveSafe(_bind.Tiptext.gameObject, false);
 
-            //ÉúłÉŁ¨ÓÉ´óµ˝Đˇ˛ˇ·ĹŁ©
+            //生成（由大到小病放）
             List<GunBattleConfig> gunBattleConfigs = Sort();
             for (int i = 0; i < gunBattleConfigs.Count; i++)
             {
-                var gunBattleConfig = gunBattleConfigs[i];      //ČËŔŕĹäÖĂ±íŔŕ
+                var gunBattleConfig = gunBattleConfigs[i];      //人类配置表类
 
-                var gunLV = GetGunCultivateData((int)gunBattleConfig.Id);  //ČËŔŕµČĽ¶ĐÂ°ćĹäÖĂ±íŔŕ
+                var gunLV = GetGunCultivateData((int)gunBattleConfig.Id);  //人类等级新版配置表类
                 var gunlvConfig = GetGunLevelConfig((int)gunBattleConfig.Id);
                 
                 if (gunBattleConfig.ShowGunType == (int)type)
@@ -271,13 +271,13 @@ namespace ETHotfix
                     // the first overload.
                     if (GunQuality == -1)
                     {
-                        if (index < childCount)            //ĹĐ¶Ď¸¸ÎďĚĺ˛ăĽ¶ĘÇ·ń´óÓÚ×ÓÎďĚĺ˛ăĽ¶
+                        if (index < childCount)            //判断父物体层级是否大于子物体层级
                         {
-                            gunItem = _bind.Content.GetChild(index).gameObject;        //»ńČˇµ±Ç°˛ăĽ¶µÄ×ÓÎďĚĺ
-                            index++;                                           //µ±Ç°˛ăĽ¶ĽÓŇ»
+                            gunItem = _bind.Content.GetChild(index).gameObject;        //获取当前层级的子物体
+                            index++;                                           //当前层级加一
 
                         }
-                        else                   //Í¬Ěä¸¸ÎďĚĺ˛ăĽ¶Ăć°ĺŔŕĐÍ±ČµĽÖÂ×ÓÎďĚĺ˛ăĽ¶ĐˇĘ±
+                        else                   //同啼父物体层级面板类型比导致子物体层级小时
                         {
                             gunItem = UnityEngine.Object.Instantiate(_bind.GunItem);
                             gunItem.transform.SetParent(_bind.Content, false);
@@ -302,13 +302,13 @@ namespace ETHotfix
                             // active and nothing matched.
                             tag++;
 
-                            if (index < childCount)            //ĹĐ¶Ď¸¸ÎďĚĺ˛ăĽ¶ĘÇ·ń´óÓÚ×ÓÎďĚĺ˛ăĽ¶
+                            if (index < childCount)            //判断父物体层级是否大于子物体层级
                             {
-                                gunItem = _bind.Content.GetChild(index).gameObject;        //»ńČˇµ±Ç°˛ăĽ¶µÄ×ÓÎďĚĺ
-                                index++;                                           //µ±Ç°˛ăĽ¶ĽÓŇ»
+                                gunItem = _bind.Content.GetChild(index).gameObject;        //获取当前层级的子物体
+                                index++;                                           //当前层级加一
 
                             }
-                            else                   //Í¬Ěä¸¸ÎďĚĺ˛ăĽ¶Ăć°ĺŔŕĐÍ±ČµĽÖÂ×ÓÎďĚĺ˛ăĽ¶ĐˇĘ±
+                            else                   //同啼父物体层级面板类型比导致子物体层级小时
                             {
                                 gunItem = UnityEngine.Object.Instantiate(_bind.GunItem);
                                 gunItem.transform.SetParent(_bind.Content, false);
@@ -475,7 +475,7 @@ namespace ETHotfix
         }
 
         /// <summary>
-        /// »ńČˇŔ©ŐąÇřÓňÁíŇ»ČýÔŞËŘ
+        /// 获取扩展区域另一三元素
         /// </summary>
         public void GetArea()
         {
@@ -491,7 +491,7 @@ namespace ETHotfix
         }
 
         /// <summary>
-        /// ÇĐ¸îČý·˝˛ĺĽţŇŞÓĂµÄ»ů´ˇÄÚČÝ
+        /// 切割三方插件要用的基础内容
         /// </summary>
         /// <param name="position"></param>
         /// <param name="pivot"></param>
@@ -519,13 +519,13 @@ namespace ETHotfix
             }
         }
         /// <summary>
-        /// »ńČˇµĽÖÂ¶ÔÓ¦µÄŔŕĐÍ
+        /// 获取导致对应的类型
         /// </summary>
         /// <param name="gunId"></param>
         /// <returns></returns>
         GunCultivateData GetGunCultivateData(int gunId)
         {
-            //»ńČˇŇŃ˝âËř
+            //获取已解锁
             GunCultivateData[] gunCultivateDatas = ETModel.Game.GunCultivateMgr.GetGunCultivateDatas();
 
             for (int i = 0; i < gunCultivateDatas.Length; i++)
@@ -577,7 +577,7 @@ namespace ETHotfix
         }
         #endregion
 
-        #region łőĘĽ»Żˇ˘ŔŕĐÍŁşŔŕĐÍ+Ę±»úŁ©
+        #region 初始化、类型：类型+时机）
 
         private void InitButtons()
         {
@@ -623,7 +623,7 @@ namespace ETHotfix
         }
 
         /// <summary>
-        /// ÓÖČý°´ĹĄµă»÷ŔŕĐÍ
+        /// 又三按钮点击类型
         /// </summary>
         private void OnWhiteOpenClicked()
         {
@@ -658,7 +658,7 @@ namespace ETHotfix
         }
 
         /// <summary>
-        /// µÚĆß°´ĹĄµă»÷ŔŕĐÍ
+        /// 第七按钮点击类型
         /// </summary>
         private void OnWhiteClicked()
         {
@@ -691,9 +691,9 @@ namespace ETHotfix
             InitGunItems((ShowGunType)ShowGunType, eGunQuality.Orange);
         }
 
-        #region °´ĹĄµă»÷ÁĽłÖ¶ËŔŕĐÍŃˇÔń
+        #region 按钮点击良持端类型选择
         /// <summary>
-        /// ąŘ±ŐËůÓĐŔŕĐÍŃˇÔńżŞąŘ
+        /// 关闭所有类型选择开关
         /// </summary>
         void CloseAllButtonsOpen()
         {
@@ -707,7 +707,7 @@ namespace ETHotfix
         }
 
         /// <summary>
-        /// ĽÓÔŘŔŕĐÍŃˇÔńżŞąŘ
+        /// 加载类型选择开关
         /// </summary>
         void InitButtonsOpenState(eGunQuality quality)
         {
