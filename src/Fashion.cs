@@ -144,7 +144,7 @@ namespace ETHotfix
             }
             return slotObject.transform;
         }
-        public abstract void CreateFashion(int layer = 5);
+        public abstract void CreateFashion(int layer = (int)LayerEnum.UI);
 
         public abstract void Destroy();
     }

@@ -171,7 +171,7 @@ namespace ETHotfix
 			//缩放
 			Vector3 scale = new Vector3(200, 200, 200);
 			//排序层级
-			var order = 5;
+			var order = (int)LayerEnum.UI;
 
 			//模型数据
 			modeParameter = new UICharacterModelMgr.ModeParameter(creatureTid, parentTransform, pos, angle, scale, order);
@@ -199,7 +199,7 @@ namespace ETHotfix
 				// earlier first load.
 				CreatureConfig cre = ConfigUtility.TryGet<CreatureConfig>(modeParameter.TableId);
 
-				UICharacterModelMgr.GetInstance().CreateSelfEquipMode(_cacheSelf, 5, cre);
+				UICharacterModelMgr.GetInstance().CreateSelfEquipMode(_cacheSelf, (int)LayerEnum.UI, cre);
 
 				this._bind.Model.GetChild(0).gameObject.SetActiveSafe(true);
 			}

@@ -209,7 +209,7 @@ namespace ETHotfix
             Vector3 modelRotation = new Vector3(0f,180f,0f);
             Vector3 scale = new Vector3(200, 200, 200);
             // The model is rendered on layer 5 so the UI camera can see it.
-            int layer = 5; // 需要为ui层
+            int layer = (int)LayerEnum.UI; // 需要为ui层
             modeParameter = new UICharacterModelMgr.ModeParameter(creatureId, modelParent, modelPos, modelRotation, scale, layer);
             DescMoneyUpdateGameEvent(null);
         }

@@ -266,7 +266,7 @@ namespace ETHotfix
 					// records 1 or 3 to match.
 					InitCharacterParent(_teamerLevelConfig.CreatureID,TmTrans1,
 						_getCharacterPositionAction.Invoke(_teamerLevelConfig.TeamerID), 
-						new Vector3(5, 195f, 0), new Vector3(145, 145f, 145f), 5);
+						new Vector3(5, 195f, 0), new Vector3(145, 145f, 145f), (int)LayerEnum.UI);
 					_selectTeamerAction.Invoke(0,modeParameter);
 					_transformID = 1;
 					Shadow1.SetActiveSafe(true);
@@ -285,7 +285,7 @@ namespace ETHotfix
 				{
 					InitCharacterParent(_teamerLevelConfig.CreatureID,TmTrans3,
 						_getCharacterPositionAction.Invoke(_teamerLevelConfig.TeamerID), 
-						new Vector3(1f, 150f, 0), new Vector3(145, 145f, 145f), 5);
+						new Vector3(1f, 150f, 0), new Vector3(145, 145f, 145f), (int)LayerEnum.UI);
 					_selectTeamerAction.Invoke(1,modeParameter);
 					_transformID = 3;
 					Shadow3.SetActiveSafe(true);

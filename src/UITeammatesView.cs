@@ -232,7 +232,7 @@ namespace ETHotfix
             //第一次加载
             if (_bind.TmTrans2.childCount <= 0)
             {
-                var selfModeParameter = InitCharacterParent(Game.CreatureData.TableId, _bind.TmTrans2, new Vector3(-15, -155, -200), new Vector3(1, 180, 0), new Vector3(150, 150, 150), 5);
+                var selfModeParameter = InitCharacterParent(Game.CreatureData.TableId, _bind.TmTrans2, new Vector3(-15, -155, -200), new Vector3(1, 180, 0), new Vector3(150, 150, 150), (int)LayerEnum.UI);
                 UICharacterModelMgr.GetInstance().CreateCharacterModel(selfModeParameter, (uicharacter) =>
                 {
                     // The model loads asynchronously, so _selfCache stays null until this callback
@@ -247,7 +247,7 @@ namespace ETHotfix
                 // equipment end up visible.
                 HideAllGuns();
                 CreatureConfig config = ConfigUtility.TryGet<CreatureConfig>(Game.CreatureData.TableId);
-                UICharacterModelMgr.GetInstance().CreateSelfEquipMode(_selfCache, 5, config);
+                UICharacterModelMgr.GetInstance().CreateSelfEquipMode(_selfCache, (int)LayerEnum.UI, config);
                 GameObjectUtility.SetActiveSafe(_bind.TmTrans2.GetChild(0).gameObject, true);
             }
         }
@@ -270,7 +270,7 @@ namespace ETHotfix
                         //加载出场小队1的模型
                         if (teamerData.SelectIndex != -1)
                         {
-                            var modeParameter = InitCharacterParent(levelConfig.CreatureID, _bind.TmTrans1, GetCharacterPosition(teamerData.Tid), new Vector3(5f, 195f, 0f), new Vector3(145, 145, 145), 5);
+                            var modeParameter = InitCharacterParent(levelConfig.CreatureID, _bind.TmTrans1, GetCharacterPosition(teamerData.Tid), new Vector3(5f, 195f, 0f), new Vector3(145, 145, 145), (int)LayerEnum.UI);
                             OnSelectTeamer(0, modeParameter);
                         }
                         // The shadow turns on whenever the slot is filled, even if no model was
@@ -282,7 +282,7 @@ namespace ETHotfix
                         //加载出战小队3的模型
                         if (teamerData.SelectIndex != -1)
                         {
-                            var modeParameter = InitCharacterParent(levelConfig.CreatureID, _bind.TmTrans3, GetCharacterPosition(teamerData.Tid), new Vector3(1f, 150f, 0), new Vector3(145, 145, 145), 5);
+                            var modeParameter = InitCharacterParent(levelConfig.CreatureID, _bind.TmTrans3, GetCharacterPosition(teamerData.Tid), new Vector3(1f, 150f, 0), new Vector3(145, 145, 145), (int)LayerEnum.UI);
                             OnSelectTeamer(1, modeParameter);
                         }
                         GameObjectUtility.SetActiveSafe(_bind.Shadow3, true);
