@@ -297,7 +297,7 @@ namespace ETHotfix
         private void LoadModel()
         {
             InitCharacterParent();
-            UICharacterModelMgr.GetInstance().CreatCharaterModel(modeParameter);
+            UICharacterModelMgr.GetInstance().CreateCharacterModel(modeParameter);
            
         }
 
