@@ -71,7 +71,7 @@ namespace ETHotfix
             _tryGunObj.SetActiveSafe(isShowTryGun);
             if (isShowTryGun)
             {
-                var gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(tryGunConfig.GunTid) as GunBodyConfig;
+                var gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(tryGunConfig.GunTid);
                 _gunName.text = G.R(gunBodyConfig.Name);
                 GunFactory.LoadUIModel(_tryGunModelRoot.transform, tryGunConfig.GunTid, (o) =>
                 {

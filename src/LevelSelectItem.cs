@@ -385,9 +385,9 @@ namespace ETHotfix
             // The first level config whose TeamerID matches the item's SubType; the lookups that
             // follow read it without a null check.
             TeamerLevelConfig teamerLevelConfig = GetTeamerLevelConfig(itemConfig);
-            CreatureConfig creatureConfig = ConfigUtility.TryGet<CreatureConfig>(teamerLevelConfig.CreatureID) as CreatureConfig;
+            CreatureConfig creatureConfig = ConfigUtility.TryGet<CreatureConfig>(teamerLevelConfig.CreatureID);
             FriendsText.text = creatureConfig.Name.R();
-            GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(creatureConfig.MainWeaponID) as GunBattleConfig;
+            GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(creatureConfig.MainWeaponID);
             WeaponNameText.text = gunBattleConfig.Name.R();
             TeamerData teamerData;
             TeamerLevelConfig teamerLevelCfg = null;
@@ -406,7 +406,7 @@ namespace ETHotfix
             if (teamerLevelCfg.TeamerSkillId > 0)
             {
                 TeamSkillConfig teamSkillConfig = ETModel.Game.TeamerMgr.GetSkillLevelConfig(teamerLevelCfg.TeamerSkillId, teamerLevelCfg.Level); //加增益的TeamerSkillId
-                TeamerSkillsConfig teamerSkillsConfig = ConfigUtility.TryGet<TeamerSkillsConfig>(teamerLevelCfg.TeamerSkillId) as TeamerSkillsConfig;
+                TeamerSkillsConfig teamerSkillsConfig = ConfigUtility.TryGet<TeamerSkillsConfig>(teamerLevelCfg.TeamerSkillId);
                 // Values below 1 are shown as whole percentages, e.g. 0.15 becomes 15%; values of
                 // 1 or more are shown as the plain number, e.g. 2.
                 AdditionText.text = string.Format(G.R(teamerSkillsConfig.Desc), teamSkillConfig.Value < 1f ? string.Format("{0:P0}", teamSkillConfig.Value) : teamSkillConfig.Value.ToString());
@@ -449,9 +449,9 @@ namespace ETHotfix
             // screen.
             for (int i = 0; i < config.LevelRewardIDs.Length; i++)
             {
-                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.LevelRewardIDs[i]) as ItemConfig; 
+                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.LevelRewardIDs[i]); 
                 // The reward item's SubType is used as the gun config id.
-                GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(itemConfig.SubType) as GunBattleConfig;
+                GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(itemConfig.SubType);
                 UIUtility.SetSprite(GunImage, EImagePath.StudioAtlas, gunBattleConfig.Icon, true);
                 // Gun sprites are shown at 1.5 times their base scale.
                 GunImage.transform.localScale = Vector3.one * 1.5f;
@@ -475,7 +475,7 @@ namespace ETHotfix
             Debug.Log($"OnDetailsButtonClicked{Id}");
 
             // The row's Id is used directly as a character config id for the detail tip.
-            CharacterConfig characterConfig = ConfigUtility.TryGet<CharacterConfig>(Id) as CharacterConfig;
+            CharacterConfig characterConfig = ConfigUtility.TryGet<CharacterConfig>(Id);
             UITipView.ShowTips(characterConfig.Desc.R(), false);
         }
 
@@ -530,7 +530,7 @@ namespace ETHotfix
         {
             Debug.Log($"OnDetailsButtonClicked{Index}");
 
-            CharacterConfig characterConfig = ConfigUtility.TryGet<CharacterConfig>(Index) as CharacterConfig;
+            CharacterConfig characterConfig = ConfigUtility.TryGet<CharacterConfig>(Index);
             UITipView.ShowTips(characterConfig.Desc.R(), false);
         }
     }
@@ -742,7 +742,7 @@ namespace ETHotfix
                 }
                 iconBgObj.SetActive(true);
                 iconBg = new UIAchievementRewardItems(iconBgObj.GetComponent<ReferenceCollector>(), _config);
-                itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.RewardTypeId[i]) as ItemConfig;
+                itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.RewardTypeId[i]);
                 UIUtility.SetSprite(iconBg.IconImage, EImagePath.BattleAtlas, itemConfig.icon, true);
                 iconBg.SumText.text = _config.RewardCount[i].ToString();
                 // Done state is asked for again here rather than taken from the cached _isFinish.

@@ -127,7 +127,7 @@ namespace ETHotfix
         {
             // With no stored key, the config value is saved and returned; a missing config throws
             // here.
-            _storeConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
+            _storeConfig = ConfigUtility.TryGet<StoreConfig>(id);
             if (LocalStorage.Contains(_itemRemainTime + id))
                 return LocalStorage.GetInt(_itemRemainTime + id);
             else
@@ -191,7 +191,7 @@ namespace ETHotfix
         {
             if (LocalStorage.Contains(_refreshTime))
             {
-                _commonConfig = ConfigUtility.TryGet<CommonConfig>(1) as CommonConfig;
+                _commonConfig = ConfigUtility.TryGet<CommonConfig>(1);
                 DateTime refreshTime = TimeHelper.ConvertStringToDateTime(LocalStorage.GetString(_refreshTime));
                 DateTime nowTime = TimeHelper.ConvertStringToDateTime(TimeHelper.UnbiasedTimeNow().ToString());
                 // True when the current time falls on a newer date than the last refresh.
@@ -238,7 +238,7 @@ namespace ETHotfix
             if (_cdTimeDic[id] <= 0)
                 return 0;
 
-            StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
+            StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id);
             // Seconds left is start + Countdown*1000 - now, divided by 1000. For example, start
             // 1,000,000, Countdown 60 and now 1,030,000 give 30; an expired cooldown gives a
             // negative number.
@@ -247,7 +247,7 @@ namespace ETHotfix
         }
         public bool IsInCdTime(int id)
         {
-            StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
+            StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id);
             if (tmpConfig.Countdown <= 0) return false;
             if (!_cdTimeDic.ContainsKey(id)) return false;
             if (_cdTimeDic[id] <= 0) return false;
@@ -268,7 +268,7 @@ namespace ETHotfix
             // The first-open key is written before the drop roll, so only the very first opening
             // of this id passes true.
             bool openedBefore = LocalStorage.Contains(FirstKey+id);
-            StoreConfig _storeConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
+            StoreConfig _storeConfig = ConfigUtility.TryGet<StoreConfig>(id);
             if (!openedBefore)
             {
                 LocalStorage.SaveInt(FirstKey+id, 1);
@@ -300,7 +300,7 @@ namespace ETHotfix
 
         public void OpenBox(int id)
         {
-            StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
+            StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id);
             //先判断剩余次数情况
             if (GetItemRemainTime(id) <= 0)
             {
@@ -366,7 +366,7 @@ namespace ETHotfix
                 DataRangersMgr.SetShopEventTrack("商店广告黃金",1);
                 SetItemRemainTime(id);
                 SetCdTime(id);
-                StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
+                StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id);
                 ETModel.Game.ItemManager.AddItem(102, tmpConfig.Count, false, "商店广告黃金");
                 UIAdRewardItemView.Show(102, tmpConfig.Count);
             };
@@ -379,7 +379,7 @@ namespace ETHotfix
         /// <param name="id"></param>
         public void BuyMoney(int id)
         {
-            StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id) as StoreConfig;
+            StoreConfig tmpConfig = ConfigUtility.TryGet<StoreConfig>(id);
             int totalCost = tmpConfig.Cost;
             if ((int)ETModel.Game.ItemManager.GoldBar < totalCost)
             {

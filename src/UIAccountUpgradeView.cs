@@ -135,7 +135,7 @@ namespace ETHotfix
         private void Init()
         {
          
-            _config =  ConfigUtility.TryGet<AccountUpgradeConfig>(Game.AccountMgr.GetLevel()) as AccountUpgradeConfig;
+            _config =  ConfigUtility.TryGet<AccountUpgradeConfig>(Game.AccountMgr.GetLevel());
             // RewardType is cast straight to UpgradeType: 1 Model, 2 Rewards, 3 Gun; any other
             // value shows only the level text and leaves buttons as they were.
             ChooseUpgradeType((UpgradeType)_config.RewardType);
@@ -188,8 +188,8 @@ namespace ETHotfix
         {
             for (int i = 0; i < items.Length; i += 2)
             {
-                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(items[i]) as ItemConfig;
-                GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
+                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(items[i]);
+                GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType);
                 // Only item type 7 gets a gun model; other types are skipped silently. The gun
                 // body config is still looked up for them.
                 if (itemConfig.Type == (int)EItemType.GunBody)
@@ -278,7 +278,7 @@ namespace ETHotfix
         {
             if (_config.LevelRewardIDs.Length == 1)
             {
-                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]) as ItemConfig;
+                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]);
                 var configs = ConfigUtility.GetAll<TeamerLevelConfig>();
                 for (int i = 0; i < configs.Length; i++)
                 {
@@ -303,7 +303,7 @@ namespace ETHotfix
 
         private void ShowTeammateName()
         {
-            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]) as ItemConfig;
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]);
             _bind.TeammateNameText.text = G.R(itemConfig.Name);
         }
 
@@ -329,7 +329,7 @@ namespace ETHotfix
                 GameObjectUtility.SetActiveSafe(item, true);
                 UIRewardItemBind uiRewardItemBind = new UIRewardItemBind(item.GetComponent<ReferenceCollector>());
 
-                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.LevelRewardIDs[i]) as ItemConfig;
+                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.LevelRewardIDs[i]);
                 UIUtility.SetSprite(uiRewardItemBind.ItemImage, EImagePath.Item, itemConfig.icon, false);
                 uiRewardItemBind.ItemText.text = config.Counts[i].ToString();
             }
@@ -384,8 +384,8 @@ namespace ETHotfix
 
             if (_config.RewardType == (int)UpgradeType.Gun)
             {
-                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]) as ItemConfig;
-                GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(itemConfig.SubType) as GunBattleConfig;
+                ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_config.LevelRewardIDs[0]);
+                GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(itemConfig.SubType);
                 Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UIWeaponsLibraryView>(view => view.InitGunItems((ShowGunType)gunBattleConfig.ShowGunType, (int)gunBattleConfig.Id));
                 if (uiMainInterfaceTopView !=null)
                 {
@@ -442,7 +442,7 @@ namespace ETHotfix
 
                  // _accountUnlockModuleConfig and _chapterModuleData are overwritten per entry, so
                  // each Goto button sets them back to its own module before acting.
-                 _accountUnlockModuleConfig = ConfigUtility.TryGet<AccountUnlockModuleConfig>(_config.UnlockModules[i]) as AccountUnlockModuleConfig;
+                 _accountUnlockModuleConfig = ConfigUtility.TryGet<AccountUnlockModuleConfig>(_config.UnlockModules[i]);
 
                  if (_accountUnlockModuleConfig != null)
                  {

@@ -177,7 +177,7 @@ namespace ETHotfix
                 _upgradeConfig = accountUpgradeConfigs[configIndex] as AccountUpgradeConfig;
                 if (_upgradeConfig.RewardType == (int)UIAccountUpgradeView.UpgradeType.Model)
                 {
-                    ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_upgradeConfig.LevelRewardIDs[0]) as ItemConfig;
+                    ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_upgradeConfig.LevelRewardIDs[0]);
                     _itemList[i].InitTeammateData((int)_upgradeConfig.Id, itemConfig);
                 }
                 else if (_upgradeConfig.RewardType == (int)UIAccountUpgradeView.UpgradeType.Rewards)
@@ -195,7 +195,7 @@ namespace ETHotfix
                         }
                         uiGameobj.SetActive(true);
                         UIAccountIconBgItem uiAccountIconBg = new UIAccountIconBgItem(uiGameobj.GetComponent<ReferenceCollector>());
-                        ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_upgradeConfig.LevelRewardIDs[index1]) as ItemConfig;
+                        ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(_upgradeConfig.LevelRewardIDs[index1]);
                         uiAccountIconBg.InitData(itemConfig.icon, _upgradeConfig.Counts[index1], true);
                     }
                     GameObjectUtility.SetActiveSafe(_itemList[i].BgImage.gameObject, true);

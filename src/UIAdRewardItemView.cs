@@ -80,7 +80,7 @@ namespace ETHotfix
         /// </summary>
         private void InitItemData(int itemId, int itemCount, int rewardIndex)
         {
-            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(itemId) as ItemConfig;
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(itemId);
             if (rewardIndex == 0)
             {
                 _bind.Title.text = G.R(itemConfig.Name);
@@ -91,7 +91,7 @@ namespace ETHotfix
             GameObject ins;
             if (itemConfig.Type == (int) ItemType.GunBody)
             {
-                GunBodyConfig bodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
+                GunBodyConfig bodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType);
                 // The model loads asynchronously, so the view may be gone by the time the callback
                 // runs.
                 ETModel.Game.Scene.GetComponent<ETModel.ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
@@ -149,14 +149,14 @@ namespace ETHotfix
         
         private void OnGoButtonClicked()
         {
-            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_itemId) as ItemConfig;
+            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_itemId);
             if (config.Type == (int)ItemType.GunBody)
             {
                 // Closes this view and every other view before opening the weapons library, so it
                 // opens on a clean stack.
                 OnCloseButtonClicked();
                 Game.Scene.GetComponent<UIMgrComponent>().OnCloseAllView();
-                GunBattleConfig battleConfig = ConfigUtility.TryGet<GunBattleConfig>(config.SubType) as GunBattleConfig;
+                GunBattleConfig battleConfig = ConfigUtility.TryGet<GunBattleConfig>(config.SubType);
                 Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UIWeaponsLibraryView>(view => view.InitGunItems((ShowGunType)battleConfig.ShowGunType, (int) battleConfig.Id));
                 var topView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;
                 if (topView != null)

@@ -39,9 +39,9 @@ namespace ETHotfix
             _residueCount = rc.Get<GameObject>("ResidueCount").GetComponent<UIText>();
 
             _boxId = ETModel.Game.CommonConfig.AdvertisingBoxId;
-            StoreConfig config = ConfigUtility.TryGet<StoreConfig>(_boxId) as StoreConfig;
+            StoreConfig config = ConfigUtility.TryGet<StoreConfig>(_boxId);
             _boxName.text = G.R(config.Desc);
-            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.ItemID) as ItemConfig;
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.ItemID);
             UIUtility.SetSprite(_boxIcon,EImagePath.eScenePic,itemConfig.icon);
             
             ActionHelper.Add(_closeBtn.onClick, () =>

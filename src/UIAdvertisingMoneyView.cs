@@ -55,7 +55,7 @@ namespace ETHotfix
         private void InitData(int itemId)
         {
             _itemId = itemId;
-            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_itemId) as ItemConfig;
+            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_itemId);
             UIUtility.SetSprite(_icon,EImagePath.eScenePic,config.icon);
             
             AccountUpgradeConfig accountConfig = ETModel.Game.AccountMgr.GetConfig();

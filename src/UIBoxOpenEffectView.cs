@@ -111,7 +111,7 @@ namespace ETHotfix
         private void OnCloseButtonClicked()
         {
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView<UIBoxOpenEffectView>(this);
-            StoreConfig config = ConfigUtility.TryGet<StoreConfig>(_storeId) as StoreConfig;
+            StoreConfig config = ConfigUtility.TryGet<StoreConfig>(_storeId);
             // No store config, or a box store, means an ad or box drop; other stores get the store
             // reward view.
             if (config == null || config.Type == (int) StoreType.Box)

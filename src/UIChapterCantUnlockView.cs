@@ -68,7 +68,7 @@ namespace ETHotfix
         {
             // Shows the config for _chapterId + 1, the chapter that is locked, while Goto searches
             // _chapterId.
-            ChapterConfig config = ConfigUtility.TryGet<ChapterConfig>(_chapterId + 1) as ChapterConfig;
+            ChapterConfig config = ConfigUtility.TryGet<ChapterConfig>(_chapterId + 1);
             ChapterNameText.text = G.R(config.Name);
             UIUtility.SetSprite(ChapterImage, EImagePath.eScenePic, config.IconPath);
             _conditionText.text =
@@ -89,7 +89,7 @@ namespace ETHotfix
         private void OnGotoButtonClicked()
         {
             Game.Scene.GetComponent<UIMgrComponent>().OnCloseView<UIChapterCantUnlockView>(this);
-            ChapterConfig config = ConfigUtility.TryGet<ChapterConfig>(_chapterId) as ChapterConfig;
+            ChapterConfig config = ConfigUtility.TryGet<ChapterConfig>(_chapterId);
             
             int missionId = 0;
             // 10000 acts as a starting maximum, so the first mission with fewer done challenges

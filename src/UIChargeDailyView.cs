@@ -66,7 +66,7 @@ namespace ETHotfix
 
             // Reads ItemIds[0] with no length or null check, so every config needs at least one
             // item that resolves to an ItemConfig.
-            var itemConfig = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[0]) as ItemConfig;
+            var itemConfig = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[0]);
             if (itemConfig.Type == (int)EItemType.GunBody)
             {
                 // SetGun must run before the SetItem loop, since SetItem uses the _isHaveGun flag
@@ -109,7 +109,7 @@ namespace ETHotfix
         {
             this._isHaveGun = true;
             GameObjectUtility.DestroyAllChild(this._bind.Slot);
-            var gunConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
+            var gunConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType);
             // The model loads asynchronously, so the callback can run after this card is gone.
             // _obj is checked again inside the callback.
             ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
@@ -145,7 +145,7 @@ namespace ETHotfix
 
             if (index < num)
             {
-                var config = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[index]) as ItemConfig;
+                var config = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[index]);
                 if (config.Type == (int)EItemType.GunBody || config.Type == (int)EItemType.Teamer)
                 {
                     GameObjectUtility.SetActiveSafe(this._bind.DetailButton.gameObject, true);
@@ -194,7 +194,7 @@ namespace ETHotfix
                 // Cell index is mapped to the config index. With a gun, cell 0 shows ItemIds[1].
                 if (_isHaveGun) index += 1;
 
-                var config = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[index]) as ItemConfig;
+                var config = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[index]);
                 if (config.Type == (int)EItemType.Teamer)
                 {
                     GameObjectUtility.SetActiveSafe(itemBind.TextShadow, false);
@@ -262,7 +262,7 @@ namespace ETHotfix
         /// </summary>
         private void OnDetail()
         {
-            var itemConfig = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[0]) as ItemConfig;
+            var itemConfig = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[0]);
             // A gun deal always opens the gun preview for ItemIds[0]. Otherwise only a teamer in
             // slot 0 opens a description, using its level 1 config.
             if (_isHaveGun)

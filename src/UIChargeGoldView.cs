@@ -50,7 +50,7 @@ namespace ETHotfix
                 GameObjectUtility.SetActiveSafe(_bind.DoubleText.gameObject, false);
             }
 
-            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[0]) as ItemConfig;
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(this._config.ItemIds[0]);
 
             // Price is in cents. A BuyPrice of 99 is shown as "$0.99".
             _bind.CostText.text = string.Format("{0}{1}", "$", this._config.BuyPrice / 100.0f);

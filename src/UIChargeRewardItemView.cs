@@ -92,7 +92,7 @@ namespace ETHotfix
 
         private int GetCreatureConfig(int id)
         {
-            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(id) as ItemConfig;
+            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(id);
             var teamerConfigs = ConfigUtility.GetAll<TeamerLevelConfig>();
             TeamerLevelConfig itemConfig;
             for (int i = 0; i < teamerConfigs.Length; i++)
@@ -127,7 +127,7 @@ namespace ETHotfix
 
         private void InitItemData(int itemId, int itemCount, int rewardIndex)
         {
-            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(itemId) as ItemConfig;
+            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(itemId);
             // Only the first reward sets the title and description, so a batch is labelled by its
             // first item.
             if (rewardIndex == 0)
@@ -144,7 +144,7 @@ namespace ETHotfix
             }
             else if (config.Type == (int)GlobalConfig.ItemType.WeaponParts)
             {
-                GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(config.SubType) as GunBodyConfig;
+                GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(config.SubType);
                 ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(config.Model, (itemObj) =>
                  {
                      // The asset loads asynchronously; if the view was destroyed meanwhile, the
@@ -203,7 +203,7 @@ namespace ETHotfix
 
         private void OnGoButtonClicked()
         {
-            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_itemId) as ItemConfig;
+            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_itemId);
             if (config.Type == (int)GlobalConfig.ItemType.WeaponParts)
             {
                 // This popup closes before everything else does, so its slots are cleared and
@@ -211,7 +211,7 @@ namespace ETHotfix
                 this.OnCloseButtonClicked();
 
                 Game.Scene.GetComponent<UIMgrComponent>().OnCloseAllView();
-                GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(config.SubType) as GunBattleConfig;
+                GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(config.SubType);
                 Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UIWeaponsLibraryView>((view)=> view.InitGunItems((ShowGunType)gunBattleConfig.ShowGunType, (int)gunBattleConfig.Id));
 
                 UIMainInterfaceTopView mainView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;

@@ -166,7 +166,7 @@ namespace ETHotfix
         {
             // Texts stay hidden until growth ends.
             ShowOtherText(false);
-            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(itemId) as ItemConfig;
+            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(itemId);
             if (rewardIndex == 0)
             {
                 _bind.Title.text = G.R(config.Name);
@@ -176,7 +176,7 @@ namespace ETHotfix
 
             if (config.Type == (int)GlobalConfig.ItemType.WeaponParts)
             {
-                GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(config.SubType) as GunBodyConfig;
+                GunBodyConfig gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(config.SubType);
                 ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(config.Model, (itemObj) =>
                  {
                      if (this.GameObject == null)
@@ -230,13 +230,13 @@ namespace ETHotfix
 
         private void OnGoButtonClicked()
         {
-            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_itemId) as ItemConfig;
+            ItemConfig config = ConfigUtility.TryGet<ItemConfig>(_itemId);
             if (config.Type == (int)GlobalConfig.ItemType.WeaponParts)
             {
                 this.OnCloseButtonClicked();
 
                 Game.Scene.GetComponent<UIMgrComponent>().OnCloseAllView();
-                GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(config.SubType) as GunBattleConfig;
+                GunBattleConfig gunBattleConfig = ConfigUtility.TryGet<GunBattleConfig>(config.SubType);
                 Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UIWeaponsLibraryView>((view)=> view.InitGunItems((ShowGunType)gunBattleConfig.ShowGunType, (int)gunBattleConfig.Id));
 
                 UIMainInterfaceTopView mainView = Game.Scene.GetComponent<UIMgrComponent>().TryGetSingleView<UIMainInterfaceTopView>() as UIMainInterfaceTopView;

@@ -143,7 +143,7 @@ namespace ETHotfix
 
         private PlayerLevelConfig GetPlayerLevelData(int lv)
         {
-            return ConfigUtility.TryGet<PlayerLevelConfig>(lv) as PlayerLevelConfig;
+            return ConfigUtility.TryGet<PlayerLevelConfig>(lv);
         }
 
         //显示任务信息

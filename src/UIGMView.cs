@@ -103,7 +103,7 @@ namespace ETHotfix
                 // only what the table holds.
                 if (ConfigUtility.TryGetCount<AccountUpgradeConfig>() <= addLevel)
                     break;
-                var accountLevelCfg = ConfigUtility.TryGet<AccountUpgradeConfig>(addLevel) as AccountUpgradeConfig;
+                var accountLevelCfg = ConfigUtility.TryGet<AccountUpgradeConfig>(addLevel);
                 needTotalExp += accountLevelCfg.Exp;
             }
 

@@ -258,7 +258,7 @@ namespace ETHotfix
                     // For a chapter without a cooldown, the start button follows the cooldown of
                     // the chapter that owns the currently selected mission.
                     int missionId = ETModel.Game.ChapterUnlockMgr.CurSelectedMission;
-                    MissionConfig missionConfig = ConfigUtility.TryGet<MissionConfig>(missionId) as MissionConfig;
+                    MissionConfig missionConfig = ConfigUtility.TryGet<MissionConfig>(missionId);
                     chapterSelectItem = _chapterList[missionConfig.chapterId];
                     if (chapterSelectItem.HasCDTime)
                     {
@@ -370,7 +370,7 @@ namespace ETHotfix
 
             public ChapterConfig GetChapterConfig(int chapterId)
             {
-                return ConfigUtility.TryGet<ChapterConfig>(chapterId) as ChapterConfig;
+                return ConfigUtility.TryGet<ChapterConfig>(chapterId);
             }
 
             /// <summary>

@@ -33,7 +33,7 @@ namespace ETHotfix
         {
             Game.Scene.GetComponent<UIMgrComponent>().OnShowView<UINewChapterUnlockView>(view =>
             {
-                ChapterConfig chapterConfig = ConfigUtility.TryGet<ChapterConfig>(chapterId) as ChapterConfig;
+                ChapterConfig chapterConfig = ConfigUtility.TryGet<ChapterConfig>(chapterId);
                 view.InitData(chapterConfig.Name,chapterConfig.IconPath);
                 view._chapterId = chapterId;
             });

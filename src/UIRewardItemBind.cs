@@ -37,7 +37,7 @@ namespace ETHotfix
         /// </summary>
         public void SetItem(int id, int count)
         {
-            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(id) as ItemConfig;
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(id);
             UIUtility.SetSprite(ItemImage, EImagePath.ItemRoot, itemConfig.icon);
             ItemText.text = count.ToString();
         }
@@ -48,7 +48,7 @@ namespace ETHotfix
         /// </summary>
         public void SetItem(int id)
         {
-            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(id) as ItemConfig;
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(id);
             UIUtility.SetSprite(ItemImage, EImagePath.ItemRoot, itemConfig.icon);
             ItemText.text = "";
         }

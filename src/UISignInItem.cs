@@ -63,16 +63,16 @@ namespace ETHotfix
             GameObjectUtility.SetActiveSafe(_bind.SignInBtn.gameObject, _configTid == _curTid && Game.SignInMgr.CheckSignin());
             GameObjectUtility.SetActiveSafe(_bind.RewardedObj, _curTid > _configTid);
 
-            SigninConfig config = ConfigUtility.TryGet<SigninConfig>(_configTid) as SigninConfig;
+            SigninConfig config = ConfigUtility.TryGet<SigninConfig>(_configTid);
 
             // Only the first reward of a day is displayed. Counts[0] belongs to RewardIDs[0].
-            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.RewardIDs[0]) as ItemConfig;
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.RewardIDs[0]);
 
             if (itemConfig.Type == (int)EItemType.GunBody)
             {
                 _bind.Icon.enabled = false;
 
-                var gunConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
+                var gunConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType);
 
                 ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, (itemObj) =>
                 {
@@ -122,7 +122,7 @@ namespace ETHotfix
             // A negative result from OnSignin means no reward is shown and no refresh happens.
             if (Game.SignInMgr.OnSignin() >= 0)
             {
-                var signinConfig = ConfigUtility.TryGet<SigninConfig>(this._configTid) as SigninConfig;
+                var signinConfig = ConfigUtility.TryGet<SigninConfig>(this._configTid);
                 UICommonRewardItemView.Show(signinConfig.RewardIDs[0], signinConfig.Counts[0]);
                 // The callback is the parent's ResetView, which redraws every cell with the new
                 // progress.

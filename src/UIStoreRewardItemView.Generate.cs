@@ -83,7 +83,7 @@ namespace ETHotfix
         }
         private void Init(int itemId, int itemCount)
         {
-            _storeConfig = ConfigUtility.TryGet<StoreConfig>(_storeId) as StoreConfig;
+            _storeConfig = ConfigUtility.TryGet<StoreConfig>(_storeId);
             GameObjectUtility.DestroyAllChild(_bind.Slot);
             _updateTransform = null;
             _beginScale = false;
@@ -131,7 +131,7 @@ namespace ETHotfix
                 item = "顶级宝箱";
                 DataRangersMgr.SetButtonClickEventTrack(UIButtonEventType.buy_diamond.ToString());
             }
-            var data = ConfigUtility.TryGet<StoreConfig>(storeId) as StoreConfig;
+            var data = ConfigUtility.TryGet<StoreConfig>(storeId);
             DataRangersMgr.SetShopEventTrack(data.Name, 1);
             // Gold is spent (item id 102) and the use count is updated before any drop, so the
             // cost is taken first.
@@ -216,7 +216,7 @@ namespace ETHotfix
             GameObject rewardObject;
             // The texts are hidden at the start of the animation and only shown once it ends.
             ShowOtherText(false);
-            var itemConfig = ConfigUtility.TryGet<ItemConfig>(itemId) as ItemConfig;
+            var itemConfig = ConfigUtility.TryGet<ItemConfig>(itemId);
             _bind.Title.text = itemConfig.Name.R();
             _bind.SlotName.text = "";
             _bind.ItemDesc.text = itemConfig.Desc.R();
@@ -225,7 +225,7 @@ namespace ETHotfix
             // entry in the Rewards container.
             if (itemConfig.Type == (int)EItemType.GunBody)
             {
-                var gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType) as GunBodyConfig;
+                var gunBodyConfig = ConfigUtility.TryGet<GunBodyConfig>(itemConfig.SubType);
                 ETModel.Game.Scene.GetComponent<ResourcesComponent>().GetAsset(itemConfig.Model, itemObj =>
                 {
                     // The view may be gone before the asset loads; the callback then cleans up and

@@ -206,7 +206,7 @@ namespace ETHotfix
         {
             if (_itemDic.TryGetValue(storeId, out var item))
             {
-                StoreConfig config = (StoreConfig)ConfigUtility.TryGet<StoreConfig>(storeId);
+                StoreConfig config = ConfigUtility.TryGet<StoreConfig>(storeId);
                 item.RefreshData(config);
             }
         }

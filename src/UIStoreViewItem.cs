@@ -113,7 +113,7 @@ namespace ETHotfix
         public void RefreshData(StoreConfig config)
         {
             _storeConfig = config;
-            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.ItemID) as ItemConfig;
+            ItemConfig itemConfig = ConfigUtility.TryGet<ItemConfig>(config.ItemID);
             Index = (int)config.Id;
             NameText.text = config.Name.R();
             // Only entries with Id above 4 take their icon from the item config; lower ids keep

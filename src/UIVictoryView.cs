@@ -191,7 +191,7 @@ namespace ETHotfix
         /// <returns></returns>
         private PlayerLevelConfig GetPlayerLevelData(int lv)
         {
-         return   ConfigUtility.TryGet<PlayerLevelConfig>(lv) as PlayerLevelConfig;
+         return   ConfigUtility.TryGet<PlayerLevelConfig>(lv);
         }
 
 
