@@ -59,13 +59,13 @@ namespace ETHotfix
 
 		private static void InitHotfix2ModelCallBack()
 		{
-			ETModel.Game.Hotfix.ShowViewData = HotfixUIType =>
+			ETModel.Game.Hotfix.ShowViewData = uiType =>
 			{
-				Game.Scene.GetComponent<UIMgrComponent>().ModelShowView(HotfixUIType);
+				Game.Scene.GetComponent<UIMgrComponent>().ModelShowView(uiType);
 			};
-			ETModel.Game.Hotfix.ShowHotfixView = (HotfixUIType, param) =>
+			ETModel.Game.Hotfix.ShowHotfixView = (uiType, param) =>
 			{
-				Game.Scene.GetComponent<UIMgrComponent>().ModelShowView(HotfixUIType, param);
+				Game.Scene.GetComponent<UIMgrComponent>().ModelShowView(uiType, param);
 			};
 			ETModel.Game.Hotfix.GuideSlotViewData = () => Game.Scene.GetComponent<UIMgrComponent>().GuideFindSlot();
 			ETModel.Game.Hotfix.AdCallBack = () =>
